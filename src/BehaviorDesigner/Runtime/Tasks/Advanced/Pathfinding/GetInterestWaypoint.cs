@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+
+namespace BehaviorDesigner.Runtime.Tasks.Advanced.Pathfinding
+{
+    [TaskCategory("Advanced/Pathfinding")]
+    [TaskDescription("Gets the nearest interest waypoint within distance. Returns failure if no points available")]
+    public class GetInterestWaypoint : Action
+    {
+        [SerializeField]
+        [RequiredField]
+        private SharedTransform storeTransform;
+
+        override public TaskStatus OnUpdate()
+        {
+
+            GameObject[] foundWaypoints = GameObject.FindGameObjectsWithTag("InterestWaypoint");
+            int count = foundWaypoints.Length;
+
+            for (int i = 0; i < count; i++)
+            {
+                GameObject currWaypoint = foundWaypoints[i];
+                InterestWaypoint foundWayPoint = currWaypoint.GetComponent<InterestWaypoint>();
+
+                // Ownership is matched against this object's name, so renamed or cloned objects
+                // may not match.
+                if (!foundWayPoint.IsOwnerName(transform.name))
+                {
+                    continue;
+                }
+
+
+                // Each waypoint sets its own acceptance radius.
+                float distance = Vector3.Distance(foundWayPoint.transform.position, transform.position);
+
+                if (distance > foundWayPoint.distance)
+                {
+                    continue;
+                }
+
+
+                storeTransform.Value = foundWayPoint.transform;
+                return TaskStatus.Success;
+
+            }
+
+            return TaskStatus.Failure;
+
+
+        }
+
+        override public void OnReset()
+        {
+            storeTransform = null;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using BehaviorDesigner.Runtime.Tasks;
+using BehaviorDesigner.Runtime;
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    [TaskCategory("Advanced/Enemy")]
+    [TaskDescription("Check if the alarm has been triggered on the encounter area")]
+    public class EncounterChange : Conditional
+    {
+        private EncounterContainer encounter;
+
+        [SerializeField]
+        private SharedBool status;
+
+        public override void OnAwake()
+        {
+            // The parent must carry an EncounterContainer; the warning does not stop OnUpdate from
+            // dereferencing a null encounter.
+            encounter = transform.parent.GetComponent<EncounterContainer>();
+            if (encounter == null)
+            {
+                Debug.LogWarning(string.Format("No EncounterContainer detected wrapping '{0}', fix this", gameObject.name));
+            }
+        }
+
+        override public TaskStatus OnUpdate()
+        {
+            if (status.Value != encounter.IsAlarm())
+            {
+                return TaskStatus.Success;
+            }
+            return TaskStatus.Failure;
+            
+
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+namespace GoogleFu
+{
+    /// <summary>
+    /// Table of story decisions. A row's position in Rows doubles as its rowIds value, so rows must
+    /// be added in the same order the enum declares.
+    /// </summary>
+    public class DbDecisions : GoogleFuComponentBase, IGoogleFuDB
+    {
+
+ 		/*GFU_GENERATE BEGIN HEADER*/
+        public string[] rowNames = new string[]{"KILLED_SA","FRAY_NICE","CHAR_TRUST"};
+        public enum rowIds
+        {
+KILLED_SA, FRAY_NICE, CHAR_TRUST	    }
+ 		/*GFU_GENERATE END*/
+
+        public List<DbDecisionsRow> Rows = new List<DbDecisionsRow>();
+
+        /// <summary>
+        /// Only the first cell is used, and any further cells are ignored.
+        /// </summary>
+        public override void AddRowGeneric(List<string> input)
+        {
+            Rows.Add(new DbDecisionsRow(input[0]));
+        }
+
+        public override void Clear()
+        {
+            Rows.Clear();
+        }
+
+		#region IGoogleFuDB implementation
+		public IGoogleFuRow GetGenRow (string in_RowString)
+		{
+		    IGoogleFuRow result=null;
+		    try 	
+		    {
+		        // Enum.Parse is case-sensitive here. An unknown, empty or null name throws an
+		        // ArgumentException or a subclass of it, which is logged, and null is returned.
+		        result = Rows[(int)System.Enum.Parse(typeof(rowIds), in_RowString)];	
+		    } 
+		    catch (System.ArgumentException)
+		    {
+		        Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		    }
+		    return result;
+		}
+
+		public IGoogleFuRow GetGenRow (rowIds in_RowID)
+		{
+		    IGoogleFuRow result=null;
+		    try
+		    {
+		        result = Rows[(int)in_RowID];
+		    }
+		    catch (KeyNotFoundException e)
+		    {
+		        Debug.LogError(in_RowID + " not found: " + e.Message);
+		    }
+		    return result;
+		}
+
+		#endregion
+	    /*GFU_GENERATE BEGIN BODYMETHODS*/
+		public DbDecisionsRow GetRow (rowIds in_RowID)
+		{
+		    DbDecisionsRow result=null;
+		    try
+		    {
+		        result = Rows[(int)in_RowID];
+		    }
+		    catch (KeyNotFoundException e)
+		    {
+		        Debug.LogError(in_RowID + " not found: " + e.Message);
+		    }
+		    return result;
+		}
+		public DbDecisionsRow GetRow (string in_RowString)
+		{
+		    DbDecisionsRow result=null;
+		    try 	
+		    {
+		        result = Rows[(int)System.Enum.Parse(typeof(rowIds), in_RowString)];	
+		    } 
+		    catch (System.ArgumentException)
+		    {
+		        Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		    }
+		    return result;
+		}
+		/*GFU_GENERATE END*/
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Pathfinding {
+	public interface IFunnelGraph {
+		/// <summary>
+		/// Fills the left and right portal lists for the path nodes between sIndex and eIndex.
+		/// </summary>
+		void BuildFunnelCorridor(List<GraphNode> path, int sIndex, int eIndex, List<Vector3> left, List<Vector3> right);
+		void AddPortal(GraphNode n1, GraphNode n2, List<Vector3> left, List<Vector3> right);
+	}
+
+	public interface INavmesh {
+		void GetNodes(GraphNodeDelegateCancelable del);
+	}
+}

@@ -1,0 +1,86 @@
+using PixelCrushers.DialogueSystem;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PixelCrushers.DialogueSystem.Jalronia
+{
+    public class QuestManager : MonoBehaviour
+    {
+
+        DialogueSystemController dm;
+
+        void Awake()
+        {
+            dm = GameObjectExt.FindClone("_Shared/DialogueManager").GetComponent<DialogueSystemController>();
+        }
+
+        /// <summary>
+        /// Builds a snapshot of every trackable quest that has left the Unassigned state, with its
+        /// entries in index order. Returns an empty list when none qualify.
+        /// </summary>
+        public List<QuestItem> GetQuestList()
+        {
+            List<QuestItem> quests = new List<QuestItem>();
+            List<Item> items = dm.MasterDatabase.items;
+            
+            // Find all trackable quests
+            foreach (Item i in items)
+            {
+                // Get current status of journal entry
+                QuestState status = QuestLog.GetQuestState(i.Name);
+
+                // If the item is not a quest, is not trackable or has not officially been revealed, skip it
+                if (i.IsItem || !i.LookupBool("Trackable") || status == QuestState.Unassigned) { continue; }
+
+                // A fresh QuestItem is built on every call, so the caller can edit it without
+                // touching the database.
+                QuestItem item = new QuestItem();
+
+                // Grab generic quest info
+                item.name = i.Name;
+                item.sidequest = i.LookupBool("Sidequest");
+                item.status = status;
+                item.tasks = new List<QuestTask>();
+                item.description = i.LookupValue("Description");
+                item.messageSuccess = i.LookupValue("Success Description");
+                item.messageFailure = i.LookupValue("Failure Description");
+                // Runs after status and sidequest are set, since the priority may depend on them.
+                item.UpdatePriority();
+
+                // Grab all entries
+                int entryCount = i.LookupInt("Entry Count");
+                // Entries are numbered from 0, so "Entry 0" through "Entry N-1" are read. An Entry
+                // Count of zero or less gives a quest with no tasks.
+                for (int j = 0; j < entryCount; j++)
+                {
+                    QuestTask task = new QuestTask();
+
+                    task.name = i.LookupValue("Entry " + j.ToString());
+                    task.status = QuestLog.GetQuestEntryState(i.Name, j);
+                    item.tasks.Add(task);
+                }
+
+                // Add quests to list
+                quests.Add(item);
+            }
+
+            return quests;
+        }
+
+        /// <summary>
+        /// A null input returns null. One character is upper-cased whole, and longer strings keep
+        /// everything after the first letter unchanged.
+        /// </summary>
+        string FirstLetterToUpper(string str)
+        {
+            if (str == null)
+                return null;
+
+            if (str.Length > 1)
+                return char.ToUpper(str[0]) + str.Substring(1);
+
+            return str.ToUpper();
+        }
+
+    }
+}

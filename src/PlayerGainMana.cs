@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class PlayerGainMana : MonoBehaviour {
+	private float duration = 2f;
+
+	private StatsPlayer stats;
+	private float deltaTime;
+	
+	private int regenTotal;
+	private float regenPool;
+	private float pointsGiven;
+	
+	/// <summary>
+	/// Private, but SendMessage("Setup") still reaches it. magicPercent is a fraction of max magic.
+	/// </summary>
+	private void Setup(float magicPercent) {
+		stats = transform.parent.GetComponent<StatsPlayer>();
+		regenTotal = Mathf.RoundToInt(stats.currentStats.magic * magicPercent);
+	}
+	
+	void Update () {
+		
+		// Stops once duration has passed, or as soon as magic is zero or lower.
+		if(deltaTime > duration || stats.magic <= 0) {
+			Destroy(gameObject);
+		}
+		
+		deltaTime += Time.deltaTime;
+		// Lerp clamps at 1, so the pool never goes past regenTotal.
+		regenPool = Mathf.Lerp(0, regenTotal, deltaTime/duration);		
+		if(regenPool - pointsGiven > 1) {
+			stats.ReceiveMagic((int)(regenPool - pointsGiven));
+			pointsGiven = regenPool;
+		}
+	}
+}

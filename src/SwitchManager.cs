@@ -1,0 +1,55 @@
+using UnityEngine;
+using Rewired;
+
+public class SwitchManager : MonoBehaviour {
+	public bool singleUse;
+	public GameObject target;
+	public Color debugLineColor;
+	public bool on = false;
+	bool monitorInput;
+	InteractKey interactKey;
+	Animator anim;
+	Player p;
+
+	void Awake() {
+		p = ReInput.players.GetPlayer (0);
+		interactKey = transform.Find("InteractKey").GetComponent<InteractKey>();
+		anim = GetComponent<Animator>();
+	}
+
+	/// <summary>
+	/// Any collider in the trigger shows the prompt, not only the player.
+	/// </summary>
+	void OnTriggerEnter2D() {
+		interactKey.OnShow();
+		monitorInput = true;
+	}
+	
+	void OnTriggerExit2D() {
+		interactKey.OnHide();
+		monitorInput = false;
+	}
+
+	void FixedUpdate() {
+		anim.SetBool("on", on);
+	}
+	
+	void Update(){
+		if (target != null) { Debug.DrawLine(transform.position, target.transform.position, debugLineColor); }
+		// Input is read only while something is inside the trigger.
+		if (!monitorInput || !p.GetButtonDown("Interact")) { return; }
+
+		if (on) {
+			target.BroadcastMessage("OnSwitchExit", null, SendMessageOptions.DontRequireReceiver);
+		} else {
+			target.BroadcastMessage("OnSwitchEnter", null, SendMessageOptions.DontRequireReceiver);
+		}
+		if (singleUse) {
+			interactKey.OnHide();
+			// Removes only this component. The toggle below still runs this frame.
+			Destroy(this);
+		}
+
+		on = !on;
+	}
+}

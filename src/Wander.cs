@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Walks back and forth around character.origin, turning at the wander limits or on hitting a wall.
+/// </summary>
+public class Wander : BehaviorDesigner.Runtime.Tasks.Action {
+	CharacterAPI character;
+    [SerializeField] float speed = 5f;
+    [SerializeField]
+    [Tooltip("How far to wander from the origin point? Value of 0 will disable the wander distance")]
+    float wanderDistance = 3f;
+
+	public override void OnAwake()
+	{
+		if(character == null) {
+			character = transform.GetComponent<CharacterAPI>();
+		}
+	}
+
+	public override BehaviorDesigner.Runtime.Tasks.TaskStatus OnUpdate()
+	{
+		int FaceDir = character.Direction();
+
+		// Wander move sequence
+		if(wanderDistance != 0) {
+			// The facing check stops it flipping again every frame while it is still past the
+			// limit and already turned back.
+			if(transform.position.x > character.origin.x + wanderDistance && FaceDir == 1) {
+				FaceDir = character.SetFlip();
+			} else if(transform.position.x < character.origin.x - wanderDistance && FaceDir == -1) {
+				FaceDir = character.SetFlip();
+			}
+		}
+		
+		// The wall check runs after the limit check, so a wall at the limit can flip it twice and
+		// leave it walking toward the wall.
+		if(character.wall) {
+			FaceDir = character.SetFlip();
+		}
+		// Only x is set, so gravity and falling keep their own vertical velocity.
+		transform.rigidbody2D.velocity = new Vector2(speed * FaceDir, transform.rigidbody2D.velocity.y);
+		return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
+	}
+}
