@@ -1,0 +1,138 @@
+// Stand-in for the Unity engine's player loop: the one entry through which the host runs
+// frames. A frame runs the fixed steps (FixedUpdate, then physics), Start where due, Update,
+// coroutines and Invoke, the animators, LateUpdate, then the deferred loads and destroys.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Loop
+	{
+		// Real seconds a frame lasts.
+		public static float frameTime = 1f / 60f;
+		static float fixedAccumulator;
+
+		internal class PendingInvoke
+		{
+			public MonoBehaviour target;
+			public string methodName;
+			public float time;
+		}
+
+		internal static List<PendingInvoke> invokes = new List<PendingInvoke>();
+		internal static List<Action> endOfFrame = new List<Action>();
+
+		public static void Frames(int count)
+		{
+			for (int i = 0; i < count; i++) {
+				Frame();
+			}
+		}
+
+		public static void Frame()
+		{
+			Time.frameCount++;
+			Time.unscaledDeltaTime = frameTime;
+			Time.realtimeSinceStartup += frameTime;
+			Time.deltaTime = frameTime * Time.timeScale;
+			Input.NextFrame();
+
+			RunStarts();
+			fixedAccumulator += Time.deltaTime;
+			while (fixedAccumulator >= Time.fixedDeltaTime) {
+				fixedAccumulator -= Time.fixedDeltaTime;
+				Time.inFixedStep = true;
+				Time.fixedTime += Time.fixedDeltaTime;
+				Run("FixedUpdate");
+				Physics2D.Step(Time.fixedDeltaTime);
+				Resume("fixed");
+				Time.inFixedStep = false;
+			}
+
+			Time.time += Time.deltaTime;
+			RunStarts();
+			Run("Update");
+			Resume("update");
+			RunInvokes();
+			Animator.UpdateAll(Time.deltaTime, Time.unscaledDeltaTime);
+			Run("LateUpdate");
+			Resume("end");
+			foreach (Action action in endOfFrame.ToArray()) {
+				endOfFrame.Remove(action);
+				action();
+			}
+			Scene.RunDestroys();
+		}
+
+		static void RunStarts()
+		{
+			foreach (MonoBehaviour mb in Scene.Behaviours()) {
+				if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) {
+					mb.started = true;
+					Messages.Call(mb, "Start");
+				}
+			}
+		}
+
+		static void Run(string message)
+		{
+			foreach (MonoBehaviour mb in Scene.Behaviours()) {
+				if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) {
+					Messages.Call(mb, message);
+				}
+			}
+		}
+
+		static void Resume(string phase)
+		{
+			List<Coroutine> ready = new List<Coroutine>();
+			foreach (GameObject go in Scene.AllGameObjects(false)) {
+				foreach (Component c in go.components) {
+					MonoBehaviour mb = c as MonoBehaviour;
+					if (mb != null) {
+						ready.AddRange(mb.coroutines.FindAll(co => co.Ready(phase)));
+					}
+				}
+			}
+			foreach (Coroutine co in ready) {
+				if (!co.done && co.owner.gameObject.activeInHierarchy) {
+					co.Step();
+				}
+			}
+		}
+
+		static void RunInvokes()
+		{
+			foreach (PendingInvoke pending in invokes.ToArray()) {
+				if (pending.time <= Time.time && invokes.Remove(pending) && pending.target) {
+					Messages.Call(pending.target, pending.methodName);
+				}
+			}
+		}
+	}
+
+	public static class Time
+	{
+		static float m_DeltaTime;
+		static float m_Time;
+		internal static bool inFixedStep;
+
+		public static float timeScale = 1f;
+		public static float fixedDeltaTime = 0.02f;
+		public static float fixedTime;
+		public static float unscaledDeltaTime;
+		public static float realtimeSinceStartup;
+		public static int frameCount;
+
+		// Inside FixedUpdate the step is the fixed one, as the engine reports it.
+		public static float deltaTime {
+			get { return inFixedStep ? fixedDeltaTime : m_DeltaTime; }
+			internal set { m_DeltaTime = value; }
+		}
+
+		public static float time {
+			get { return inFixedStep ? fixedTime : m_Time; }
+			internal set { m_Time = value; }
+		}
+	}
+}
