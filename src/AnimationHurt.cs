@@ -1,3 +1,4 @@
+using BehaviorDesigner.Runtime;
 using UnityEngine;
 
 using BehaviorDesigner.Runtime.Tasks;

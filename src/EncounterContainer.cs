@@ -34,10 +34,12 @@ public class EncounterContainer : MonoBehaviour
 			if(alarm != value && value == true && HasEnemies())
 			{
 				alarm = true;
+				activeUnits.Add(gameObject);
 			}
 			else if(alarm != value && value == false)
 			{
 				alarm = false;
+				activeUnits.Remove(gameObject);
 			}   
 		}
 	}

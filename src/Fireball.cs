@@ -46,7 +46,7 @@ public class Fireball : MonoBehaviour {
 		Stats target = other.gameObject.GetComponent<Stats>();
 		if(target != null) {
 			//Dead
-			if(target.type == StatsType.Object || target.health <= 0) {
+			if(target.type == EntityType.Object || target.health <= 0) {
 				return;
 			}
 			target.fire = true;

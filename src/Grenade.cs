@@ -125,7 +125,7 @@ public class Grenade : MonoBehaviour {
 			//Time is up!
 			if(fuseTime < 0) {
 				//Was thrown
-				if(transform.parent.name == emptyPrefab.name) {
+				if(transform.parent.name == emptyPrefab.name + "(Clone)") {
 					explosion.transform.parent = transform.parent.parent; //Move explosion to grenade origin
 					Destroy(transform.parent.gameObject); //Remove item
 				}

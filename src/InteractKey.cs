@@ -23,7 +23,12 @@ public class InteractKey : MonoBehaviour {
 		anim.SetBool("hide", false);
 	}
 
+	/// <summary>
+	/// May run before Start, when a picked plant hides its key on load, so the Animator is taken
+	/// here if Start has not taken it yet.
+	/// </summary>
 	public void OnHide() {
+		if (anim == null) { anim = GetComponent<Animator>(); }
 		anim.SetBool("hide", true);
 	}
 

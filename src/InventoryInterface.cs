@@ -79,7 +79,7 @@ public class InventoryInterface : MonoBehaviour {
 	public void RemoveIngredient(IngredientType type, int quantity) {
 		List<InventoryItem> items = GetByCategory("INGREDIENTS");
 		foreach (InventoryItem item in items) {
-			if (type.ToString() != item.details._ingredienttype) continue;
+			if (!string.Equals(type.ToString(), item.details._ingredienttype, System.StringComparison.OrdinalIgnoreCase)) continue;
 			int amount = Mathf.Min(quantity, item.quantity);
 			RemoveItem(item.id, amount);
 			quantity -= amount;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Callbacks;
 
 /// <summary>
 /// Drives horizontal velocity toward the target until within stopDistance, keeping vertical

@@ -60,6 +60,7 @@ public class PickupPlant : MonoBehaviour {
 		interactKey.OnHide();
 		on = false;
 		used = true;
+		PlayerPrefsExt.SetBool(id.uniqueId, true);
 	}
 
 }

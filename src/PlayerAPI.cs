@@ -229,7 +229,7 @@ public class PlayerAPI : MonoBehaviour
 		else
 		{
 		
-			Item currentGold = InventoryInterface.current.GetItem("GOLD");
+			InventoryItem currentGold = InventoryInterface.current.GetItem("GOLD");
 			// Loss is the rounded share of held gold: 250 gold with deathCost 0.1 loses 25.
 			InventoryInterface.current.RemoveItem("GOLD", Mathf.RoundToInt(currentGold.quantity * stats.currentStats.deathCost));
 			

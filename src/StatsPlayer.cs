@@ -63,8 +63,8 @@ public class StatsPlayer : Stats {
 	//Manage regeneration
 	void Update() {
 		// Regen is a per-minute rate. Example: 30 per minute gives 0.5 per second.
-		healthPool += (currentStats.healthRegen / 60) * Time.deltaTime;
-		magicPool += (currentStats.magicRegen / 60) * Time.deltaTime;
+		healthPool += (currentStats.healthRegen / 60f) * Time.deltaTime;
+		magicPool += (currentStats.magicRegen / 60f) * Time.deltaTime;
 
 		//Transfer to actual health pool
 		if (healthPool > 1) {

@@ -66,8 +66,8 @@ public class TilerChild : MonoBehaviour {
 				// orthographicSize is already half the view height, so no aspect ratio is needed
 				// here.
 				float distH = cam.orthographicSize;
-				float topEdge = transform.position.y - (spriteHeight / 2) - distH;
-				float bottomEdge = transform.position.y + (spriteHeight / 2) + distH;
+				float topEdge = transform.position.y + (spriteHeight / 2) - distH;
+				float bottomEdge = transform.position.y - (spriteHeight / 2) + distH;
 				
 				if (cam.transform.position.y >= topEdge - offsetY && !hasATopBuddy) {
 					if (!tileApi.IsTile(xAxis, yAxis + 1)) {

@@ -97,7 +97,7 @@ public class TriggerHitBox : MonoBehaviour {
 		}
 		
 		var bonusDamage = damage;
-		foreach (Potion potion in potionApi.potionBelt) {
+		foreach (Potion potion in potionApi.potionBelt.ToArray()) {
 			if (potion != null) {
 				bonusDamage += potion.OnHit();
 			}

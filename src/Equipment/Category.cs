@@ -2,12 +2,15 @@ using UnityEngine;
 
 namespace Equipment {
 	/// <summary>
-	/// None is the default value for a new or unset piece of equipment.
+	/// Weapon is 0, the default for unset Category fields.
 	/// </summary>
 	public enum Category {
+		Weapon,
+		Tassle,
+		Rune,
+		Armor,
 		None,
 		Head,
-		Weapon,
 		Body,
 		Accessory,
 	}

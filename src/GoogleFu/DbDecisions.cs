@@ -4,6 +4,82 @@ using System;
 
 namespace GoogleFu
 {
+	/// <summary>
+	/// One story decision, holding its default value parsed from text.
+	/// </summary>
+	[System.Serializable]
+	public class DbDecisionsRow : IGoogleFuRow {
+		public bool _defaultval;
+	 /*GFU_GENERATE BEGIN BODY*/
+		public DbDecisionsRow(string __defaultval)
+		{
+			bool resultdefaultval;
+			if (bool.TryParse(__defaultval, out resultdefaultval))
+			{
+			    _defaultval = (bool)resultdefaultval;
+			}
+			else
+			{
+                Debug.LogError("Failed To Convert defaultval string: " + __defaultval + " to bool");
+			}
+		}
+		public int Length
+		{
+			get
+			{
+				return 1;
+			}
+		}
+        public string this[int i]
+        {
+            get
+            {
+                return GetStringDataByIndex(i);
+            }
+        }
+		
+		public string GetStringDataByIndex(int index)
+		{
+		    string theValue = string.Empty;
+					
+	        switch (index)
+	        {
+	            case (0):
+	               theValue = this._defaultval.ToString();
+	                break;
+	            default:
+
+	                break;
+	        }
+	        return theValue;
+		}
+		
+		public string GetStringData(string colID)
+		{
+			string theValue = string.Empty;
+
+	        switch (colID.ToLower())
+	        {
+	            case ("defaultval"):
+	               theValue = this._defaultval.ToString();
+	                break;
+	            default:
+
+	                break;
+	        }
+	
+	        return theValue;		
+		}
+		
+		public override string ToString()
+        {
+            string result = string.Empty;
+			result += "{defaultval : " + _defaultval.ToString() + "} ";
+            return result;
+        }
+	}
+	 /*GFU_GENERATE END*/
+	
     /// <summary>
     /// Table of story decisions. A row's position in Rows doubles as its rowIds value, so rows must
     /// be added in the same order the enum declares.

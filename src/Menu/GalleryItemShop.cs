@@ -28,7 +28,7 @@ namespace Menu {
 			details.textCost.transform.parent.gameObject.SetActive (true);
 			details.textTitle.text = details.GetTitle ();
 			details.textDesc.text = details.GetDescription ();
-			if (clickLogic == ShopCategory.Purchase || clickLogic == ShopCategory.Buyback) {
+			if (clickLogic == ShopCategory.Buy || clickLogic == ShopCategory.Buyback) {
 				details.textCost.text = details.GetBuy().ToString();
 			} else if (clickLogic == ShopCategory.Sell) {
 				details.textCost.text = details.GetSell().ToString();
@@ -44,10 +44,10 @@ namespace Menu {
 			// Infinite stock is capped at 999 per transaction.
 			int maxBuy = details.infinite ? 999 : currentCount;
 			// Buying and buyback need enough gold for at least one item before the dialog opens.
-			if(clickLogic == ShopCategory.Purchase && playerGold < buyCost) { return; }
+			if(clickLogic == ShopCategory.Buy && playerGold < buyCost) { return; }
 			if(clickLogic == ShopCategory.Buyback && playerGold < buyCost) { return; }
 
-			if (clickLogic == ShopCategory.Purchase) { 
+			if (clickLogic == ShopCategory.Buy) { 
 				details.quantityModal.acceptQuantity = new QuantityModal.QuantityDelegate(BuyItem);
 				// Quantity offered is what the gold covers, capped by stock: 50 gold at 12 each
 				// gives 4.

@@ -14,6 +14,7 @@ public class HudController : MonoBehaviour {
 	void Awake() {
 		if(created || disable) {
 			Destroy(gameObject);
+			return;
 		}
 		created = true;
 		current = this;

@@ -22,7 +22,7 @@ namespace Menu {
 		/// </summary>
 		public void UpdateStats() {
 			//http://stackoverflow.com/questions/14507147/can-you-use-a-string-value-to-pick-a-field-in-a-c-sharp-class
-			Type type = typeof(Stats);
+			Type type = typeof(Equipment.Stats);
 			System.Reflection.FieldInfo info = type.GetField(statType.ToString());
 			var x = info.GetValue(stats.currentStats);
 			// Float stats show as whole percentages, e.g. 0.25 becomes "25 %" depending on

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {

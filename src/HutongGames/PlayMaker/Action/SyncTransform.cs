@@ -37,7 +37,7 @@ namespace HutongGames.PlayMaker.Action
 		{
 			// Looks on the given GameObject if one is set, else on the FSM owner; with several
 			// trees the one whose Group matches wins, otherwise the first.
-			BehaviorTree[] behaviorTreeComponents = (behaviorTreeGameObject != null) ? behaviorTreeGameObject.Value.GetComponents<BehaviorTree>() : Owner.GetComponents<BehaviorTree>();
+			BehaviorTree[] behaviorTreeComponents = (behaviorTreeGameObject.Value != null) ? behaviorTreeGameObject.Value.GetComponents<BehaviorTree>() : Owner.GetComponents<BehaviorTree>();
 			if (behaviorTreeComponents != null && behaviorTreeComponents.Length > 0) {
 				// Set the behaviorTreeComponent variable to the first behavior tree in case there is no group match.
 				behaviorTree = behaviorTreeComponents[0];

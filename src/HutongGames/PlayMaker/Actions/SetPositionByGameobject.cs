@@ -38,11 +38,8 @@ namespace HutongGames.PlayMaker.Actions
 			if (!everyFrame.Value)
 			{
 				SetPos();
+				Finish();
 			}
-			
-			// Finishing here ends updates, so the everyFrame path in OnUpdate is not reached after
-			// this call.
-			Finish();
 		}
 
 		public override void OnUpdate()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime.Tasks;
-using pathfind;
 using BehaviorDesigner.Runtime;
 
 namespace BehaviorDesigner.Runtime.Tasks.Advanced.Npc

@@ -25,8 +25,8 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
 		public override TaskStatus OnUpdate()
 		{
 			float value;
-			// Any axis other than x falls through to the vertical axis.
-			if (axis == InputAxis.x)
+			// Any axis other than Horizontal falls through to the vertical axis.
+			if (axis == InputAxis.Horizontal)
 				value = p.GetAxis("Horizontal");
 			else
 				value = p.GetAxis("Vertical");

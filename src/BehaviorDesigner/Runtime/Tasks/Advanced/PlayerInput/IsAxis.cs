@@ -28,7 +28,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
         private SharedBool forceAbsolute;
 
         private float axisVal;
-        private Player p;
+        private Rewired.Player p;
         public override void OnAwake()
         {
             // Always reads the first Rewired player.
