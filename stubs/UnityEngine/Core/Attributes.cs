@@ -108,3 +108,15 @@ namespace UnityEngine
 		}
 	}
 }
+
+namespace UnityEngine.Serialization
+{
+	// The namespace the game's `using UnityEngine.Serialization;` names.
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	public class FormerlySerializedAsAttribute : Attribute
+	{
+		public FormerlySerializedAsAttribute(string oldName)
+		{
+		}
+	}
+}

@@ -101,7 +101,7 @@ namespace UnityEngine
 			}
 			Component component = (Component)Activator.CreateInstance(type, true);
 			component.m_GameObject = this;
-			Serialization.FillDefaults(component);
+			Serializer.FillDefaults(component);
 			components.Add(component);
 			if (activeInHierarchy) {
 				Scene.Activate(component);

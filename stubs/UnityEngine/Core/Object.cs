@@ -66,12 +66,12 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return Serialization.Instantiate(original);
+			return Serializer.Instantiate(original);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Serialization.Instantiate(original, position, rotation);
+			Object clone = Serializer.Instantiate(original, position, rotation);
 			return clone;
 		}
 

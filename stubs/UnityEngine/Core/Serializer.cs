@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	internal static class Serialization
+	internal static class Serializer
 	{
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
