@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.UI controls: a button whose click event runs when it is
-// clicked, a slider holding a value clamped to its range, an input field holding its text.
+// clicked, a slider holding a value clamped to its range, an input field holding its text,
+// a scrollbar holding its position.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -79,6 +80,18 @@ namespace UnityEngine.UI
 		public string text {
 			get { return m_Text; }
 			set { m_Text = value ?? ""; }
+		}
+	}
+
+	// The game's ScrollbarManager sets the scroll position: 0 bottom, 1 top.
+	[RequireComponent(typeof(RectTransform))]
+	public class Scrollbar : UIBehaviour
+	{
+		float m_Value;
+
+		public float value {
+			get { return m_Value; }
+			set { m_Value = Mathf.Clamp01(value); }
 		}
 	}
 }
