@@ -1,0 +1,25 @@
+// Stand-in for Rewired's ReInput: the entry to the players, made on first request by id.
+using System.Collections.Generic;
+
+namespace Rewired
+{
+	public static class ReInput
+	{
+		public static readonly PlayerHelper players = new PlayerHelper();
+
+		public sealed class PlayerHelper
+		{
+			Dictionary<int, Player> byId = new Dictionary<int, Player>();
+
+			public Player GetPlayer(int playerId)
+			{
+				Player player;
+				if (!byId.TryGetValue(playerId, out player)) {
+					player = new Player(playerId);
+					byId[playerId] = player;
+				}
+				return player;
+			}
+		}
+	}
+}
