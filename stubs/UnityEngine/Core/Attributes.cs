@@ -40,7 +40,7 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	// No usage limit: the game's own TooltipAttribute derives from it and is put on classes too.
 	public abstract class PropertyAttribute : Attribute
 	{
 	}
