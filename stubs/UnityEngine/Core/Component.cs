@@ -44,6 +44,14 @@ namespace UnityEngine
 			get { return GetComponent<AudioSource>(); }
 		}
 
+		public Camera camera {
+			get { return GetComponent<Camera>(); }
+		}
+
+		public ParticleSystem particleSystem {
+			get { return GetComponent<ParticleSystem>(); }
+		}
+
 		public bool CompareTag(string tag)
 		{
 			return m_GameObject.CompareTag(tag);
