@@ -50,6 +50,14 @@ namespace UnityEngine
 			get { return this; }
 		}
 
+		public Rigidbody2D rigidbody2D {
+			get { return GetComponent<Rigidbody2D>(); }
+		}
+
+		public Collider2D collider2D {
+			get { return GetComponent<Collider2D>(); }
+		}
+
 		public bool activeSelf {
 			get { return m_Active; }
 		}

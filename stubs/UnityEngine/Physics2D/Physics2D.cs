@@ -1,18 +1,289 @@
-// Stand-in for Unity's UnityEngine.Physics2D: plain bounds tests, no solver.
+// Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds, and a fixed
+// step that moves bodies and sends the trigger and collision messages; no solver.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public static class Physics2D
 	{
+		// Everything but the Ignore Raycast layer.
+		const int DefaultRaycastLayers = ~(1 << 2);
+
+		public static Vector2 gravity = new Vector2(0f, -9.81f);
+
+		class Contact
+		{
+			public Collider2D a;
+			public Collider2D b;
+			public Rigidbody2D bodyA;
+			public Rigidbody2D bodyB;
+			public bool trigger;
+		}
+
+		static HashSet<long> ignored = new HashSet<long>();
+		static Dictionary<long, Contact> contacts = new Dictionary<long, Contact>();
+
+		static long Key(Collider2D a, Collider2D b)
+		{
+			long x = a.GetInstanceID();
+			long y = b.GetInstanceID();
+			return x < y ? (x << 32) | (uint)y : (y << 32) | (uint)x;
+		}
+
+		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2)
+		{
+			IgnoreCollision(collider1, collider2, true);
+		}
+
+		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore)
+		{
+			if (collider1 == null || collider2 == null) {
+				return;
+			}
+			if (ignore) {
+				ignored.Add(Key(collider1, collider2));
+			} else {
+				ignored.Remove(Key(collider1, collider2));
+			}
+		}
+
+		// Enabled colliders of active objects in the scene, in hierarchy order.
+		static List<Collider2D> Colliders(List<GameObject> objects)
+		{
+			List<Collider2D> found = new List<Collider2D>();
+			foreach (GameObject go in objects) {
+				foreach (Component c in go.components) {
+					Collider2D collider = c as Collider2D;
+					if (collider != null && !collider.destroyed && collider.enabled) {
+						found.Add(collider);
+					}
+				}
+			}
+			return found;
+		}
+
+		static bool Passes(Collider2D c, int layerMask, float minDepth, float maxDepth)
+		{
+			float z = c.transform.position.z;
+			return (layerMask & (1 << c.gameObject.layer)) != 0 && z >= minDepth && z <= maxDepth;
+		}
+
+		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity)
+		{
+			foreach (Collider2D c in Colliders(Scene.AllGameObjects(false))) {
+				if (!Passes(c, layerMask, minDepth, maxDepth)) {
+					continue;
+				}
+				Bounds b = c.bounds;
+				float dx = point.x - Mathf.Clamp(point.x, b.min.x, b.max.x);
+				float dy = point.y - Mathf.Clamp(point.y, b.min.y, b.max.y);
+				if (dx * dx + dy * dy <= radius * radius) {
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity)
+		{
+			return Cast(origin, direction.normalized, distance, distance, layerMask, minDepth, maxDepth);
+		}
+
+		public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity)
+		{
+			Vector2 line = end - start;
+			float length = line.magnitude;
+			return Cast(start, length > 0f ? line / length : Vector2.zero, length, length, layerMask, minDepth, maxDepth);
+		}
+
+		// The nearest collider whose bounds the ray meets within distance; fraction is the part of
+		// 'length' travelled. A ray that starts inside a box hits it at once.
+		static RaycastHit2D Cast(Vector2 origin, Vector2 direction, float distance, float length, int layerMask, float minDepth, float maxDepth)
+		{
+			RaycastHit2D best = new RaycastHit2D();
+			float nearest = Mathf.Infinity;
+			foreach (Collider2D c in Colliders(Scene.AllGameObjects(false))) {
+				if (!Passes(c, layerMask, minDepth, maxDepth)) {
+					continue;
+				}
+				Bounds b = c.bounds;
+				float enter = 0f;
+				float exit = distance;
+				Vector2 normal = new Vector2(0f - direction.x, 0f - direction.y);
+				if (!Slab(origin.x, direction.x, b.min.x, b.max.x, true, ref enter, ref exit, ref normal)
+					|| !Slab(origin.y, direction.y, b.min.y, b.max.y, false, ref enter, ref exit, ref normal)
+					|| enter >= nearest) {
+					continue;
+				}
+				nearest = enter;
+				best.m_Collider = c;
+				best.m_Point = origin + direction * enter;
+				best.m_Normal = normal;
+				best.m_Distance = enter;
+				best.m_Fraction = length > 0f && !float.IsInfinity(length) ? enter / length : 0f;
+			}
+			return best;
+		}
+
+		// Narrows [enter, exit] to where the ray is between min and max on one axis.
+		static bool Slab(float origin, float direction, float min, float max, bool x, ref float enter, ref float exit, ref Vector2 normal)
+		{
+			if (direction == 0f) {
+				return origin >= min && origin <= max;
+			}
+			float near = ((direction > 0f ? min : max) - origin) / direction;
+			float far = ((direction > 0f ? max : min) - origin) / direction;
+			if (near > enter) {
+				enter = near;
+				float side = direction > 0f ? -1f : 1f;
+				normal = x ? new Vector2(side, 0f) : new Vector2(0f, side);
+			}
+			exit = Mathf.Min(exit, far);
+			return enter <= exit;
+		}
+
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
+		}
+
+		// Moves the bodies, then sends Enter/Stay/Exit for pairs of colliders, at least one with a
+		// body, whose bounds start, go on or stop overlapping.
 		internal static void Step(float deltaTime)
 		{
+			List<GameObject> objects = Scene.AllGameObjects(false);
+			foreach (GameObject go in objects) {
+				foreach (Rigidbody2D body in go.GetComponents<Rigidbody2D>()) {
+					body.Step(deltaTime);
+				}
+			}
+
+			HashSet<GameObject> live = new HashSet<GameObject>(objects, ReferenceEqualityComparer.Instance);
+			List<Collider2D> colliders = Colliders(objects);
+			Bounds[] bounds = new Bounds[colliders.Count];
+			Rigidbody2D[] bodies = new Rigidbody2D[colliders.Count];
+			for (int i = 0; i < colliders.Count; i++) {
+				bounds[i] = colliders[i].bounds;
+				bodies[i] = colliders[i].attachedRigidbody;
+			}
+
+			Dictionary<long, Contact> now = new Dictionary<long, Contact>();
+			List<Contact> entered = new List<Contact>();
+			List<Contact> stayed = new List<Contact>();
+			for (int i = 0; i < colliders.Count; i++) {
+				for (int j = i + 1; j < colliders.Count; j++) {
+					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j] || !Overlap(bounds[i], bounds[j])) {
+						continue;
+					}
+					long key = Key(colliders[i], colliders[j]);
+					if (ignored.Contains(key)) {
+						continue;
+					}
+					Contact contact;
+					if (contacts.TryGetValue(key, out contact)) {
+						stayed.Add(contact);
+					} else {
+						contact = new Contact();
+						contact.a = colliders[i];
+						contact.b = colliders[j];
+						contact.bodyA = bodies[i];
+						contact.bodyB = bodies[j];
+						contact.trigger = colliders[i].isTrigger || colliders[j].isTrigger;
+						entered.Add(contact);
+					}
+					now[key] = contact;
+				}
+			}
+			List<Contact> exited = new List<Contact>();
+			foreach (KeyValuePair<long, Contact> pair in contacts) {
+				if (!now.ContainsKey(pair.Key)) {
+					exited.Add(pair.Value);
+				}
+			}
+			contacts = now;
+
+			foreach (Contact contact in entered) {
+				Send(contact, "Enter", live);
+			}
+			foreach (Contact contact in stayed) {
+				Send(contact, "Stay", live);
+			}
+			foreach (Contact contact in exited) {
+				Send(contact, "Exit", live);
+			}
+		}
+
+		static void Send(Contact contact, string phase, HashSet<GameObject> live)
+		{
+			string name = (contact.trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
+			object toA = contact.trigger ? (object)contact.b : new Collision2D(contact.b);
+			object toB = contact.trigger ? (object)contact.a : new Collision2D(contact.a);
+			SendTo(contact.a.gameObject, contact.bodyA, name, toA, live);
+			SendTo(contact.b.gameObject, contact.bodyB, name, toB, live);
+		}
+
+		static void SendTo(GameObject go, Rigidbody2D body, string name, object arg, HashSet<GameObject> live)
+		{
+			if (live.Contains(go) && go.activeInHierarchy) {
+				Messages.Send(go, name, arg, true, SendMessageOptions.DontRequireReceiver);
+			}
+			if ((object)body != null && body.gameObject != go && live.Contains(body.gameObject) && body.gameObject.activeInHierarchy) {
+				Messages.Send(body.gameObject, name, arg, true, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 
-	public class Rigidbody2D : Component
+	public struct RaycastHit2D
 	{
+		internal Collider2D m_Collider;
+		internal Vector2 m_Point;
+		internal Vector2 m_Normal;
+		internal float m_Distance;
+		internal float m_Fraction;
+
+		public Collider2D collider {
+			get { return m_Collider; }
+		}
+
+		public Transform transform {
+			get { return m_Collider != null ? m_Collider.transform : null; }
+		}
+
+		public Vector2 point {
+			get { return m_Point; }
+		}
+
+		public Vector2 normal {
+			get { return m_Normal; }
+		}
+
+		public float distance {
+			get { return m_Distance; }
+		}
+
+		public float fraction {
+			get { return m_Fraction; }
+		}
+
+		public static implicit operator bool(RaycastHit2D hit)
+		{
+			return hit.m_Collider != null;
+		}
 	}
 
-	public class Collider2D : Component
+	// What a script's OnCollision*2D is told about the other collider.
+	public class Collision2D
 	{
+		internal Collider2D m_Collider;
+
+		internal Collision2D(Collider2D other)
+		{
+			m_Collider = other;
+		}
+
+		public GameObject gameObject {
+			get { return m_Collider.gameObject; }
+		}
 	}
 }
