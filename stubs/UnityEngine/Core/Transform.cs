@@ -193,4 +193,11 @@ namespace UnityEngine
 			return children.ToArray().GetEnumerator();
 		}
 	}
+
+	// The space a game's raycast direction is given in.
+	public enum Space
+	{
+		World,
+		Self
+	}
 }
