@@ -1,0 +1,9 @@
+// Stand-in for Cinema Director's CutsceneEventArgs: the arguments of a cutscene event.
+using System;
+
+namespace CinemaDirector
+{
+	public class CutsceneEventArgs : EventArgs
+	{
+	}
+}
