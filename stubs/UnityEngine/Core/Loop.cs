@@ -22,6 +22,19 @@ namespace UnityEngine
 		internal static List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal static List<Action> endOfFrame = new List<Action>();
 
+		// Ends a play session: every object of the scene is destroyed and time runs again, as when
+		// the editor leaves play mode.
+		public static void Reset()
+		{
+			foreach (GameObject root in Scene.roots.ToArray()) {
+				Scene.DestroyNow(root);
+			}
+			invokes.Clear();
+			endOfFrame.Clear();
+			Scene.RunDestroys();
+			Time.timeScale = 1f;
+		}
+
 		public static void Frames(int count)
 		{
 			for (int i = 0; i < count; i++) {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+	}
+}
