@@ -117,6 +117,20 @@ namespace UnityEngine
 			return component;
 		}
 
+		// The Unity 4 form: the script class named, from the loaded assemblies.
+		public Component AddComponent(string className)
+		{
+			foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies()) {
+				foreach (Type type in assembly.GetTypes()) {
+					if (type.Name == className && typeof(Component).IsAssignableFrom(type)) {
+						return AddComponent(type);
+					}
+				}
+			}
+			Debug.LogError("AddComponent: script '" + className + "' not found");
+			return null;
+		}
+
 		// A RectTransform takes the place of the plain Transform, keeping its pose and hierarchy.
 		Component ReplaceTransform(Type type)
 		{

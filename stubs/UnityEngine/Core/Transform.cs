@@ -106,6 +106,11 @@ namespace UnityEngine
 			return rotation * direction;
 		}
 
+		public Vector3 InverseTransformDirection(Vector3 direction)
+		{
+			return Quaternion.Inverse(rotation) * direction;
+		}
+
 		public Transform parent {
 			get { return m_Parent; }
 			set { SetParent(value, true); }
@@ -176,6 +181,12 @@ namespace UnityEngine
 				}
 			}
 			return null;
+		}
+
+		// The Unity 4 name of Find.
+		public Transform FindChild(string name)
+		{
+			return Find(name);
 		}
 
 		public bool IsChildOf(Transform parent)
