@@ -28,15 +28,19 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmFloat : NamedVariable
+	public abstract class NamedVariable<T> : NamedVariable
 	{
-		[SerializeField] float value;
+		[SerializeField] T value;
 
-		public float Value {
+		public T Value {
 			get { return value; }
 			set { this.value = value; }
 		}
+	}
 
+	[Serializable]
+	public class FsmFloat : NamedVariable<float>
+	{
 		public static implicit operator FsmFloat(float value)
 		{
 			return new FsmFloat { Value = value };
@@ -44,15 +48,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmInt : NamedVariable
+	public class FsmInt : NamedVariable<int>
 	{
-		[SerializeField] int value;
-
-		public int Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmInt(int value)
 		{
 			return new FsmInt { Value = value };
@@ -60,15 +57,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmBool : NamedVariable
+	public class FsmBool : NamedVariable<bool>
 	{
-		[SerializeField] bool value;
-
-		public bool Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmBool(bool value)
 		{
 			return new FsmBool { Value = value };
@@ -76,13 +66,11 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmString : NamedVariable
+	public class FsmString : NamedVariable<string>
 	{
-		[SerializeField] string value = "";
-
-		public string Value {
-			get { return value; }
-			set { this.value = value; }
+		public FsmString()
+		{
+			Value = "";
 		}
 
 		public static implicit operator FsmString(string value)
@@ -92,15 +80,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmVector2 : NamedVariable
+	public class FsmVector2 : NamedVariable<Vector2>
 	{
-		[SerializeField] Vector2 value;
-
-		public Vector2 Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmVector2(Vector2 value)
 		{
 			return new FsmVector2 { Value = value };
@@ -108,15 +89,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmVector3 : NamedVariable
+	public class FsmVector3 : NamedVariable<Vector3>
 	{
-		[SerializeField] Vector3 value;
-
-		public Vector3 Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmVector3(Vector3 value)
 		{
 			return new FsmVector3 { Value = value };
@@ -124,15 +98,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmColor : NamedVariable
+	public class FsmColor : NamedVariable<Color>
 	{
-		[SerializeField] Color value;
-
-		public Color Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmColor(Color value)
 		{
 			return new FsmColor { Value = value };
@@ -140,15 +107,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmGameObject : NamedVariable
+	public class FsmGameObject : NamedVariable<GameObject>
 	{
-		[SerializeField] GameObject value;
-
-		public GameObject Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmGameObject(GameObject value)
 		{
 			return new FsmGameObject { Value = value };
@@ -156,15 +116,8 @@ namespace HutongGames.PlayMaker
 	}
 
 	[Serializable]
-	public class FsmObject : NamedVariable
+	public class FsmObject : NamedVariable<UnityEngine.Object>
 	{
-		[SerializeField] UnityEngine.Object value;
-
-		public UnityEngine.Object Value {
-			get { return value; }
-			set { this.value = value; }
-		}
-
 		public static implicit operator FsmObject(UnityEngine.Object value)
 		{
 			return new FsmObject { Value = value };
