@@ -1,0 +1,35 @@
+using BehaviorDesigner.Runtime;
+using HutongGames.PlayMaker.Actions;
+using UnityEngine;
+using Xunit;
+
+// The game's PlayMaker actions in an FSM on an object, run by the frame loop.
+public class FsmActionTests : EngineTest
+{
+	[Fact]
+	public void SetPositionEveryFrameFollowsItsTarget()
+	{
+		GameObject follower = new GameObject("Follower");
+		GameObject target = new GameObject("Target");
+		target.transform.position = new Vector3(2f, 1f, 0f);
+		follower.AddComponent<PlayMakerFSM>().Fsm.AddState("Follow", new SetPositionByGameobject { target = target, everyFrame = true });
+
+		Loop.Frame();
+		Assert.Equal(new Vector3(2f, 1f, 0f), follower.transform.position);
+		target.transform.position = new Vector3(5f, -3f, 0f);
+		Loop.Frame();
+		Assert.Equal(new Vector3(5f, -3f, 0f), follower.transform.position);
+	}
+
+	[Fact]
+	public void SyncTransformWithoutATreeObjectSetsTheOwnersTree()
+	{
+		GameObject unit = new GameObject("Unit");
+		BehaviorTree tree = unit.AddComponent<BehaviorTree>();
+		tree.SetVariable("home", new SharedTransform());
+		unit.AddComponent<PlayMakerFSM>().Fsm.AddState("Sync", new HutongGames.PlayMaker.Action.SyncTransform { behaviorTreeVariable = "home" });
+
+		Loop.Frame();
+		Assert.Same(unit.transform, ((SharedTransform)tree.GetVariable("home")).Value);
+	}
+}
