@@ -286,7 +286,8 @@ namespace UnityEngine
 					if (go.name != parts[0] || !go.activeInHierarchy) {
 						continue;
 					}
-					Transform found = go.transform.Find(parts[1]);
+					// "/name" alone is the root itself.
+					Transform found = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
 					if (found != null && found.gameObject.activeInHierarchy) {
 						return found.gameObject;
 					}

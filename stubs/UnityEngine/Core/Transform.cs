@@ -124,7 +124,8 @@ namespace UnityEngine
 		// Keeping the world pose is what the parent setter does; false keeps the local values.
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
-			if (parent == m_Parent) {
+			// As in the engine, a transform never goes under itself or its own children.
+			if (parent == m_Parent || parent != null && parent.IsChildOf(this)) {
 				return;
 			}
 			Vector3 worldPosition = position;

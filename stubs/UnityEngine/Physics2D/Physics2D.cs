@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds, and a fixed
-// step that moves bodies and sends the trigger and collision messages; no solver.
+// step that moves bodies, keeps them out of solid ground and sends the trigger and collision
+// messages; no solver.
 using System;
 using System.Collections.Generic;
 
@@ -158,6 +159,7 @@ namespace UnityEngine
 					body.Step(deltaTime);
 				}
 			}
+			Separate(objects);
 
 			HashSet<GameObject> live = new HashSet<GameObject>(objects, ReferenceEqualityComparer.Instance);
 			List<Collider2D> colliders = Colliders(objects);
@@ -211,6 +213,44 @@ namespace UnityEngine
 			}
 			foreach (Contact contact in exited) {
 				Send(contact, "Exit", live);
+			}
+		}
+
+		// Solid ground: a moving body's solid colliders are pushed out of the solid colliders that
+		// have no body, along the axis they overlap least on, and its speed into them stops.
+		static void Separate(List<GameObject> objects)
+		{
+			List<Collider2D> colliders = Colliders(objects);
+			foreach (Collider2D a in colliders) {
+				Rigidbody2D body = a.attachedRigidbody;
+				if (body == null || body.isKinematic || a.isTrigger) {
+					continue;
+				}
+				foreach (Collider2D b in colliders) {
+					if (b.isTrigger || b.attachedRigidbody != null || ignored.Contains(Key(a, b))) {
+						continue;
+					}
+					Bounds p = a.bounds;
+					Bounds q = b.bounds;
+					float x = Mathf.Min(p.max.x - q.min.x, q.max.x - p.min.x);
+					float y = Mathf.Min(p.max.y - q.min.y, q.max.y - p.min.y);
+					if (x <= 0f || y <= 0f) {
+						continue;
+					}
+					if (y <= x) {
+						float side = p.center.y >= q.center.y ? 1f : -1f;
+						body.transform.position += new Vector3(0f, side * y, 0f);
+						if (body.velocity.y * side < 0f) {
+							body.velocity.y = 0f;
+						}
+					} else {
+						float side = p.center.x >= q.center.x ? 1f : -1f;
+						body.transform.position += new Vector3(side * x, 0f, 0f);
+						if (body.velocity.x * side < 0f) {
+							body.velocity.x = 0f;
+						}
+					}
+				}
 			}
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Rigidbody2D: velocity, forces and gravity move the body in the
-// fixed step (a kinematic one by its velocity only); there is no collision response.
+// fixed step (a kinematic one by its velocity only); Physics2D keeps it out of solid colliders
+// that have no body, and that is all the collision response there is.
 using System;
 
 namespace UnityEngine

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's two scenes, which Unity would load from scene files: the first holds the loader and
+/// the player, and a doorway at each far side joins it to the second.
+/// </summary>
+public static class Scenes
+{
+	public const string First = "First";
+	public const string Second = "Second";
+
+	// The assets the start and the player look up, and the scenes, made known to the engine.
+	public static void Register()
+	{
+		Prefabs.Fader();
+		Prefabs.Map();
+		Prefabs.Input();
+		Prefabs.MainCamera();
+		Prefabs.EmptyGameObject();
+		Prefabs.Database();
+		Prefabs.ExperienceApi();
+		Prefabs.InventoryApi();
+		Prefabs.EntityTypeApi();
+		Prefabs.CombatApi();
+		Prefabs.LevelLighting();
+		Prefabs.Notification();
+		Application.RegisterLevel(First, () => {
+			Prefabs.Loader();
+			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);
+			Prefabs.Ground(50f);
+			Prefabs.CameraBoundary(40f, 20f);
+			Prefabs.Doorway(DoorwayDirection.east, 19f);
+		});
+		Application.RegisterLevel(Second, () => {
+			Prefabs.Ground(50f);
+			Prefabs.CameraBoundary(40f, 20f);
+			Prefabs.Doorway(DoorwayDirection.west, -19f);
+		});
+	}
+}
