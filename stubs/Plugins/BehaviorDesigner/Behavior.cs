@@ -14,8 +14,7 @@ namespace BehaviorDesigner.Runtime
 	{
 		[SerializeField] int group;
 		[SerializeField] List<SharedVariable> variables = new List<SharedVariable>();
-		[SerializeField] BehaviorSource source;
-		[NonSerialized] Task rootTask;
+		[SerializeField] Task rootTask;
 		[NonSerialized] internal bool executing;
 		[NonSerialized] internal bool awake;
 
@@ -29,7 +28,6 @@ namespace BehaviorDesigner.Runtime
 			set {
 				rootTask = value;
 				awake = false;
-				source = new BehaviorSource(this);
 			}
 		}
 
@@ -71,30 +69,6 @@ namespace BehaviorDesigner.Runtime
 				rootTask.Stop();
 			}
 			executing = false;
-		}
-
-		// Instantiate copies the variables but not the tasks, which are the game's classes: a
-		// clone still refers to the source of the behavior it was made from, and copies that
-		// behavior's tree as the engine copies fields, references into the copied hierarchy
-		// turned into their copies.
-		void Awake()
-		{
-			if (source == null || source.behavior == this) {
-				return;
-			}
-			Behavior original = source.behavior;
-			Dictionary<object, object> copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			Transform from = original.transform;
-			Transform to = transform;
-			while (to.parent != null) {
-				from = from.parent;
-				to = to.parent;
-			}
-			MapHierarchy(from, to, copies);
-			for (int i = 0; i < variables.Count; i++) {
-				copies[original.variables[i]] = variables[i];
-			}
-			RootTask = (Task)Copy(original.rootTask, copies);
 		}
 
 		void OnEnable()
@@ -171,70 +145,9 @@ namespace BehaviorDesigner.Runtime
 				}
 			}
 		}
-
-		static void MapHierarchy(Transform from, Transform to, Dictionary<object, object> copies)
-		{
-			copies[from.gameObject] = to.gameObject;
-			Component[] fromComponents = from.GetComponents<Component>();
-			Component[] toComponents = to.GetComponents<Component>();
-			for (int i = 0; i < fromComponents.Length && i < toComponents.Length; i++) {
-				copies[fromComponents[i]] = toComponents[i];
-			}
-			for (int i = 0; i < from.childCount && i < to.childCount; i++) {
-				MapHierarchy(from.GetChild(i), to.GetChild(i), copies);
-			}
-		}
-
-		// Tasks, lists and [Serializable] values are copied field by field; engine objects outside
-		// the hierarchy and other classes stay shared.
-		static object Copy(object value, Dictionary<object, object> copies)
-		{
-			object copy;
-			if (value == null || value is string || value.GetType().IsValueType) {
-				return value;
-			}
-			if (copies.TryGetValue(value, out copy)) {
-				return copy;
-			}
-			Type type = value.GetType();
-			if (value is IList) {
-				IList list = (IList)value;
-				IList newList = type.IsArray ? Array.CreateInstance(type.GetElementType(), list.Count) : (IList)Activator.CreateInstance(type);
-				copies[value] = newList;
-				for (int i = 0; i < list.Count; i++) {
-					if (type.IsArray) {
-						newList[i] = Copy(list[i], copies);
-					} else {
-						newList.Add(Copy(list[i], copies));
-					}
-				}
-				return newList;
-			}
-			if (value is UnityEngine.Object || !(value is Task) && !type.IsDefined(typeof(SerializableAttribute), false)) {
-				return value;
-			}
-			copy = Activator.CreateInstance(type, true);
-			copies[value] = copy;
-			foreach (FieldInfo field in SerializedFields(type)) {
-				field.SetValue(copy, Copy(field.GetValue(value), copies));
-			}
-			return copy;
-		}
 	}
 
 	public class BehaviorTree : Behavior
 	{
-	}
-
-	// Where a behavior's tree comes from: an object outside any hierarchy, so a clone keeps the
-	// very reference and finds through it the behavior to copy its tree from.
-	sealed class BehaviorSource : UnityEngine.Object
-	{
-		internal readonly Behavior behavior;
-
-		internal BehaviorSource(Behavior behavior)
-		{
-			this.behavior = behavior;
-		}
 	}
 }

@@ -74,20 +74,11 @@ namespace HutongGames.PlayMaker
 			globalTransitions.Add(new FsmTransition { eventName = eventName, toState = toState });
 		}
 
-		// Binds the states and actions to this FSM. In a copy made by Instantiate the actions are
-		// still the original's: they get copied first.
+		// Binds the states and actions to this FSM.
 		internal void Init(MonoBehaviour owner)
 		{
 			this.owner = owner;
-			ActionCopier copier = null;
 			foreach (FsmState state in states) {
-				List<FsmStateAction> actions = state.actions;
-				for (int i = 0; i < actions.Count; i++) {
-					if (actions[i].state != null && actions[i].state.Fsm != this) {
-						copier = copier ?? new ActionCopier(actions[i].state.Fsm, this);
-						actions[i] = copier.Copy(actions[i]);
-					}
-				}
 				state.Init(this);
 			}
 		}

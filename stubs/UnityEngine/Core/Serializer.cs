@@ -16,10 +16,20 @@ namespace UnityEngine
 			return type.Assembly == typeof(Object).Assembly;
 		}
 
+		// [Serializable] on the class or a base: a library's data classes (FSM actions, tree tasks)
+		// derive from its [Serializable] bases, and the library stores them with the object.
 		static bool IsSerializableClass(Type type)
 		{
-			return type.IsClass && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type)
-				&& !type.IsGenericType && (type.Namespace == null || !type.Namespace.StartsWith("System"));
+			if (!type.IsClass || typeof(Delegate).IsAssignableFrom(type) || type.IsGenericType
+				|| (type.Namespace != null && type.Namespace.StartsWith("System"))) {
+				return false;
+			}
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType) {
+				if (t.IsSerializable) {
+					return true;
+				}
+			}
+			return false;
 		}
 
 		static bool IsSerializableType(Type type)
