@@ -35,4 +35,32 @@ public class CombatTests : EngineTest
 		stats.health = 30;
 		return stats;
 	}
+
+	[Fact]
+	public void AVenomedHitBoxAddsThePoisonUntilItsLastUseEmptiesTheBeltSlot()
+	{
+		Prefabs.PotionSpidersVenom();
+		StartGame();
+		Equipment.PotionApi.current.AddPotion(0, "PotionSpidersVenom");
+		Transform player = PlayerAPI.current.transform;
+		GameObject hitBox = new GameObject("HitBox");
+		hitBox.transform.parent = player;
+		hitBox.transform.localPosition = new Vector3(1f, 0f, 0f);
+		hitBox.AddComponent<BoxCollider2D>().isTrigger = true;
+		TriggerHitBox hits = hitBox.AddComponent<TriggerHitBox>();
+		hits.damage = 5;
+		hits.hitEnemy = true;
+		Prefabs.Set(hits, "playerBonusDamage", true);
+		Stats enemy = Target("Grat", 0f, EntityType.enemy);
+		enemy.tag = "Enemy";
+		enemy.transform.position = hitBox.transform.position + new Vector3(0.5f, 0f, 0f);
+
+		// Each swing lasts long enough for at least two fixed steps, a hit after the touch.
+		for (int hit = 0; hit < 4; hit++) {
+			Loop.Frames(3);
+			hits.Clear();
+		}
+		Assert.Equal(30 - 3 * (5 + 3) - 5, enemy.health);
+		Assert.Null(Equipment.PotionApi.current.potionBelt[0]);
+	}
 }

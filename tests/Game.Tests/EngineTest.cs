@@ -14,4 +14,12 @@ public abstract class EngineTest : IDisposable
 	{
 		Loop.Reset();
 	}
+
+	// The game as its start runs it: the first scene loaded and the shared root built.
+	protected static void StartGame()
+	{
+		Scenes.Register();
+		Application.LoadLevelAdditive(Scenes.First);
+		Loop.Frames(3);
+	}
 }

@@ -1,5 +1,9 @@
+using System.Linq;
+using Equipment;
+using HutongGames.PlayMaker.Actions;
 using Menu;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -43,5 +47,71 @@ public class MenuTests : EngineTest
 		Assert.True(second == null);
 		Assert.True(first != null);
 		Assert.Same(first, HudController.current);
+	}
+
+	[Fact]
+	public void AnItemFromAnFsmIsNoticedAndALevelUpShowsAfterIt()
+	{
+		StartGame();
+		new GameObject("Chest").AddComponent<PlayMakerFSM>().Fsm.AddState("Give", new AddItem { itemId = "BLOODTHORN", quantity = 2 });
+		Loop.Frame();
+		Text output = Notification.current.GetComponent<Text>();
+		Assert.Equal("+2 Bloodthorn", output.text);
+		Assert.True(InventoryInterface.current.IsItem("BLOODTHORN", 2));
+
+		Skill.ExperienceApi.current.AddForagingExp(150);
+		Loop.Frames(110);
+		Assert.Equal("+2 Bloodthorn", output.text);
+		Loop.Frames(20);
+		Assert.Equal("Skill Foraging now level 2", output.text);
+	}
+
+	[Fact]
+	public void AFilterShowsOnlyItsCategoryAndAllShowsEveryItem()
+	{
+		StartGame();
+		foreach (string item in new string[] { "BLOODTHORN", "RUBY", "SERAPHIM_VIAL", "LEGENDARY_CHEESE", "ROSE_RED" }) {
+			InventoryInterface.current.AddItem(item);
+		}
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		GameObject menu = (GameObject)Object.Instantiate(Prefabs.InventoryMenu());
+		Loop.Frame();
+		Transform gallery = menu.transform.Find("Gallery");
+		Transform filters = menu.transform.Find("Filters");
+		InventoryFilterManager manager = filters.GetComponent<InventoryFilterManager>();
+		Text title = menu.transform.Find("FilterTitle").GetComponent<Text>();
+		Scrollbar scrollbar = menu.GetComponentInChildren<Scrollbar>();
+
+		manager.SetFilter(filters.Find("Ingredients").gameObject);
+		Assert.Equal(new[] { "Bloodthorn" }, Shown(gallery));
+		Assert.Equal("INGREDIENTS", title.text);
+		Assert.Equal(1f, scrollbar.value);
+		manager.SetFilter(filters.Find("Misc").gameObject);
+		Assert.Equal(new[] { "Legendary Cheese", "Rose Red" }, Shown(gallery));
+		manager.SetFilter(filters.Find("All").gameObject);
+		Assert.Equal(new[] { "Bloodthorn", "Ruby", "Seraphim Vial", "Legendary Cheese", "Rose Red" }, Shown(gallery));
+		Assert.Equal("All", title.text);
+	}
+
+	static string[] Shown(Transform gallery)
+	{
+		return gallery.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<GalleryItem>().displayName).ToArray();
+	}
+
+	[Fact]
+	public void BrewingARecipeTakesItsIngredientsAndFillsTheSlot()
+	{
+		Prefabs.PotionSpidersVenom();
+		StartGame();
+		InventoryInterface.current.AddItem("SPIDERS_VENOM");
+		InventoryInterface.current.AddItem("HANGMANS_VINE", 3);
+		GameObject menu = (GameObject)Object.Instantiate(Prefabs.AlchemyMenu());
+		AlchemyMenu.current.SetSlotIndex(1);
+		AlchemyMenu.current.OpenBuy();
+
+		menu.transform.Find("Buy/List").GetChild(0).GetComponent<GalleryItemPotion>().OnPointerClick(new PointerEventData(null));
+		Assert.Equal(1, InventoryInterface.current.GetItem("HANGMANS_VINE").quantity);
+		Assert.IsType<PotionSpidersVenom>(PotionApi.current.potionBelt[1]);
+		Assert.True(AlchemyMenu.current.chooseMenu.activeSelf);
 	}
 }

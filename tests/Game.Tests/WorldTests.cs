@@ -1,3 +1,4 @@
+using Rewired;
 using UnityEngine;
 using Xunit;
 
@@ -80,5 +81,30 @@ public class WorldTests : EngineTest
 		Prefabs.Set(script, "throwTimeFactor", 0.5f);
 		Prefabs.Set(script, "fuseTime", 0.5f);
 		return grenade;
+	}
+
+	[Fact]
+	public void APickedPlantStaysPickedWhenTheGameIsLoadedAgain()
+	{
+		StartGame();
+		PickAt(Prefabs.PickupPlant("BLOODTHORN", "plant-1"));
+		Assert.True(InventoryInterface.current.IsItem("BLOODTHORN"));
+
+		Loop.Reset();
+		StartGame();
+		GameObject plant = Prefabs.PickupPlant("BLOODTHORN", "plant-1");
+		PickAt(plant);
+		Assert.False(InventoryInterface.current.HasItem("BLOODTHORN"));
+		Assert.True(plant.transform.Find("InteractKey").GetComponent<Animator>().GetBool("hide"));
+	}
+
+	// The player stands at the plant and presses Interact.
+	static void PickAt(GameObject plant)
+	{
+		plant.transform.position = PlayerAPI.current.transform.position;
+		Loop.Frames(2);
+		ReInput.players.GetPlayer(0).SetButton("Interact", true);
+		Loop.Frame();
+		ReInput.players.GetPlayer(0).SetButton("Interact", false);
 	}
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static List<Action> endOfFrame = new List<Action>();
 
 		// Ends a play session: every object of the scene is destroyed and time runs again, as when
-		// the editor leaves play mode.
+		// the editor leaves play mode; the next session's fixed steps start afresh.
 		public static void Reset()
 		{
 			foreach (GameObject root in Scene.roots.ToArray()) {
@@ -31,6 +31,7 @@ namespace UnityEngine
 			}
 			invokes.Clear();
 			endOfFrame.Clear();
+			fixedAccumulator = 0f;
 			Scene.RunDestroys();
 			Time.timeScale = 1f;
 		}
