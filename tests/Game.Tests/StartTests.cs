@@ -8,9 +8,7 @@ public class StartTests : EngineTest
 	[Fact]
 	public void TheLoaderBuildsTheSharedRootAndTheCameraFollowsThePlayer()
 	{
-		Scenes.Register();
-		Application.LoadLevelAdditive(Scenes.First);
-		Loop.Frames(3);
+		StartGame();
 
 		Transform shared = GameObject.Find("_Shared").transform;
 		foreach (string child in new string[] { "databaseObj(Clone)", "ExperienceApi(Clone)", "InventoryApi(Clone)", "EntityTypeApi(Clone)", "CombatApi(Clone)", "LevelLighting(Clone)", "Notification(Clone)", "Map(Clone)", "Fader(Clone)", "Input(Clone)", "Player" }) {
@@ -33,9 +31,7 @@ public class StartTests : EngineTest
 	[Fact]
 	public void WalkingThroughTheDoorwayFadesToTheSecondSceneBesideItsOppositeDoorway()
 	{
-		Scenes.Register();
-		Application.LoadLevelAdditive(Scenes.First);
-		Loop.Frames(3);
+		StartGame();
 		Transform player = PlayerAPI.current.transform;
 		player.position = new Vector3(17f, 1f, 0f);
 		Animator fader = CameraFade.current.GetComponent<Animator>();
