@@ -26,10 +26,6 @@ namespace CinemaDirector
 			set { duration = value; }
 		}
 
-		public float RunningTime {
-			get { return runningTime; }
-		}
-
 		public CutsceneState State {
 			get { return state; }
 		}

@@ -18,10 +18,6 @@ namespace PixelCrushers.DialogueSystem
 			}
 		}
 
-		public GameObject DialogueUI {
-			get { return dialogueUI; }
-		}
-
 		// An item with an id already in the master database replaces it; Lua keeps values it has.
 		public void AddDatabase(DialogueDatabase database)
 		{

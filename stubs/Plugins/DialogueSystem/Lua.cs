@@ -21,20 +21,8 @@ namespace PixelCrushers.DialogueSystem
 				this.value = value;
 			}
 
-			public string AsString {
-				get { return value.CastToString(); }
-			}
-
 			public bool AsBool {
 				get { return value.CastToBool(); }
-			}
-
-			public float AsFloat {
-				get { return (float)(value.CastToNumber() ?? 0); }
-			}
-
-			public int AsInt {
-				get { return (int)(value.CastToNumber() ?? 0); }
 			}
 		}
 

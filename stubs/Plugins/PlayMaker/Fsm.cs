@@ -1,6 +1,6 @@
 // Stand-in for PlayMaker's Fsm: a state machine laid out by the host (AddState, transitions,
 // variables), started at its first state. Entering a state runs its actions' OnEnter, Update their
-// OnUpdate; an event with a transition from the active state (or a global one) ends the running
+// OnUpdate; an event with a transition from the active state ends the running
 // action loop of the state when the current action returns, and the target state is entered
 // at once; when all actions of a state have finished, FINISHED is sent.
 using System;
@@ -18,7 +18,6 @@ namespace HutongGames.PlayMaker
 		[SerializeField] string name = "FSM";
 		[SerializeField] string startState;
 		[SerializeField] List<FsmState> states = new List<FsmState>();
-		[SerializeField] List<FsmTransition> globalTransitions = new List<FsmTransition>();
 		[SerializeField] FsmVariables variables = new FsmVariables();
 
 		[NonSerialized] internal MonoBehaviour owner;
@@ -68,11 +67,6 @@ namespace HutongGames.PlayMaker
 			return state;
 		}
 
-		// Host-facing layout: on eventName the FSM goes to toState, whatever state is active.
-		public void AddGlobalTransition(string eventName, string toState)
-		{
-			globalTransitions.Add(new FsmTransition { eventName = eventName, toState = toState });
-		}
 
 		// Binds the states and actions to this FSM.
 		internal void Init(MonoBehaviour owner)
@@ -128,7 +122,7 @@ namespace HutongGames.PlayMaker
 			if (activeState == null || nextState != null) {
 				return;
 			}
-			string target = activeState.TransitionTarget(eventName) ?? FsmTransition.Find(globalTransitions, eventName);
+			string target = activeState.TransitionTarget(eventName);
 			if (target != null) {
 				GoTo(states.Find(s => s.Name == target));
 			}

@@ -12,11 +12,4 @@ public static class PlayMakerUnity2d
 	{
 		lastRaycastHits[fsm] = info;
 	}
-
-	public static RaycastHit2D GetLastRaycastHitInfo(Fsm fsm)
-	{
-		RaycastHit2D info;
-		lastRaycastHits.TryGetValue(fsm, out info);
-		return info;
-	}
 }

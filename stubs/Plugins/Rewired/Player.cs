@@ -96,13 +96,6 @@ namespace Rewired
 				{
 					enabledByCategory[categoryName] = state;
 				}
-
-				// Maps are enabled until turned off.
-				public bool IsMapsEnabled(string categoryName)
-				{
-					bool state;
-					return !enabledByCategory.TryGetValue(categoryName, out state) || state;
-				}
 			}
 		}
 	}

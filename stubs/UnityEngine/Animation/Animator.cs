@@ -100,7 +100,7 @@ namespace UnityEngine
 			return new AnimatorStateInfo(current);
 		}
 
-		internal static void UpdateAll(float deltaTime, float unscaledDeltaTime)
+		internal static void UpdateAll(float deltaTime)
 		{
 			List<Animator> animators = new List<Animator>();
 			foreach (GameObject go in Scene.AllGameObjects(false)) {

@@ -46,39 +46,22 @@ namespace UnityEngine
 
 	public class HeaderAttribute : PropertyAttribute
 	{
-		public readonly string header;
-
 		public HeaderAttribute(string header)
 		{
-			this.header = header;
 		}
 	}
 
 	public sealed class RangeAttribute : PropertyAttribute
 	{
-		public readonly float min;
-		public readonly float max;
-
 		public RangeAttribute(float min, float max)
 		{
-			this.min = min;
-			this.max = max;
 		}
 	}
 
 	public sealed class TextAreaAttribute : PropertyAttribute
 	{
-		public readonly int minLines;
-		public readonly int maxLines;
-
-		public TextAreaAttribute()
-		{
-		}
-
 		public TextAreaAttribute(int minLines, int maxLines)
 		{
-			this.minLines = minLines;
-			this.maxLines = maxLines;
 		}
 	}
 
@@ -97,14 +80,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute
 	{
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class HelpURLAttribute : Attribute
-	{
-		public HelpURLAttribute(string url)
-		{
-		}
 	}
 }
 

@@ -62,16 +62,6 @@ namespace UnityEngine
 			return m_GameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return m_GameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
-		{
-			return m_GameObject.GetComponent(type);
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return m_GameObject.GetComponents<T>();

@@ -166,16 +166,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) {
-				if (c.GetType().Name == type && !c.destroyed) {
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> found = new List<T>();

@@ -46,7 +46,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = frameTime;
 			Time.realtimeSinceStartup += frameTime;
 			Time.deltaTime = frameTime * Time.timeScale;
 			Input.NextFrame();
@@ -59,18 +58,16 @@ namespace UnityEngine
 				Time.fixedTime += Time.fixedDeltaTime;
 				Run("FixedUpdate");
 				Physics2D.Step(Time.fixedDeltaTime);
-				Resume("fixed");
 				Time.inFixedStep = false;
 			}
 
 			Time.time += Time.deltaTime;
 			RunStarts();
 			Run("Update");
-			Resume("update");
+			Resume();
 			RunInvokes();
-			Animator.UpdateAll(Time.deltaTime, Time.unscaledDeltaTime);
+			Animator.UpdateAll(Time.deltaTime);
 			Run("LateUpdate");
-			Resume("end");
 			foreach (Action action in endOfFrame.ToArray()) {
 				endOfFrame.Remove(action);
 				action();
@@ -97,14 +94,14 @@ namespace UnityEngine
 			}
 		}
 
-		static void Resume(string phase)
+		static void Resume()
 		{
 			List<Coroutine> ready = new List<Coroutine>();
 			foreach (GameObject go in Scene.AllGameObjects(false)) {
 				foreach (Component c in go.components) {
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb != null) {
-						ready.AddRange(mb.coroutines.FindAll(co => co.Ready(phase)));
+						ready.AddRange(mb.coroutines.FindAll(co => co.Ready()));
 					}
 				}
 			}
@@ -134,7 +131,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float fixedTime;
-		public static float unscaledDeltaTime;
 		public static float realtimeSinceStartup;
 		public static int frameCount;
 

@@ -67,20 +67,6 @@ namespace UnityEngine
 			Loop.invokes.Add(new Loop.PendingInvoke { target = this, methodName = methodName, time = Time.time + time });
 		}
 
-		public void CancelInvoke()
-		{
-			Loop.invokes.RemoveAll(i => i.target == this);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Loop.invokes.RemoveAll(i => i.target == this && i.methodName == methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 
 	public class YieldInstruction
@@ -95,14 +81,6 @@ namespace UnityEngine
 		{
 			this.seconds = seconds;
 		}
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
 	}
 
 	/// A running coroutine: the frame loop resumes it when what it yielded is over.
@@ -152,20 +130,10 @@ namespace UnityEngine
 			}
 		}
 
-		// The loop's phases: "update" after Update, "fixed" after the physics step, "end" at the
-		// end of the frame.
-		internal bool Ready(string phase)
+		// Resumed after Update, from the frame after the one it yielded in.
+		internal bool Ready()
 		{
-			if (done) {
-				return false;
-			}
-			if (waitFor is WaitForFixedUpdate) {
-				return phase == "fixed";
-			}
-			if (waitFor is WaitForEndOfFrame) {
-				return phase == "end";
-			}
-			if (phase != "update" || yieldFrame >= Time.frameCount) {
+			if (done || yieldFrame >= Time.frameCount) {
 				return false;
 			}
 			if (waitFor is WaitForSeconds) {

@@ -118,10 +118,5 @@ namespace UnityEngine
 			Object[] found = FindObjectsOfType(typeof(T));
 			return found.Length > 0 ? (T)found[0] : null;
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-		}
 	}
 }

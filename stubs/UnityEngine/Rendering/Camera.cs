@@ -50,21 +50,12 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		static int m_Width = 1280;
-		static int m_Height = 720;
-
 		public static int width {
-			get { return m_Width; }
+			get { return 1280; }
 		}
 
 		public static int height {
-			get { return m_Height; }
-		}
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			m_Width = width;
-			m_Height = height;
+			get { return 720; }
 		}
 	}
 }

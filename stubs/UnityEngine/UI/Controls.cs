@@ -1,46 +1,21 @@
-// Stand-in for Unity's UnityEngine.UI controls: a button whose click event runs when it is
-// clicked, a slider holding a value clamped to its range, an input field holding its text,
-// a scrollbar holding its position.
-using System;
-using UnityEngine.Events;
+// Stand-in for Unity's UnityEngine.UI controls: a button (the game only requires it, for its
+// highlights), a slider holding a value clamped to its range, an input field holding its text, a
+// scrollbar holding its position.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
 	[RequireComponent(typeof(RectTransform))]
-	public class Button : UIBehaviour, IPointerClickHandler
+	public class Button : UIBehaviour
 	{
-		[Serializable]
-		public class ButtonClickedEvent : UnityEvent
-		{
-		}
-
-		ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-		public ButtonClickedEvent onClick {
-			get { return m_OnClick; }
-		}
-
-		public virtual void OnPointerClick(PointerEventData eventData)
-		{
-			if (IsActive()) {
-				m_OnClick.Invoke();
-			}
-		}
 	}
 
 	[RequireComponent(typeof(RectTransform))]
 	public class Slider : UIBehaviour
 	{
-		[Serializable]
-		public class SliderEvent : UnityEvent<float>
-		{
-		}
-
 		float m_MinValue;
 		float m_MaxValue = 1f;
 		float m_Value;
-		SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public float minValue {
 			get { return m_MinValue; }
@@ -57,18 +32,9 @@ namespace UnityEngine.UI
 			set { Set(value); }
 		}
 
-		public SliderEvent onValueChanged {
-			get { return m_OnValueChanged; }
-		}
-
 		void Set(float input)
 		{
-			float clamped = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-			if (clamped == m_Value) {
-				return;
-			}
-			m_Value = clamped;
-			m_OnValueChanged.Invoke(clamped);
+			m_Value = Mathf.Clamp(input, m_MinValue, m_MaxValue);
 		}
 	}
 

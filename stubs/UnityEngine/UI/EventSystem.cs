@@ -34,10 +34,6 @@ namespace UnityEngine.EventSystems
 			get { return s_Current; }
 		}
 
-		public GameObject currentSelectedGameObject {
-			get { return m_Selected; }
-		}
-
 		protected override void OnEnable()
 		{
 			base.OnEnable();
