@@ -114,4 +114,43 @@ public class MenuTests : EngineTest
 		Assert.IsType<PotionSpidersVenom>(PotionApi.current.potionBelt[1]);
 		Assert.True(AlchemyMenu.current.chooseMenu.activeSelf);
 	}
+
+	[Fact]
+	public void WhilePausedATabClosesThroughItsAnimationAndPrevOpensItAgain()
+	{
+		Time.timeScale = 0f;
+		GameObject menu = (GameObject)Object.Instantiate(Prefabs.PauseWindow());
+		Transform window = menu.transform.Find("Window");
+		WindowManager manager = window.GetComponent<WindowManager>();
+		GameObject inventory = window.Find("Inventory").gameObject;
+		GameObject map = window.Find("Map").gameObject;
+
+		manager.NextMenu();
+		Loop.Frames(30);
+		Assert.False(inventory.activeSelf);
+		Assert.True(map.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+		Assert.True(menu.transform.Find("Nav/Map").GetComponent<ActiveClick>().isActive);
+		Assert.False(menu.transform.Find("Nav/Inventory").GetComponent<ActiveClick>().isActive);
+		manager.PrevMenu();
+		Loop.Frames(30);
+		Assert.False(map.activeSelf);
+		Assert.True(inventory.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+	}
+
+	[Fact]
+	public void TheManaBarIsDrawnAndTheDebugButtonPansTheCamera()
+	{
+		StartGame();
+		GameObject ledge = new GameObject("LedgePan");
+		GameObject camera = Camera.main.gameObject;
+		camera.AddComponent<CameraDebug>();
+		PlayerMana mana = new GameObject("Mana").AddComponent<PlayerMana>();
+		Loop.Frame();
+		Assert.Equal(new[] { "10,30 200x16 Magic", "10,30 160x16 Magic" }, GUI.drawn.Where(d => d.control == "Box").Select(d => string.Format("{0},{1} {2}x{3} {4}", d.position.x, d.position.y, d.position.width, d.position.height, d.text)));
+		Assert.Same(mana.progress_full, GUI.drawn.Last(d => d.control == "Box").style);
+
+		GUI.Click(new Vector2(50f, 70f));
+		Loop.Frame();
+		Assert.Same(ledge.transform, camera.GetComponent<Camera2DFollow>().target);
+	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.Animator: parameters by name and the current state of a
-// controller that the host builds; each frame the state's time advances, its animation events are
-// sent as messages, and at its end the state moves to the one that follows. No transitions by
-// parameters, no curves: nothing is animated.
+// controller that the host builds; each frame the state takes the first of its transitions whose
+// condition holds, its time advances (by real frame time in UnscaledTime mode, so it runs at time
+// scale 0), its animation events are sent as messages, and at its end the state moves to the one
+// that follows. No curves: nothing is animated.
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +11,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		RuntimeAnimatorController m_Controller;
+		public AnimatorUpdateMode updateMode;
 
 		[NonSerialized] bool initialized;
 		[NonSerialized] Dictionary<string, object> parameters;
@@ -100,7 +102,7 @@ namespace UnityEngine
 			return new AnimatorStateInfo(current);
 		}
 
-		internal static void UpdateAll(float deltaTime)
+		internal static void UpdateAll(float deltaTime, float unscaledDeltaTime)
 		{
 			List<Animator> animators = new List<Animator>();
 			foreach (GameObject go in Scene.AllGameObjects(false)) {
@@ -113,7 +115,7 @@ namespace UnityEngine
 			}
 			foreach (Animator animator in animators) {
 				if (animator.isActiveAndEnabled && !animator.destroyed) {
-					animator.Advance(deltaTime);
+					animator.Advance(animator.updateMode == AnimatorUpdateMode.UnscaledTime ? unscaledDeltaTime : deltaTime);
 				}
 			}
 		}
@@ -123,6 +125,15 @@ namespace UnityEngine
 		void Advance(float deltaTime)
 		{
 			Init();
+			if (current != null) {
+				foreach (RuntimeAnimatorController.Transition t in current.transitions) {
+					object value;
+					if (parameters.TryGetValue(t.parameter, out value) && value is bool && (bool)value == t.value) {
+						Enter(m_Controller.Find(t.to), 0f);
+						break;
+					}
+				}
+			}
 			float remaining = deltaTime;
 			for (int guard = 0; current != null && guard < 1000; guard++) {
 				RuntimeAnimatorController.State state = current;
@@ -167,6 +178,12 @@ namespace UnityEngine
 			endSent = false;
 			changes++;
 		}
+	}
+
+	public enum AnimatorUpdateMode
+	{
+		Normal,
+		UnscaledTime = 2
 	}
 
 	public struct AnimatorStateInfo

@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.RuntimeAnimatorController: in Unity an asset made in the
 // editor; here the host builds it in code. Its states have a length in seconds, animation events
 // and the name of the state that follows at the end (none: the state holds at its end; its own
-// name: it loops). The first state added is the default one. Parameters may have start values.
+// name: it loops), and transitions to other states when a bool parameter has a value. The first
+// state added is the default one. Parameters may have start values.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -48,6 +49,7 @@ namespace UnityEngine
 			public float length;
 			public string next;
 			internal List<Event> events = new List<Event>();
+			internal List<Transition> transitions = new List<Transition>();
 
 			// The method of that name on the animator's object is called at that time of the state.
 			public State AddEvent(float time, string functionName)
@@ -61,6 +63,20 @@ namespace UnityEngine
 				events.Add(new Event { time = time, functionName = functionName, parameter = parameter, hasParameter = true });
 				return this;
 			}
+
+			// Leaves this state for that one, at its start, while the parameter has that value.
+			public State AddTransition(string to, string parameter, bool value)
+			{
+				transitions.Add(new Transition { to = to, parameter = parameter, value = value });
+				return this;
+			}
+		}
+
+		internal class Transition
+		{
+			public string to;
+			public string parameter;
+			public bool value;
 		}
 
 		internal class Event

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: the one entry through which the host runs
 // frames. A frame runs the fixed steps (FixedUpdate, then physics), Start where due, Update,
-// coroutines and Invoke, the animators, LateUpdate, then the deferred loads and destroys.
+// coroutines and Invoke, the animators, LateUpdate, OnGUI, then the deferred loads and destroys.
 using System;
 using System.Collections.Generic;
 
@@ -66,8 +66,11 @@ namespace UnityEngine
 			Run("Update");
 			Resume();
 			RunInvokes();
-			Animator.UpdateAll(Time.deltaTime);
+			Animator.UpdateAll(Time.deltaTime, frameTime);
 			Run("LateUpdate");
+			GUI.BeginPass();
+			Run("OnGUI");
+			GUI.EndPass();
 			foreach (Action action in endOfFrame.ToArray()) {
 				endOfFrame.Remove(action);
 				action();
