@@ -24,6 +24,8 @@ public static class Scenes
 		Prefabs.CombatApi();
 		Prefabs.LevelLighting();
 		Prefabs.Notification();
+		Prefabs.PickupBag();
+		Prefabs.InputMaps();
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);

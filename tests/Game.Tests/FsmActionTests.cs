@@ -32,4 +32,22 @@ public class FsmActionTests : EngineTest
 		Loop.Frame();
 		Assert.Same(unit.transform, ((SharedTransform)tree.GetVariable("home")).Value);
 	}
+
+	[Fact]
+	public void TurningItsCategoryOffStopsThePlayerUntilItIsTurnedOnAgain()
+	{
+		StartGame();
+		PlayMakerFSM fsm = new GameObject("Cutscene").AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Playing", new RewiredToggleCategory()).AddTransition("END", "Done");
+		fsm.Fsm.AddState("Done", new RewiredToggleCategory { layoutEnabled = true });
+		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
+		Transform player = PlayerAPI.current.transform;
+
+		Loop.Frames(30);
+		Assert.Equal(0f, player.position.x);
+		fsm.SendEvent("END");
+		Loop.Frames(30);
+		Assert.True(player.position.x > 1f);
+		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
+	}
 }

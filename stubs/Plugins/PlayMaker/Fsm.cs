@@ -108,6 +108,23 @@ namespace HutongGames.PlayMaker
 			return activeState != state || nextState != null;
 		}
 
+		// A 2D trigger of the owner: the active state's actions hear it, then its system event is
+		// sent; the first event wins.
+		internal void Trigger2D(Trigger2DType type, Collider2D other, string systemEvent)
+		{
+			if (activeState == null) {
+				return;
+			}
+			running = true;
+			try {
+				activeState.Trigger2D(type, other);
+				Event(systemEvent);
+			} finally {
+				running = false;
+			}
+			EnterNextStates();
+		}
+
 		public void Event(FsmEvent fsmEvent)
 		{
 			if (fsmEvent != null) {

@@ -86,6 +86,13 @@ namespace HutongGames.PlayMaker
 			SendFinishedIfDone();
 		}
 
+		internal void Trigger2D(Trigger2DType type, Collider2D other)
+		{
+			foreach (FsmStateAction action in actions) {
+				action.DoTrigger2D(type, other);
+			}
+		}
+
 		void SendFinishedIfDone()
 		{
 			if (AllFinished()) {

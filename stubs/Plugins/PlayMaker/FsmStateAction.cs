@@ -43,6 +43,11 @@ namespace HutongGames.PlayMaker
 		{
 		}
 
+		// A 2D trigger of the owner while the action's state is active.
+		internal virtual void DoTrigger2D(Trigger2DType type, Collider2D other)
+		{
+		}
+
 		// The action is done: it gets no more OnUpdate until its state is entered again.
 		public void Finish()
 		{

@@ -1,6 +1,7 @@
 // Stand-in for Rewired's Player: the host holds its actions (an axis value, or a button as 1/0);
 // a frame reads the state as it was when the frame began, so a button is "down" in the first frame
-// it is held and "up" in the first frame it is released.
+// it is held and "up" in the first frame it is released. An action that only disabled map
+// categories hold reads as not held.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -44,10 +45,10 @@ namespace Rewired
 			latchedFrame = Time.frameCount;
 		}
 
-		static float Value(Dictionary<string, float> state, string actionName)
+		float Value(Dictionary<string, float> state, string actionName)
 		{
 			float value;
-			return state.TryGetValue(actionName, out value) ? value : 0f;
+			return controllers.maps.Reads(actionName) && state.TryGetValue(actionName, out value) ? value : 0f;
 		}
 
 		public float GetAxis(string actionName)
@@ -91,10 +92,34 @@ namespace Rewired
 			public sealed class MapHelper
 			{
 				Dictionary<string, bool> enabledByCategory = new Dictionary<string, bool>();
+				Dictionary<string, string[]> actionsByCategory = new Dictionary<string, string[]>();
+
+				// Host-facing setup (the input manager's data): the actions that the maps of a
+				// category hold, enabled as the player starts.
+				public void AddMaps(string categoryName, params string[] actionNames)
+				{
+					actionsByCategory[categoryName] = actionNames;
+					enabledByCategory[categoryName] = true;
+				}
 
 				public void SetMapsEnabled(bool state, string categoryName)
 				{
 					enabledByCategory[categoryName] = state;
+				}
+
+				// An action that no category holds reads as the host holds it.
+				internal bool Reads(string actionName)
+				{
+					bool mapped = false;
+					foreach (KeyValuePair<string, string[]> category in actionsByCategory) {
+						if (System.Array.IndexOf(category.Value, actionName) >= 0) {
+							if (enabledByCategory[category.Key]) {
+								return true;
+							}
+							mapped = true;
+						}
+					}
+					return !mapped;
 				}
 			}
 		}
