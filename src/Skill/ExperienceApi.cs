@@ -152,29 +152,29 @@ namespace Skill {
 			bool val = false;
 			switch (cat) {
 			case (ExpCategory.Ability):
-				val = abilityExp >= ability.Evaluate (Mathf.Min (abilityLv + 1, maxLv));
+				val = abilityLv < maxLv && abilityExp >= ability.Evaluate (Mathf.Min (abilityLv + 1, maxLv));
 				break;
 			case (ExpCategory.Alchemy):
-				val = alchemyExp >= alchemy.Evaluate (Mathf.Min (alchemyLv + 1, maxLv));
+				val = alchemyLv < maxLv && alchemyExp >= alchemy.Evaluate (Mathf.Min (alchemyLv + 1, maxLv));
 				break;
 			case (ExpCategory.Defense):
-				val = defenseExp >= defense.Evaluate (Mathf.Min (defenseLv + 1, maxLv));
+				val = defenseLv < maxLv && defenseExp >= defense.Evaluate (Mathf.Min (defenseLv + 1, maxLv));
 				break;
 			case (ExpCategory.Dialogue):
-				val = dialogueExp >= dialogue.Evaluate (Mathf.Min (dialogueLv + 1, maxLv));
+				val = dialogueLv < maxLv && dialogueExp >= dialogue.Evaluate (Mathf.Min (dialogueLv + 1, maxLv));
 				break;
 			case (ExpCategory.Foraging):
-				val = foragingExp >= foraging.Evaluate (Mathf.Min (foragingLv + 1, maxLv));
+				val = foragingLv < maxLv && foragingExp >= foraging.Evaluate (Mathf.Min (foragingLv + 1, maxLv));
 				break;
 			case (ExpCategory.Weapon):
-				val = weaponExp >=  weapons.Evaluate (Mathf.Min (weaponLv + 1, maxLv));
+				val = weaponLv < maxLv && weaponExp >=  weapons.Evaluate (Mathf.Min (weaponLv + 1, maxLv));
 				break;
 			}
 			return val;
 		}
 
 		bool IsNewLv() {
-			return exp >= expLevel.Evaluate(Mathf.Min(level + 1, maxLv));
+			return level < maxLv && exp >= expLevel.Evaluate(Mathf.Min(level + 1, maxLv));
 		}
 
 		/// <summary>
@@ -203,8 +203,8 @@ namespace Skill {
 			}
 			exp += amount;
 
-			// Loops so one large gain can pass several thresholds. Experience is never reset, so
-			// each threshold is a running total.
+			// Loops so one large gain can pass several thresholds, up to maxLv. Experience is never
+			// reset, so each threshold is a running total.
 			while (IsNewLv(cat)) {
 				AddLv(cat);
 			}

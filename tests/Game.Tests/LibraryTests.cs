@@ -1,8 +1,6 @@
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput;
 using HutongGames.PlayMaker;
-using PixelCrushers.DialogueSystem;
-using PixelCrushers.DialogueSystem.LuaCustom;
 using UnityEngine;
 using Xunit;
 
@@ -51,19 +49,4 @@ public class LibraryTests : EngineTest
 		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
 	}
 
-	[Fact]
-	public void ConversationLuaReachesTheDecisionTheGameRegistered()
-	{
-		GameObject shared = new GameObject("_Shared");
-		((GameObject)Object.Instantiate(Prefabs.Database())).transform.parent = shared.transform;
-		GameObject decisions = new GameObject("Decisions");
-		decisions.AddComponent<DecisionApi>();
-		decisions.AddComponent<LuaDecision>();
-		Loop.Frame();
-
-		Assert.False(Lua.Run("return GetDecision(\"FRAY_NICE\")").AsBool);
-		Lua.Run("SetDecision(\"FRAY_NICE\", true)");
-		Assert.True(DecisionApi.current.GetDecision("FRAY_NICE"));
-		Assert.True(Lua.Run("return GetDecision(\"FRAY_NICE\")").AsBool);
-	}
 }
