@@ -26,6 +26,9 @@ public static class Scenes
 		Prefabs.Notification();
 		Prefabs.PickupBag();
 		Prefabs.InputMaps();
+		Prefabs.Skills();
+		Prefabs.DecisionApi();
+		Prefabs.DialogueManager();
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);
