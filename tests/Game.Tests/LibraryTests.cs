@@ -48,7 +48,6 @@ public class LibraryTests : EngineTest
 
 		Loop.Frames(2);
 		Assert.Equal(0.7f, ((SharedFloat)tree.GetVariable("hSpeed")).Value, 3);
-		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
 	}
 
 	[Fact]

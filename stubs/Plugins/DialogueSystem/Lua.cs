@@ -28,6 +28,12 @@ namespace PixelCrushers.DialogueSystem
 
 		private static Script environment;
 
+		// A new play session starts a new environment: no functions, items or quest states.
+		static Lua()
+		{
+			Loop.onReset += () => environment = null;
+		}
+
 		internal static Script Environment {
 			get {
 				if (environment == null) {

@@ -17,6 +17,12 @@ public static class MasterAudio
 	// A sound stays here until something stops it: the device has no clips to run out.
 	public static readonly List<PlayingSound> playing = new List<PlayingSound>();
 
+	// A new play session starts with nothing playing.
+	static MasterAudio()
+	{
+		Loop.onReset += playing.Clear;
+	}
+
 	public static void PlaySound3DAndForget(string sType, Transform sourceTrans, bool attachToSource = false, float? soundPitch = null)
 	{
 		playing.Add(new PlayingSound { soundGroupName = sType, sourceTrans = sourceTrans, attachToSource = attachToSource, pitch = soundPitch });

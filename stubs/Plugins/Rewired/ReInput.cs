@@ -7,9 +7,15 @@ namespace Rewired
 	{
 		public static readonly PlayerHelper players = new PlayerHelper();
 
+		// A new play session starts with players that hold nothing.
+		static ReInput()
+		{
+			UnityEngine.Loop.onReset += players.byId.Clear;
+		}
+
 		public sealed class PlayerHelper
 		{
-			Dictionary<int, Player> byId = new Dictionary<int, Player>();
+			internal Dictionary<int, Player> byId = new Dictionary<int, Player>();
 
 			public Player GetPlayer(int playerId)
 			{

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		static Dictionary<string, Action> levels = new Dictionary<string, Action>();
+		internal static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 
 		public static string loadedLevelName = "";
 

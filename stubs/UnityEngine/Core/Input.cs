@@ -34,6 +34,16 @@ namespace UnityEngine
 			heldThisFrame = new HashSet<object>(held);
 		}
 
+		// A new session holds nothing.
+		internal static void Reset()
+		{
+			axes.Clear();
+			held.Clear();
+			heldLastFrame.Clear();
+			heldThisFrame.Clear();
+			mousePosition = Vector3.zero;
+		}
+
 		static bool Down(object button)
 		{
 			return heldThisFrame.Contains(button) && !heldLastFrame.Contains(button);

@@ -22,8 +22,13 @@ namespace UnityEngine
 		internal static List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal static List<Action> endOfFrame = new List<Action>();
 
+		// The libraries' stand-ins clear here what they keep outside the scene.
+		public static event Action onReset;
+
 		// Ends a play session: every object of the scene is destroyed and time runs again, as when
-		// the editor leaves play mode; the next session's fixed steps start afresh.
+		// the editor leaves play mode; the next session's fixed steps start afresh. What lives
+		// outside the scene goes too, as a new process starts without it: the devices' held
+		// state, the host's registered assets and levels, and the libraries' state.
 		public static void Reset()
 		{
 			foreach (GameObject root in Scene.roots.ToArray()) {
@@ -34,6 +39,13 @@ namespace UnityEngine
 			fixedAccumulator = 0f;
 			Scene.RunDestroys();
 			Time.timeScale = 1f;
+			Input.Reset();
+			Resources.assets.Clear();
+			Application.levels.Clear();
+			Application.loadedLevelName = "";
+			if (onReset != null) {
+				onReset();
+			}
 		}
 
 		public static void Frames(int count)

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
-		static Dictionary<string, Object> assets = new Dictionary<string, Object>();
+		internal static Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		static readonly string[] textExtensions = { ".json", ".txt", ".csv", ".xml", ".bytes" };
 		static readonly string[] artExtensions = { ".png", ".jpg", ".psd" };
 
