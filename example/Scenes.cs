@@ -24,6 +24,12 @@ public static class Scenes
 		Prefabs.CombatApi();
 		Prefabs.LevelLighting();
 		Prefabs.Notification();
+		Prefabs.PlayerInputController();
+		Prefabs.MenuApi();
+		Prefabs.Hud();
+		Prefabs.MusicApi();
+		Prefabs.TimeTracker();
+		Prefabs.EldradNarration();
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);

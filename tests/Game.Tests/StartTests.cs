@@ -11,7 +11,7 @@ public class StartTests : EngineTest
 		StartGame();
 
 		Transform shared = GameObject.Find("_Shared").transform;
-		foreach (string child in new string[] { "databaseObj(Clone)", "ExperienceApi(Clone)", "InventoryApi(Clone)", "EntityTypeApi(Clone)", "CombatApi(Clone)", "LevelLighting(Clone)", "Notification(Clone)", "Map(Clone)", "Fader(Clone)", "Input(Clone)", "Player" }) {
+		foreach (string child in new string[] { "databaseObj(Clone)", "ExperienceApi(Clone)", "InventoryApi(Clone)", "EntityTypeApi(Clone)", "CombatApi(Clone)", "LevelLighting(Clone)", "Notification(Clone)", "PlayerInputController(Clone)", "MenuApi(Clone)", "Hud(Clone)", "MusicApi(Clone)", "TimeTracker(Clone)", "EldradNarration(Clone)", "Map(Clone)", "Fader(Clone)", "Input(Clone)", "Player" }) {
 			Assert.NotNull(shared.Find(child));
 		}
 		Assert.Equal(Scenes.First, MapApi.current.currentScene);
