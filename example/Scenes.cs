@@ -29,6 +29,12 @@ public static class Scenes
 		Prefabs.Skills();
 		Prefabs.DecisionApi();
 		Prefabs.DialogueManager();
+		Prefabs.PlayerInputController();
+		Prefabs.MenuApi();
+		Prefabs.Hud();
+		Prefabs.MusicApi();
+		Prefabs.TimeTracker();
+		Prefabs.EldradNarration();
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);
