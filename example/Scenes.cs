@@ -24,17 +24,20 @@ public static class Scenes
 		Prefabs.CombatApi();
 		Prefabs.LevelLighting();
 		Prefabs.Notification();
+		Prefabs.PathfinderMap(new Vector2(50f, 20f), new Vector2(0f, 5f));
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);
 			Prefabs.Ground(50f);
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.east, 19f);
+			Object.Instantiate(Resources.Load("PathfinderMap"));
 		});
 		Application.RegisterLevel(Second, () => {
 			Prefabs.Ground(50f);
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
+			Object.Instantiate(Resources.Load("PathfinderMap"));
 		});
 	}
 }
