@@ -75,7 +75,7 @@ namespace Pathfinding
 			Connect();
 		}
 
-		public bool IsFree(Vector3 position)
+		protected bool IsFree(Vector3 position)
 		{
 			return Physics2D.OverlapCircle(position, collisionRadius * nodeSize, mask) == null;
 		}
