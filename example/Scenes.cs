@@ -24,6 +24,7 @@ public static class Scenes
 		Prefabs.CombatApi();
 		Prefabs.LevelLighting();
 		Prefabs.Notification();
+		Prefabs.CompanionManager();
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);

@@ -29,7 +29,7 @@ namespace Companion {
         private void MissileImpact() {
         	// The hitbox is disabled first so a second hit during destroyDelay cannot run the
         	// impact again.
-        	hitBox.enabled = false;
+        	hitBox.disabled = true;
         	moverGraphic.enableEmission = false;
         	burstGraphic.gameObject.SetActive(true);
         	light.SetActive(false);

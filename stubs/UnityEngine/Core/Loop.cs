@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static List<Action> endOfFrame = new List<Action>();
 
 		// Ends a play session: every object of the scene is destroyed and time runs again, as when
-		// the editor leaves play mode; the next session's fixed steps start afresh.
+		// the editor leaves play mode; the next session's fixed steps start afresh, in step with time.
 		public static void Reset()
 		{
 			foreach (GameObject root in Scene.roots.ToArray()) {
@@ -32,6 +32,7 @@ namespace UnityEngine
 			invokes.Clear();
 			endOfFrame.Clear();
 			fixedAccumulator = 0f;
+			Time.fixedTime = Time.time;
 			Scene.RunDestroys();
 			Time.timeScale = 1f;
 		}
