@@ -36,6 +36,7 @@ public static class Scenes
 		Prefabs.TimeTracker();
 		Prefabs.EldradNarration();
 		Prefabs.PathfinderMap(new Vector2(50f, 20f), new Vector2(0f, 5f));
+		Prefabs.CompanionManager();
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();
 			Prefabs.Player().transform.position = new Vector3(0f, 1f, 0f);

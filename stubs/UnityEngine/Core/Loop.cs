@@ -26,9 +26,9 @@ namespace UnityEngine
 		public static event Action onReset;
 
 		// Ends a play session: every object of the scene is destroyed and time runs again, as when
-		// the editor leaves play mode; the next session's fixed steps start afresh. What lives
-		// outside the scene goes too, as a new process starts without it: the devices' held
-		// state, the host's registered assets and levels, and the libraries' state.
+		// the editor leaves play mode; the next session's fixed steps start afresh, in step with
+		// time. What lives outside the scene goes too, as a new process starts without it: the
+		// devices' held state, the host's registered assets and levels, and the libraries' state.
 		public static void Reset()
 		{
 			foreach (GameObject root in Scene.roots.ToArray()) {
@@ -37,6 +37,7 @@ namespace UnityEngine
 			invokes.Clear();
 			endOfFrame.Clear();
 			fixedAccumulator = 0f;
+			Time.fixedTime = Time.time;
 			Scene.RunDestroys();
 			Time.timeScale = 1f;
 			Input.Reset();
