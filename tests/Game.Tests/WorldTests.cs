@@ -41,6 +41,22 @@ public class WorldTests : EngineTest
 	}
 
 	[Fact]
+	public void ARepeatedTileFillsItsGridUnderAnOffsetParent()
+	{
+		GameObject background = new GameObject("Background");
+		background.transform.position = new Vector3(100f, 50f, 0f);
+		GameObject tile = new GameObject("Tile");
+		tile.AddComponent<SpriteRenderer>().sprite = Art(2f, 2f);
+		tile.transform.parent = background.transform;
+		tile.transform.localPosition = Vector3.zero;
+		background.AddComponent<RepeatTile>();
+
+		Assert.Equal(9, background.transform.childCount);
+		Assert.Equal(new Vector3(102f, 50f, 0f), background.transform.GetChild(1).position);
+		Assert.Equal(new Vector3(104f, 46f, 0f), background.transform.GetChild(8).position);
+	}
+
+	[Fact]
 	public void AThrownGrenadeExplodesWhereItLandsAndRemovesItsThrowOrigin()
 	{
 		GameObject level = new GameObject("Level");

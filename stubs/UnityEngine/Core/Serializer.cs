@@ -134,11 +134,11 @@ namespace UnityEngine
 			Component component = original as Component;
 			GameObject go = component != null ? component.gameObject : original as GameObject;
 			if (go != null) {
-				// The pose is set before the clone wakes, as the engine does.
+				// The pose is set before the clone wakes, as the engine does; the clone is a root, so
+				// its local pose is the world pose given.
 				Vector3 keptPosition = go.transform.m_LocalPosition;
 				Quaternion keptRotation = go.transform.m_LocalRotation;
-				Transform parent = go.transform.m_Parent;
-				go.transform.m_LocalPosition = parent == null ? position : parent.InverseTransformPoint(position);
+				go.transform.m_LocalPosition = position;
 				go.transform.m_LocalRotation = rotation;
 				try {
 					return Instantiate(original);
