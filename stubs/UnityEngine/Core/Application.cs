@@ -35,9 +35,12 @@ namespace UnityEngine
 			});
 		}
 
-		// No browser here.
+		// No browser here: the address asked for last is kept, for the host to read.
+		public static string openedURL;
+
 		public static void OpenURL(string url)
 		{
+			openedURL = url;
 		}
 	}
 }
