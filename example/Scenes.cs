@@ -12,6 +12,7 @@ public static class Scenes
 	// The assets the start and the player look up, and the scenes, made known to the engine.
 	public static void Register()
 	{
+		Prefabs.Layers();
 		Prefabs.Fader();
 		Prefabs.Map();
 		Prefabs.Input();

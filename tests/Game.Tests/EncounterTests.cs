@@ -40,4 +40,23 @@ public class EncounterTests : EngineTest
 		Loop.Frames(2);
 		Assert.False(alarm.Value);
 	}
+
+	// The alarm zone meets the player's layer only, so an enemy walking into it raises nothing
+	// while the player stands elsewhere in the encounter.
+	[Fact]
+	public void AnEnemyInTheAlarmZoneRaisesNoAlarm()
+	{
+		StartGame();
+		GameObject encounter = Prefabs.Encounter("encounter-enemy");
+		encounter.transform.position = new Vector3(6f, 0f, 0f);
+		EncounterContainer container = encounter.GetComponent<EncounterContainer>();
+		encounter.transform.Find("Enemy").position = new Vector3(12f, 1f, 0f);
+
+		Loop.Frames(3);
+		Assert.Single(container.targets);
+		Assert.False(container.Alarm);
+		PlayerAPI.current.transform.position = new Vector3(12f, 1f, 0f);
+		Loop.Frames(3);
+		Assert.True(container.Alarm);
+	}
 }

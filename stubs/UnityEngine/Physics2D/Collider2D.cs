@@ -1,5 +1,5 @@
 // Stand-in for Unity's 2D colliders: box, circle and edge shapes give axis-aligned world bounds
-// from their transform, which the plain Physics2D tests use.
+// from their transform, which the plain Physics2D tests use; an edge also gives its segments.
 using System;
 
 namespace UnityEngine
@@ -29,6 +29,19 @@ namespace UnityEngine
 		internal virtual Bounds WorldBounds()
 		{
 			return Enclose(new Vector2[] { offset });
+		}
+
+		// The world points of an edge's segments; other shapes are tested by their bounds.
+		internal virtual Vector2[] WorldPoints()
+		{
+			return null;
+		}
+
+		// How far the shape reaches from its centre along a unit axis.
+		internal virtual float Extent(Vector2 axis)
+		{
+			Vector3 size = bounds.size;
+			return (Mathf.Abs(size.x * axis.x) + Mathf.Abs(size.y * axis.y)) * 0.5f;
 		}
 
 		// The world box around local points of the shape.
@@ -76,6 +89,11 @@ namespace UnityEngine
 			float r = radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y));
 			return new Bounds(transform.TransformPoint(offset), new Vector3(r * 2f, r * 2f, 0f));
 		}
+
+		internal override float Extent(Vector2 axis)
+		{
+			return bounds.size.x * 0.5f;
+		}
 	}
 
 	public class EdgeCollider2D : Collider2D
@@ -89,6 +107,15 @@ namespace UnityEngine
 				local[i] = points[i] + offset;
 			}
 			return Enclose(local);
+		}
+
+		internal override Vector2[] WorldPoints()
+		{
+			Vector2[] world = new Vector2[points.Length];
+			for (int i = 0; i < points.Length; i++) {
+				world[i] = transform.TransformPoint(points[i] + offset);
+			}
+			return world;
 		}
 	}
 }

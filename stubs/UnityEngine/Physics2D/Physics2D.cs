@@ -1,6 +1,7 @@
-// Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds, and a fixed
-// step that moves bodies, keeps them out of solid ground and sends the trigger and collision
-// messages; no solver.
+// Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds (an edge by its
+// segments), and a fixed step that moves bodies, holds them to their slider joints, keeps them out
+// of solid ground and sends the trigger and collision messages, as far as the layer collision
+// matrix lets them meet; no solver.
 using System;
 using System.Collections.Generic;
 
@@ -23,6 +24,9 @@ namespace UnityEngine
 		}
 
 		static HashSet<long> ignored = new HashSet<long>();
+		// The layer collision matrix of the project's settings: bit b of ignoredLayers[a] keeps
+		// layers a and b apart.
+		static int[] ignoredLayers = new int[32];
 		static Dictionary<long, Contact> contacts = new Dictionary<long, Contact>();
 
 		static long Key(Collider2D a, Collider2D b)
@@ -47,6 +51,17 @@ namespace UnityEngine
 			} else {
 				ignored.Remove(Key(collider1, collider2));
 			}
+		}
+
+		public static void IgnoreLayerCollision(int layer1, int layer2)
+		{
+			ignoredLayers[layer1] |= 1 << layer2;
+			ignoredLayers[layer2] |= 1 << layer1;
+		}
+
+		static bool Ignored(Collider2D a, Collider2D b)
+		{
+			return ignored.Contains(Key(a, b)) || (ignoredLayers[a.gameObject.layer] & (1 << b.gameObject.layer)) != 0;
 		}
 
 		// Enabled colliders of active objects in the scene, in hierarchy order.
@@ -76,14 +91,36 @@ namespace UnityEngine
 				if (!Passes(c, layerMask, minDepth, maxDepth)) {
 					continue;
 				}
-				Bounds b = c.bounds;
-				float dx = point.x - Mathf.Clamp(point.x, b.min.x, b.max.x);
-				float dy = point.y - Mathf.Clamp(point.y, b.min.y, b.max.y);
-				if (dx * dx + dy * dy <= radius * radius) {
+				if ((point - Nearest(c, point)).sqrMagnitude <= radius * radius) {
 					return c;
 				}
 			}
 			return null;
+		}
+
+		// The point of the shape nearest to a point: on an edge's segments, else in its bounds.
+		static Vector2 Nearest(Collider2D c, Vector2 point)
+		{
+			Vector2[] edge = c.WorldPoints();
+			if (edge == null) {
+				Bounds b = c.bounds;
+				return new Vector2(Mathf.Clamp(point.x, b.min.x, b.max.x), Mathf.Clamp(point.y, b.min.y, b.max.y));
+			}
+			Vector2 nearest = edge[0];
+			for (int i = 0; i + 1 < edge.Length; i++) {
+				Vector2 line = edge[i + 1] - edge[i];
+				float t = line.sqrMagnitude > 0f ? Mathf.Clamp01(Dot(point - edge[i], line) / line.sqrMagnitude) : 0f;
+				Vector2 on = edge[i] + line * t;
+				if ((point - on).sqrMagnitude < (point - nearest).sqrMagnitude) {
+					nearest = on;
+				}
+			}
+			return nearest;
+		}
+
+		static float Dot(Vector2 a, Vector2 b)
+		{
+			return a.x * b.x + a.y * b.y;
 		}
 
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity)
@@ -98,8 +135,8 @@ namespace UnityEngine
 			return Cast(start, length > 0f ? line / length : Vector2.zero, length, length, layerMask, minDepth, maxDepth);
 		}
 
-		// The nearest collider whose bounds the ray meets within distance; fraction is the part of
-		// 'length' travelled. A ray that starts inside a box hits it at once.
+		// The nearest collider whose bounds (or edge) the ray meets within distance; fraction is the
+		// part of 'length' travelled. A ray that starts inside a box hits it at once.
 		static RaycastHit2D Cast(Vector2 origin, Vector2 direction, float distance, float length, int layerMask, float minDepth, float maxDepth)
 		{
 			RaycastHit2D best = new RaycastHit2D();
@@ -112,7 +149,16 @@ namespace UnityEngine
 				float enter = 0f;
 				float exit = distance;
 				Vector2 normal = new Vector2(0f - direction.x, 0f - direction.y);
-				if (!Slab(origin.x, direction.x, b.min.x, b.max.x, true, ref enter, ref exit, ref normal)
+				Vector2[] edge = c.WorldPoints();
+				if (edge != null) {
+					enter = Mathf.Infinity;
+					for (int i = 0; i + 1 < edge.Length; i++) {
+						Cross(origin, direction, edge[i], edge[i + 1], distance, ref enter, ref normal);
+					}
+					if (enter >= nearest) {
+						continue;
+					}
+				} else if (!Slab(origin.x, direction.x, b.min.x, b.max.x, true, ref enter, ref exit, ref normal)
 					|| !Slab(origin.y, direction.y, b.min.y, b.max.y, false, ref enter, ref exit, ref normal)
 					|| enter >= nearest) {
 					continue;
@@ -144,19 +190,96 @@ namespace UnityEngine
 			return enter <= exit;
 		}
 
-		static bool Overlap(Bounds a, Bounds b)
+		// Where the ray meets the segment s-e before 'enter' and within distance: enter becomes the
+		// distance there, normal the segment's side facing the ray.
+		static void Cross(Vector2 origin, Vector2 direction, Vector2 s, Vector2 e, float distance, ref float enter, ref Vector2 normal)
 		{
-			return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
+			Vector2 line = e - s;
+			Vector2 w = s - origin;
+			float across = direction.x * line.y - direction.y * line.x;
+			if (across == 0f) {
+				return;
+			}
+			float t = (w.x * line.y - w.y * line.x) / across;
+			float u = (w.x * direction.y - w.y * direction.x) / across;
+			if (t < 0f || t > distance || u < 0f || u > 1f || t >= enter) {
+				return;
+			}
+			enter = t;
+			normal = new Vector2(0f - line.y, line.x).normalized;
+			if (Dot(normal, direction) > 0f) {
+				normal = -normal;
+			}
 		}
 
-		// Moves the bodies, then sends Enter/Stay/Exit for pairs of colliders, at least one with a
-		// body, whose bounds start, go on or stop overlapping.
+		// Whether shape a touches shape b, and the least push that takes a out of b. Boxes and
+		// circles meet by their bounds; an edge meets a shape along each segment, on the two axes
+		// and on the segment's normal, across which the shape reaches its own extent.
+		static bool Meets(Collider2D a, Bounds p, Collider2D b, Bounds q, out Vector2 push)
+		{
+			push = Vector2.zero;
+			Vector2[] edge = b.WorldPoints();
+			if (edge == null && a.WorldPoints() != null) {
+				bool met = Meets(b, q, a, p, out push);
+				push = -push;
+				return met;
+			}
+			if (edge == null) {
+				float depth = Mathf.Infinity;
+				return Least(p.min.y, p.max.y, q.min.y, q.max.y, Vector2.up, ref depth, ref push)
+					&& Least(p.min.x, p.max.x, q.min.x, q.max.x, Vector2.right, ref depth, ref push);
+			}
+			bool touches = false;
+			for (int i = 0; i + 1 < edge.Length; i++) {
+				Vector2 s = edge[i];
+				Vector2 e = edge[i + 1];
+				Vector2 normal = new Vector2(s.y - e.y, e.x - s.x).normalized;
+				float centre = Dot(p.center, normal);
+				float reach = a.Extent(normal);
+				float depth = Mathf.Infinity;
+				Vector2 least = Vector2.zero;
+				if (Least(p.min.y, p.max.y, Mathf.Min(s.y, e.y), Mathf.Max(s.y, e.y), Vector2.up, ref depth, ref least)
+					&& Least(p.min.x, p.max.x, Mathf.Min(s.x, e.x), Mathf.Max(s.x, e.x), Vector2.right, ref depth, ref least)
+					&& Least(centre - reach, centre + reach, Dot(s, normal), Dot(s, normal), normal, ref depth, ref least)) {
+					if (!touches || least.sqrMagnitude > push.sqrMagnitude) {
+						push = least;
+					}
+					touches = true;
+				}
+			}
+			return touches;
+		}
+
+		// Two spans on an axis: false when they are apart; else keeps the push out of the second
+		// span if they overlap less here than on the axes before.
+		static bool Least(float minA, float maxA, float minB, float maxB, Vector2 axis, ref float depth, ref Vector2 push)
+		{
+			float overlap = Mathf.Min(maxA - minB, maxB - minA);
+			if (overlap < 0f) {
+				return false;
+			}
+			if (overlap < depth) {
+				depth = overlap;
+				push = axis * (minA + maxA >= minB + maxB ? overlap : 0f - overlap);
+			}
+			return true;
+		}
+
+		// Moves the bodies and holds them to their slider joints, then sends Enter/Stay/Exit for
+		// pairs of colliders, at least one with a body, whose shapes start, go on or stop touching.
 		internal static void Step(float deltaTime)
 		{
 			List<GameObject> objects = Scene.AllGameObjects(false);
 			foreach (GameObject go in objects) {
 				foreach (Rigidbody2D body in go.GetComponents<Rigidbody2D>()) {
 					body.Step(deltaTime);
+				}
+			}
+			foreach (GameObject go in objects) {
+				foreach (SliderJoint2D joint in go.GetComponents<SliderJoint2D>()) {
+					if (joint.enabled) {
+						joint.Hold();
+					}
 				}
 			}
 			Separate(objects);
@@ -175,13 +298,12 @@ namespace UnityEngine
 			List<Contact> stayed = new List<Contact>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
-					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j] || !Overlap(bounds[i], bounds[j])) {
+					Vector2 push;
+					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j] || Ignored(colliders[i], colliders[j])
+						|| !Meets(colliders[i], bounds[i], colliders[j], bounds[j], out push)) {
 						continue;
 					}
 					long key = Key(colliders[i], colliders[j]);
-					if (ignored.Contains(key)) {
-						continue;
-					}
 					Contact contact;
 					if (contacts.TryGetValue(key, out contact)) {
 						stayed.Add(contact);
@@ -217,7 +339,8 @@ namespace UnityEngine
 		}
 
 		// Solid ground: a moving body's solid colliders are pushed out of the solid colliders that
-		// have no body, along the axis they overlap least on, and its speed into them stops.
+		// have no body, along the axis they overlap least on (an edge's normal among them), and its
+		// speed into them stops.
 		static void Separate(List<GameObject> objects)
 		{
 			List<Collider2D> colliders = Colliders(objects);
@@ -227,28 +350,16 @@ namespace UnityEngine
 					continue;
 				}
 				foreach (Collider2D b in colliders) {
-					if (b.isTrigger || b.attachedRigidbody != null || ignored.Contains(Key(a, b))) {
+					Vector2 push;
+					if (b.isTrigger || b.attachedRigidbody != null || Ignored(a, b) || !Meets(a, a.bounds, b, b.bounds, out push)
+						|| push.sqrMagnitude == 0f) {
 						continue;
 					}
-					Bounds p = a.bounds;
-					Bounds q = b.bounds;
-					float x = Mathf.Min(p.max.x - q.min.x, q.max.x - p.min.x);
-					float y = Mathf.Min(p.max.y - q.min.y, q.max.y - p.min.y);
-					if (x <= 0f || y <= 0f) {
-						continue;
-					}
-					if (y <= x) {
-						float side = p.center.y >= q.center.y ? 1f : -1f;
-						body.transform.position += new Vector3(0f, side * y, 0f);
-						if (body.velocity.y * side < 0f) {
-							body.velocity.y = 0f;
-						}
-					} else {
-						float side = p.center.x >= q.center.x ? 1f : -1f;
-						body.transform.position += new Vector3(side * x, 0f, 0f);
-						if (body.velocity.x * side < 0f) {
-							body.velocity.x = 0f;
-						}
+					body.transform.position += (Vector3)push;
+					Vector2 normal = push.normalized;
+					float into = Dot(body.velocity, normal);
+					if (into < 0f) {
+						body.velocity -= normal * into;
 					}
 				}
 			}
