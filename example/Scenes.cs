@@ -36,6 +36,8 @@ public static class Scenes
 			Prefabs.Ground(50f);
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
+			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
+			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
 		});
 	}
 }
