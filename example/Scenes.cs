@@ -12,6 +12,7 @@ public static class Scenes
 	// The assets the start and the player look up, and the scenes, made known to the engine.
 	public static void Register()
 	{
+		Prefabs.Layers();
 		Prefabs.Fader();
 		Prefabs.Map();
 		Prefabs.Input();
@@ -50,6 +51,8 @@ public static class Scenes
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
+			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
+			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
 		});
 	}
 }
