@@ -35,6 +35,10 @@ public static class Scenes
 		Prefabs.MusicApi();
 		Prefabs.TimeTracker();
 		Prefabs.EldradNarration();
+		Prefabs.EquipmentItems();
+		Prefabs.PotionRoseRed();
+		Prefabs.PotionSeraphimBrew();
+		Prefabs.PotionSpidersVenom();
 		Prefabs.PathfinderMap(new Vector2(50f, 20f), new Vector2(0f, 5f));
 		Application.RegisterLevel(First, () => {
 			Prefabs.Loader();

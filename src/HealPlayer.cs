@@ -33,9 +33,9 @@ public class HealPlayer : MonoBehaviour {
 		// Lerp clamps its fraction to 1, so the pool never exceeds healTotal even when deltaTime
 		// passes healTime.
 		healthPool = Mathf.Lerp(0, healTotal, deltaTime/healTime);
-		if(healthPool - healthGiven > 1) {
+		if(healthPool - healthGiven >= 1) {
 			stats.ReceiveHealth((int)(healthPool - healthGiven));
-			healthGiven = healthPool;
+			healthGiven += (int)(healthPool - healthGiven);
 		}
 	}
 }

@@ -20,17 +20,17 @@ public class PlayerGainMana : MonoBehaviour {
 	
 	void Update () {
 		
-		// Stops once duration has passed, or as soon as magic is zero or lower.
-		if(deltaTime > duration || stats.magic <= 0) {
+		// Stops once duration has passed, or once the player is dead.
+		if(deltaTime > duration || stats.health <= 0) {
 			Destroy(gameObject);
 		}
 		
 		deltaTime += Time.deltaTime;
 		// Lerp clamps at 1, so the pool never goes past regenTotal.
 		regenPool = Mathf.Lerp(0, regenTotal, deltaTime/duration);		
-		if(regenPool - pointsGiven > 1) {
+		if(regenPool - pointsGiven >= 1) {
 			stats.ReceiveMagic((int)(regenPool - pointsGiven));
-			pointsGiven = regenPool;
+			pointsGiven += (int)(regenPool - pointsGiven);
 		}
 	}
 }

@@ -86,7 +86,9 @@ namespace Menu {
 
 			//Level up
 			details.SetLv(details.upgradeLv + 1);
-			// Recalculates player stats so the new level takes effect.
+			// A worn item's effects take the new level's values, then the player's stats are
+			// recalculated so the new level takes effect.
+			if(equip.IsEquipped(equipId)) details.UpdateEffects();
 			equip.UpdateStats();
 			SetLv(details.upgradeLv);
 
