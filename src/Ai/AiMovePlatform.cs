@@ -50,6 +50,12 @@ namespace Ai {
 			stop = false;
 		}
 
+		// Movers set the position and no gravity acts: a companion put down in the air (at the
+		// player's side) stands on the ground under it, as a teleport does.
+		void Start() {
+			transform.position = GetTarget(transform.position);
+		}
+
 		/// <summary>
 		/// Called every tick: a new path only when the destination is on another node than the
 		/// path it has (or had when it failed); while a link runs, once it ends.

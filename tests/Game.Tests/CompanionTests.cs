@@ -33,7 +33,7 @@ public class CompanionTests : EngineTest
 		Transform player = PlayerAPI.current.transform;
 		Assert.Equal("Fray(Clone)", manager.npc.name);
 		Assert.Same(manager.transform, manager.npc.transform.parent);
-		Assert.Equal(player.position, manager.npc.transform.position);
+		Assert.Equal(new Vector3(player.position.x, 0f, 0f), manager.npc.transform.position);
 
 		GameObject first = manager.npc;
 		player.position = new Vector3(17f, 1f, 0f);
@@ -45,6 +45,14 @@ public class CompanionTests : EngineTest
 		Assert.True(first == null);
 		Assert.Equal("Fray(Clone)", manager.npc.name);
 		Assert.Equal(player.position.x, manager.npc.transform.position.x, 1);
+
+		// It follows the player on the ground through its pathfinding mover.
+		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
+		Loop.Frames(60);
+		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
+		Loop.Frames(120);
+		Assert.InRange(player.position.x - manager.npc.transform.position.x, -1f, 1f);
+		Assert.Equal(0f, manager.npc.transform.position.y);
 	}
 
 	[Fact]
@@ -63,7 +71,7 @@ public class CompanionTests : EngineTest
 		Run(new SetCompanion { companionId = "sa", storeCompanion = stored });
 		Assert.Equal("Sa(Clone)", stored.Value.name);
 		Assert.Same(manager.transform, stored.Value.transform.parent);
-		Assert.Equal(PlayerAPI.current.transform.position, stored.Value.transform.position);
+		Assert.Equal(PlayerAPI.current.transform.position.x, stored.Value.transform.position.x);
 		Assert.Equal("True", Run(new IsCompanionId { companionId = "sa", trueEvent = True, falseEvent = False }));
 		FsmGameObject got = new FsmGameObject();
 		Run(new GetCompanion { store = got });
@@ -142,7 +150,7 @@ public class CompanionTests : EngineTest
 		StartGame();
 		GameObject companion = CompanionManager.current.npc;
 		GameObject familiar = GameObject.Find("Familiar(Clone)");
-		Assert.Equal(new Vector3(0f, 2f, 0f), familiar.transform.position);
+		Assert.Equal(new Vector3(0f, 1f, 0f), familiar.transform.position);
 
 		Stats enemy = Enemy("Grat", new Vector3(6f, 0f, 0f));
 		GameObject missile = CastAt(enemy);
