@@ -95,7 +95,6 @@ public class Camera2DFollow : MonoBehaviour {
 		Vector3 start = (Vector3)parms[1];
 		Vector3 end = (Vector3)parms[2];
 
-	    // The loop ends before the last lerp, so the final values stop just short of end.
 	    while (elapsedTime < duration) {
 	    	offsetPos.x = Mathf.Lerp(start.x, end.x, (elapsedTime / duration));
 	        offsetPos.y = Mathf.Lerp(start.y, end.y, (elapsedTime / duration));
@@ -103,6 +102,10 @@ public class Camera2DFollow : MonoBehaviour {
 	        elapsedTime += Time.deltaTime;
 	        yield return null;
 	    }
+	    // The last step lands on the end values.
+	    offsetPos.x = end.x;
+	    offsetPos.y = end.y;
+	    camera.orthographicSize = end.z;
 	}
 
 	void Update () {

@@ -10,9 +10,6 @@ namespace HutongGames.PlayMaker.Actions {
 		[Tooltip("Event to send when finished.")]
 		public FsmEvent finishEvent;
 
-		/// <summary>
-		/// Never reset, so a reused action instance finishes on its first update.
-		/// </summary>
 		bool complete;
 
 		public override void Reset() {
@@ -24,6 +21,7 @@ namespace HutongGames.PlayMaker.Actions {
 		/// Any other fade type starts nothing, and the state never finishes.
 		/// </summary>
 		public override void OnEnter() {
+			complete = false;
 			if (fadeType == FadeType.fadeIn) {
 				CameraFade.current.FadeIn(Callback);
 			} else if (fadeType == FadeType.fadeOut) {
