@@ -42,12 +42,14 @@ public static class Scenes
 			Prefabs.Ground(50f);
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.east, 19f);
+			Prefabs.RespawnZone(0f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 		});
 		Application.RegisterLevel(Second, () => {
 			Prefabs.Ground(50f);
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
+			Prefabs.CameraAdjustmentZone(5f, new Vector2(0f, 2f), 7f, 1f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 		});
 	}

@@ -153,4 +153,73 @@ public class MenuTests : EngineTest
 		Loop.Frame();
 		Assert.Same(ledge.transform, camera.GetComponent<Camera2DFollow>().target);
 	}
+
+	[Fact]
+	public void ALauncherStopsTheGameUnderItsMenuUntilTheMenuClosesAndOpensNothingWhilePaused()
+	{
+		StartGame();
+		MenuLauncher launcher = new GameObject("AlchemyTable").AddComponent<MenuLauncher>();
+		Prefabs.Set(launcher, "menuPrefab", Prefabs.AlchemyMenu());
+		PlayMakerFSM menuFsm = GameObject.FindGameObjectWithTag("MenuApi").GetComponent<PlayMakerFSM>();
+		GameObject hud = HudController.current.gameObject;
+
+		launcher.Open();
+		launcher.Open();
+		Assert.Single(Object.FindObjectsOfType(typeof(AlchemyMenu)));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(menuFsm.enabled);
+		Assert.False(hud.activeSelf);
+		AlchemyMenu.current.Close();
+		Loop.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("Game", menuFsm.Fsm.ActiveStateName);
+		Assert.True(hud.activeSelf);
+	}
+
+	[Fact]
+	public void TheMenuButtonPausesUnderThePauseWindowAndItsResumeButtonPlaysAgain()
+	{
+		StartGame();
+		PlayMakerFSM menuFsm = GameObject.FindGameObjectWithTag("MenuApi").GetComponent<PlayMakerFSM>();
+		GameObject window = menuFsm.transform.Find("Pause").gameObject;
+		GameObject healthBar = HudController.current.transform.Find("HealthBar").gameObject;
+		Rewired.ReInput.players.GetPlayer(0).SetButton("Menu", true);
+		Loop.Frame();
+		Rewired.ReInput.players.GetPlayer(0).SetButton("Menu", false);
+		Assert.True(window.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(healthBar.activeSelf);
+
+		Transform resume = window.transform.Find("Resume");
+		resume.GetComponent<MenuHoverEvent>().OnPointerEnter(null);
+		Assert.True(resume.Find("Highlight").gameObject.activeSelf);
+		resume.GetComponent<MenuHoverEvent>().OnPointerExit(null);
+		Assert.False(resume.Find("Highlight").gameObject.activeSelf);
+		resume.GetComponent<ToggleMenu>().Toggle();
+		Assert.Equal("Game", menuFsm.Fsm.ActiveStateName);
+		Assert.False(window.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(healthBar.activeSelf);
+	}
+
+	[Fact]
+	public void TheHudBarsFollowThePlayersHealthAndMagicAndGrowWithTheirMost()
+	{
+		StartGame();
+		Transform hud = HudController.current.transform;
+		Slider health = hud.Find("HealthBar").GetComponent<Slider>();
+		Slider magic = hud.Find("MagicBar").GetComponent<Slider>();
+		Assert.Equal(200f, health.GetComponent<RectTransform>().sizeDelta.x);
+		Assert.Equal(150f, magic.GetComponent<RectTransform>().sizeDelta.x);
+
+		StatsPlayer player = PlayerAPI.current.GetComponent<StatsPlayer>();
+		player.ReceiveDamage(30, Vector2.zero, player.transform, true);
+		player.SpendMagic(30);
+		player.currentStats.health = 150;
+		Loop.Frame();
+		Assert.Equal(70f, health.value);
+		Assert.Equal(20f, magic.value);
+		Assert.Equal(150f, health.maxValue);
+		Assert.Equal(300f, health.GetComponent<RectTransform>().sizeDelta.x);
+	}
 }
