@@ -21,17 +21,15 @@ public class ItemGenerator : MonoBehaviour {
     private List<GameObject> activeItems = new List<GameObject>();
 
     public void SpawnItem() {
-        // Checks with > before adding, so up to spawnLimit + 1 items can exist at once. For
-        // example, with a limit of 3, the fourth spawn still adds without removing anything.
-        if (activeItems.Count > spawnLimit) {
+        // Once spawnLimit items exist, the oldest goes before the new one is added.
+        if (activeItems.Count >= spawnLimit) {
             Destroy(activeItems[0].gameObject);
             activeItems.RemoveAt(0);
         }
 
         GameObject newItem = Instantiate(item) as GameObject;
         newItem.transform.position = spawnLocation.position;
-        // Parented to spawnLocation, not to itemParent.
-        newItem.transform.parent = spawnLocation;
+        newItem.transform.parent = itemParent;
         activeItems.Add(newItem);
     }
 }

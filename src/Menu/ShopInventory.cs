@@ -66,20 +66,24 @@ namespace Menu {
         }
 
         /// <summary>
-        /// Saved format is "id|quantity|equipLv/" per entry. Items only restores quantity, and an
-        /// id that is no longer in itemsList throws a KeyNotFoundException.
+        /// Saved format is "id|quantity|equipLv/" per entry. Once saved, items holds the saved
+        /// entries alone with their quantities, so sold-out stock stays gone; an id that is no
+        /// longer in itemsList throws a KeyNotFoundException.
         /// </summary>
         public void Load() {
             string savedItems = PlayerPrefs.GetString(id.uniqueId + "items");
             string savedBuyback = PlayerPrefs.GetString(id.uniqueId + "buyback");
 
-            if (!string.IsNullOrEmpty(savedItems)) {
+            if (PlayerPrefs.HasKey(id.uniqueId + "items")) {
+                Dictionary<string, ShopItem> stock = items;
+                items = new Dictionary<string, ShopItem>();
                 foreach (string s in savedItems.Split('/')) {
                     if (string.IsNullOrEmpty(s)) {
                         continue;
                     }
 
                     string[] attr = s.Split('|');
+                    items[attr[0]] = stock[attr[0]];
                     items[attr[0]].quantity = System.Convert.ToInt32(attr[1]);
                 }
             }
