@@ -49,6 +49,10 @@ public static class Scenes
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
+			// A chest to open and a crate to break, a few steps in from the west doorway.
+			Prefabs.DropProfiles();
+			Prefabs.Chest("second-chest", "RUBY", 2).transform.position = new Vector3(-14f, 0.5f, 0f);
+			Prefabs.Crate("second-crate", "crate").transform.position = new Vector3(-11f, 0.5f, 0f);
 		});
 	}
 }
