@@ -51,8 +51,9 @@ public class MonitorInput : Action
 
         if(on && p.GetButtonDown("Interact"))
         {
-            // The prompt is hidden but on stays true, so a later run begins with on already set.
+            // The prompt is hidden, so a later run shows it again in range.
             icon.OnHide();
+            on = false;
             return TaskStatus.Success;
         }
 

@@ -18,7 +18,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityGameObject
 		{
 			var hits = GameObject.FindGameObjectsWithTag(tag.Value);
 
-			// Fails only when nothing carries the tag.
+			// Fails when nothing carries the tag.
 			if (hits.Length == 0)
 				return TaskStatus.Failure;
 
@@ -33,7 +33,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityGameObject
 					nearest = hits[i];
 			}
 
-			// maxDistance is not consulted here, so the nearest object is stored at any range.
+			// Items beyond maxDistance are ignored: with the nearest beyond it, none is in range.
+			if (Vector3.Distance(transform.position, nearest.transform.position) > maxDistance.Value)
+				return TaskStatus.Failure;
+
 			storeTransform.Value = nearest.transform;
 
 			return TaskStatus.Success;

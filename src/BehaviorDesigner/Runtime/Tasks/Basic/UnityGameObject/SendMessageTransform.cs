@@ -13,9 +13,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Basic.UnityGameObject
 		
 		public override TaskStatus OnUpdate()
 		{
-			// When targetTransform is unset its Value can still be null, and SendMessage would
-			// then throw.
-			var transform = targetTransform != null ? targetTransform.Value : this.transform;
+			var transform = targetTransform.Value != null ? targetTransform.Value : this.transform;
 			// SendMessage requires a receiver by default, so a message no component handles logs
 			// an error.
 			transform.SendMessage(message.Value);
