@@ -69,7 +69,7 @@ public class UtilityTests : EngineTest
 	}
 
 	[Fact]
-	public void FsmActionsFindAChildAnchorAJointCastARayAndResetAnotherFsm()
+	public void FsmActionsFindAChildAnchorAJointCastARayOpenAnAddressAndResetAnotherFsm()
 	{
 		PlayMakerFSM door = new GameObject("Door").AddComponent<PlayMakerFSM>();
 		door.Fsm.AddState("Shut").AddTransition("OPEN", "Opened");
@@ -96,12 +96,14 @@ public class UtilityTests : EngineTest
 		fsm.Fsm.AddState("Work",
 			new GetFirstActiveChild { gameObject = Of(rack), storeResult = first },
 			new SetDistanceJoint2dAnchor { gameObjectAnchor = Of(hook) },
+			new OpenURL { url = "https://example.org/news" },
 			new RayCast2dExt { direction = new Vector2(1f, 0f), repeatInterval = 0, hitEvent = new FsmEvent("HIT"), storeHitPoint = point, storeHitNormal = normal, storeHitDistance = fraction }).AddTransition("HIT", "Hit");
 		fsm.Fsm.AddState("Hit", new ResetFsm { target = door.gameObject });
 
 		Loop.Frame();
 		Assert.Equal("B", first.Value.name);
 		Assert.Equal(new Vector2(7f, 6f), joint.connectedAnchor);
+		Assert.Equal("https://example.org/news", Application.openedURL);
 		Assert.Equal(new Vector2(9f, 2f), point.Value);
 		Assert.Equal(new Vector2(-1f, 0f), normal.Value);
 		Assert.Equal(0.04f, fraction.Value, 4);
