@@ -1,13 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's two scenes, which Unity would load from scene files: the first holds the loader and
-/// the player, and a doorway at each far side joins it to the second.
+/// The game's scenes, which Unity would load from scene files: the first holds the loader and
+/// the player, and a doorway at each far side joins it to the second; the player wakes on the boat
+/// after its first death.
 /// </summary>
 public static class Scenes
 {
 	public const string First = "First";
 	public const string Second = "Second";
+	public const string CharBoat = "CharBoat";
 
 	// The assets the start and the player look up, and the scenes, made known to the engine.
 	public static void Register()
@@ -57,6 +59,16 @@ public static class Scenes
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
 			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
+			Prefabs.RespawnZone(-16.5f);
+			Prefabs.RespawnDoorway(-16f);
+			Prefabs.Ladder(-9f, 1f, 4.25f);
+			Prefabs.Platform(-6f, 3.25f, 4f);
+		});
+		Application.RegisterLevel(CharBoat, () => {
+			Prefabs.Ground(50f);
+			Prefabs.CameraBoundary(40f, 20f);
+			Object.Instantiate(Resources.Load("PathfinderMap"));
+			Prefabs.BoatWake(10f, Second);
 		});
 	}
 }

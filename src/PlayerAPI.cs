@@ -209,9 +209,10 @@ public class PlayerAPI : MonoBehaviour
 	
 	public void KillCallback()
 	{
-		// Heals by the full max health and magic values to refill after death.
-		stats.ReceiveHealth(stats.currentStats.health);
-		stats.ReceiveMagic(stats.currentStats.magic);
+		// Refills health and magic to their most after death, from however low the killing hit
+		// left them.
+		stats.ReceiveHealth(stats.currentStats.health - stats.health);
+		stats.ReceiveMagic(stats.currentStats.magic - stats.magic);
 		
 		
 		anim.Play("Idle");
