@@ -57,6 +57,7 @@ public static class Scenes
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
 			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
+			Prefabs.Encounter("second-encounter-grat", -10f, 12f);
 		});
 	}
 }

@@ -73,12 +73,12 @@ public class HitBox : MonoBehaviour {
 			callback.Invoke();
 		}
 		// Push sign follows the hit side; a heading of exactly zero x pushes left.
-		if(rigidbody2D != null) {
+		if(pullForceRigidbody != null) {
 			int dir = heading.x > 0 ? 1 : -1;
 			if(pullForce != Vector2.zero) {
 				Vector2 force = pullForce;
 				force.x *= dir;
-				rigidbody2D.AddForce(force);
+				pullForceRigidbody.AddForce(force);
 			}
 		}
 	}

@@ -34,9 +34,6 @@ public class MoveTowardsTarget : Action
     {
         Vector3 goal = GetPos();
 		Vector3 dir   = goal - transform.position;
-        // Facing is read before the flip below, so the first frame after turning still moves the
-        // old way.
-        int direction = character.Direction();
 
 		// Distance is 3D, so a vertical gap alone can keep the task running.
 		if (IsPassed(transform.position, goal, stopDistance.Value))
@@ -48,7 +45,7 @@ public class MoveTowardsTarget : Action
 		{
 			// With dir.x of exactly 0 the character turns to face left.
 			character.SetFlip(dir.x > 0);
-			transform.rigidbody2D.velocity = new Vector2(speed.Value * direction, transform.rigidbody2D.velocity.y);
+			transform.rigidbody2D.velocity = new Vector2(speed.Value * character.Direction(), transform.rigidbody2D.velocity.y);
 		}
 
 		

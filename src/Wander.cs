@@ -21,6 +21,12 @@ public class Wander : BehaviorDesigner.Runtime.Tasks.Action {
 	{
 		int FaceDir = character.Direction();
 
+		// The wall check runs before the limit check, which then sees the new facing, so a wall at
+		// the limit turns it away once.
+		if(character.wall) {
+			FaceDir = character.SetFlip();
+		}
+
 		// Wander move sequence
 		if(wanderDistance != 0) {
 			// The facing check stops it flipping again every frame while it is still past the
@@ -31,12 +37,7 @@ public class Wander : BehaviorDesigner.Runtime.Tasks.Action {
 				FaceDir = character.SetFlip();
 			}
 		}
-		
-		// The wall check runs after the limit check, so a wall at the limit can flip it twice and
-		// leave it walking toward the wall.
-		if(character.wall) {
-			FaceDir = character.SetFlip();
-		}
+
 		// Only x is set, so gravity and falling keep their own vertical velocity.
 		transform.rigidbody2D.velocity = new Vector2(speed * FaceDir, transform.rigidbody2D.velocity.y);
 		return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;

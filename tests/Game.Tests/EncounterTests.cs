@@ -47,10 +47,8 @@ public class EncounterTests : EngineTest
 	public void AnEnemyInTheAlarmZoneRaisesNoAlarm()
 	{
 		StartGame();
-		GameObject encounter = Prefabs.Encounter("encounter-enemy");
-		encounter.transform.position = new Vector3(6f, 0f, 0f);
-		EncounterContainer container = encounter.GetComponent<EncounterContainer>();
-		encounter.transform.Find("Enemy").position = new Vector3(12f, 1f, 0f);
+		EncounterContainer container = Prefabs.Encounter("encounter-enemy", 6f, 20f).GetComponent<EncounterContainer>();
+		container.transform.Find("Grat").position = new Vector3(12f, 1f, 0f);
 
 		Loop.Frames(3);
 		Assert.Single(container.targets);
