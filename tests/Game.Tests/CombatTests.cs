@@ -1,3 +1,5 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks.Advanced.Npc;
 using UnityEngine;
 using Xunit;
 
@@ -62,5 +64,71 @@ public class CombatTests : EngineTest
 		}
 		Assert.Equal(30 - 3 * (5 + 3) - 5, enemy.health);
 		Assert.Null(Equipment.PotionApi.current.potionBelt[0]);
+	}
+
+	// The enemy that sees the player walks up and lunges by its facing into its swing: 5 damage
+	// once a swing, combat on, and the blow pulls the enemy on after the player.
+	[Fact]
+	public void AnEnemyStrikesThePlayerOnceASwingAndItsBlowPullsItOn()
+	{
+		StartGame();
+		StatsPlayer player = PlayerAPI.current.GetComponent<StatsPlayer>();
+		GameObject grat = Prefabs.Enemy("Grat", new Vector3(2.5f, 0.5f, 0f));
+		Rigidbody2D body = grat.GetComponent<Rigidbody2D>();
+
+		Loop.Frames(20);
+		Assert.True(grat.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Attack"));
+		Assert.Equal(-0.5f, body.velocity.x);
+		Assert.Equal(100, player.health);
+		Loop.Frames(22);
+		Assert.Equal(95, player.health);
+		Assert.Equal(-0.8f, body.velocity.x, 4);
+		Assert.True(GameObject.Find("CombatApi(Clone)").GetComponent<CombatApi>().on);
+		Loop.Frames(10);
+		Assert.Equal(90, player.health);
+	}
+
+	// The older attack task steps by the NPC's facing and strikes through a trigger hit box; a
+	// target that close stops the NPC.
+	[Fact]
+	public void NpcAttackStrikesThroughATriggerHitBoxAndStopsCloseToItsTarget()
+	{
+		StartGame();
+		StatsPlayer player = PlayerAPI.current.GetComponent<StatsPlayer>();
+		GameObject grat = Prefabs.Enemy("Grat", new Vector3(-1f, 0.5f, 0f));
+		GameObject strike = grat.transform.Find("Body/HitBox").gameObject;
+		Object.DestroyImmediate(strike.GetComponent<HitBox>());
+		strike.AddComponent<TriggerHitBox>().hitFriendly = true;
+		NpcAttack attack = Prefabs.Set(Prefabs.Set(new NpcAttack(), "npcVelocity", new Vector2(1f, 0f)), "baseDamage", 4);
+		grat.GetComponent<BehaviorTree>().RootTask = Prefabs.Set(attack, "animatorState", "Attack");
+
+		Loop.Frame();
+		Assert.Equal(1f, grat.GetComponent<Rigidbody2D>().velocity.x);
+		Loop.Frames(4);
+		Assert.Equal(96, player.health);
+		Assert.Equal(0f, grat.GetComponent<Rigidbody2D>().velocity.x);
+	}
+
+	// A hit makes the wandering enemy flinch; the last one makes it play its death and go.
+	[Fact]
+	public void AnEnemyFlinchesAtAHitAndAtTheLastPlaysItsDeathAndGoes()
+	{
+		StartGame();
+		GameObject grat = Prefabs.Enemy("Grat", new Vector3(15f, 0.5f, 0f));
+		Stats stats = grat.GetComponent<Stats>();
+		Animator anim = grat.GetComponent<Animator>();
+
+		Loop.Frames(3);
+		stats.ReceiveDamage(10, Vector2.zero, PlayerAPI.current.transform);
+		Loop.Frames(2);
+		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Hurt"));
+		Loop.Frames(20);
+		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+		Assert.Equal(20, ((SharedInt)grat.GetComponent<BehaviorTree>().GetVariable("prevHealth")).Value);
+		stats.ReceiveDamage(20, Vector2.zero, PlayerAPI.current.transform);
+		Loop.Frames(25);
+		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Die"));
+		Loop.Frames(35);
+		Assert.False(grat.activeSelf);
 	}
 }

@@ -1,5 +1,4 @@
 using BehaviorDesigner.Runtime;
-using Companion;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime.Tasks.Advanced.physics2D;
 using BehaviorDesigner.Runtime.Tasks.Advanced.Rigidbody2D;
@@ -7,11 +6,13 @@ using BehaviorDesigner.Runtime.Tasks.Advanced.UnityRigidbody2D;
 using BehaviorDesigner.Runtime.Tasks.Advanced.UnityTransform;
 using BehaviorDesigner.Runtime.Tasks.Advanced.Pathfinding;
 using BehaviorDesigner.Runtime.Tasks.Basic.Physics2d;
+using BehaviorDesigner.Runtime.Tasks.Basic.UnityGameObject;
 using BehaviorDesigner.Runtime.Tasks.Basic.UnityTransform;
+using Companion;
 using UnityEngine;
 using Xunit;
 
-// The enemies' trees on the frame loop: what they see, how they move.
+// The NPCs' trees on the frame loop: what they see, how they move, their waypoints.
 public class NpcTests : EngineTest
 {
 	[Fact]
@@ -49,6 +50,23 @@ public class NpcTests : EngineTest
 		Prefabs.Ground(1f).transform.position = new Vector3(3f, 1f, 0f);
 		Loop.Frames(3);
 		Assert.Equal(1f, Mathf.Abs(grat.GetComponent<Rigidbody2D>().velocity.x));
+	}
+
+	// The helper clone's hub ticks its tree and feeds its animator; UpdateFlip turns it to its run.
+	[Fact]
+	public void ACoalCloneTicksItsTreeAndTurnsToItsRun()
+	{
+		StartGame();
+		GameObject clone = Prefabs.CoalClone(new Vector3(3f, 0.5f, 0f));
+		clone.GetComponent<BehaviorTree>().RootTask = new Sequence { Children = {
+			Prefabs.Set(Prefabs.Set(new SetVelocityByFloat(), "setXAxis", (SharedBool)true), "x", (SharedFloat)(-3f)),
+			new SendMessageTransform { targetTransform = clone.transform, message = "UpdateFlip" }
+		} };
+
+		Loop.Frames(3);
+		Assert.True(clone.GetComponent<Animator>().GetBool("Ground"));
+		Assert.Equal(3f, clone.GetComponent<Animator>().GetFloat("Speed"));
+		Assert.Equal(-1f, clone.transform.localScale.x);
 	}
 
 	// IsVisible sees no farther than its view distance; FaceTarget turns the character, the FSM's
