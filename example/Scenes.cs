@@ -61,14 +61,15 @@ public static class Scenes
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
 			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
-			// A chest to open and a crate to break, a few steps in from the west doorway.
+			// A chest to open and a crate to break, past the encounter.
 			Prefabs.DropProfiles();
-			Prefabs.Chest("second-chest", "RUBY", 2).transform.position = new Vector3(-14f, 0.5f, 0f);
-			Prefabs.Crate("second-crate", "crate").transform.position = new Vector3(-11f, 0.5f, 0f);
+			Prefabs.Chest("second-chest", "RUBY", 2).transform.position = new Vector3(-2f, 0.5f, 0f);
+			Prefabs.Crate("second-crate", "crate").transform.position = new Vector3(2.5f, 0.5f, 0f);
 			Prefabs.RespawnZone(-16.5f);
 			Prefabs.RespawnDoorway(-16f);
 			Prefabs.Ladder(-9f, 1f, 4.25f);
 			Prefabs.Platform(-6f, 3.25f, 4f);
+			Prefabs.Encounter("second-encounter-grat", -10f, 12f);
 		});
 		Application.RegisterLevel(CharBoat, () => {
 			Prefabs.Ground(50f);
