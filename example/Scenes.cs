@@ -52,11 +52,15 @@ public static class Scenes
 		});
 		Application.RegisterLevel(Second, () => {
 			Prefabs.Ground(50f);
-			Prefabs.CameraBoundary(40f, 20f);
+			Prefabs.CameraBoundary(50f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
 			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
+			Prefabs.Switch(15.5f, Prefabs.Door(17.5f), false);
+			Prefabs.Water(new Vector3(21.5f, 0.75f, 0f), 5f, 1.5f);
+			Prefabs.FloatingCrate(new Vector3(22f, 1.5f, 0f), 1.5f);
+			Prefabs.Parallax();
 		});
 	}
 }

@@ -19,9 +19,8 @@ public class SnapToGrid : MonoBehaviour {
 	}
 
 	public bool IsSnap2D(float units) {
-		// Checks for whole numbers, but RoundVector3 places objects at .5, so a snapped object
-		// still fails this check.
-		return (transform.position.x % units == 0) && (transform.position.y % units == 0);
+		// Snapped means on the half between whole units, where RoundVector3 places objects.
+		return ((transform.position.x - 0.5f) % units == 0) && ((transform.position.y - 0.5f) % units == 0);
 	}
 
 	public static Vector3 RoundVector3(Vector3 v) {

@@ -44,12 +44,13 @@ public class SwitchManager : MonoBehaviour {
 		} else {
 			target.BroadcastMessage("OnSwitchEnter", null, SendMessageOptions.DontRequireReceiver);
 		}
+		on = !on;
 		if (singleUse) {
 			interactKey.OnHide();
-			// Removes only this component. The toggle below still runs this frame.
+			// Removes only this component, before its next FixedUpdate: the animator takes the new
+			// state here.
+			anim.SetBool("on", on);
 			Destroy(this);
 		}
-
-		on = !on;
 	}
 }

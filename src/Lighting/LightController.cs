@@ -173,11 +173,9 @@ namespace Lighting {
 						//Update timing params
 						prev = null;
 						cycleIndex = x;
-						transitionDelay = (cycle[x].duration)*transitionMultiplier;
-						// This is the time left in the cycle, not time elapsed. With the sum at 60
-						// and 20 passed, changeCount becomes 40 even though prev is null, so it
-						// only matters for the next blend.
-						changeCount = summedTotalTimePerCycle - currentCycleTimePassed;
+						// The cycle lasts what the clock leaves of it: with the sum at 60 and 20
+						// passed, 40.
+						transitionDelay = summedTotalTimePerCycle - currentCycleTimePassed;
 						break;
 					}
 				}

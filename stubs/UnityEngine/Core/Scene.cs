@@ -153,6 +153,10 @@ namespace UnityEngine
 			if (go != null) {
 				bool active = go.activeInHierarchy;
 				foreach (GameObject each in Hierarchy(go, true)) {
+					// A child that an OnDestroy above it has moved out of the hierarchy lives on.
+					if (!each.transform.IsChildOf(go.transform)) {
+						continue;
+					}
 					foreach (Component c in each.components.ToArray()) {
 						if (active && each.activeInHierarchy) {
 							Deactivate(c);
@@ -161,6 +165,9 @@ namespace UnityEngine
 					}
 				}
 				foreach (GameObject each in Hierarchy(go, true)) {
+					foreach (Component c in each.components) {
+						c.destroyed = true;
+					}
 					each.destroyed = true;
 				}
 				if (go.transform.m_Parent != null) {
@@ -175,6 +182,7 @@ namespace UnityEngine
 					Deactivate(component);
 				}
 				Finish(component);
+				component.destroyed = true;
 				component.gameObject.components.Remove(component);
 				return;
 			}
@@ -190,7 +198,6 @@ namespace UnityEngine
 			if (mb != null) {
 				Loop.invokes.RemoveAll(i => i.target == mb);
 			}
-			c.destroyed = true;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's 2D joints: they hold the values the game sets; a slider joint also holds its
-// connected body to its line (Physics2D's step calls it); no other joint is solved.
+// connected body to its line, and a spring pulls its own body toward its connected anchor
+// (Physics2D's step calls them); no other joint is solved.
 using System;
 
 namespace UnityEngine
@@ -25,6 +26,29 @@ namespace UnityEngine
 
 	public class SpringJoint2D : AnchoredJoint2D
 	{
+		public float distance;
+		public float dampingRatio;
+		public float frequency;
+
+		// A damped spring of rest length 'distance' between this body's anchor and the connected
+		// anchor (a world point when no body is connected): a force on this body over the next step.
+		internal void Pull()
+		{
+			Rigidbody2D body = GetComponent<Rigidbody2D>();
+			if (body == null) {
+				return;
+			}
+			Vector2 point = transform.TransformPoint(anchor);
+			Vector2 target = connectedBody != null ? (Vector2)connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
+			Vector2 off = target - point;
+			float length = off.magnitude;
+			Vector2 along = length > 0f ? off / length : Vector2.zero;
+			float omega = 2f * Mathf.PI * frequency;
+			Vector2 velocity = (connectedBody != null ? connectedBody.velocity : Vector2.zero) - body.velocity;
+			float stretch = length - distance;
+			float speed = velocity.x * along.x + velocity.y * along.y;
+			body.AddForce(along * body.mass * (omega * omega * stretch + 2f * dampingRatio * omega * speed));
+		}
 	}
 
 	public class SliderJoint2D : AnchoredJoint2D

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds (an edge by its
-// segments), and a fixed step that moves bodies, holds them to their slider joints, keeps them out
-// of solid ground and sends the trigger and collision messages, as far as the layer collision
-// matrix lets them meet; no solver.
+// segments), and a fixed step that pulls bodies by their springs, moves them, holds them to their
+// slider joints, keeps them out of solid ground and sends the trigger and collision messages, as
+// far as the layer collision matrix lets them meet; no solver.
 using System;
 using System.Collections.Generic;
 
@@ -265,11 +265,19 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Moves the bodies and holds them to their slider joints, then sends Enter/Stay/Exit for
-		// pairs of colliders, at least one with a body, whose shapes start, go on or stop touching.
+		// Pulls the bodies by their springs, moves them and holds them to their slider joints, then
+		// sends Enter/Stay/Exit for pairs of colliders, at least one with a body, whose shapes start,
+		// go on or stop touching.
 		internal static void Step(float deltaTime)
 		{
 			List<GameObject> objects = Scene.AllGameObjects(false);
+			foreach (GameObject go in objects) {
+				foreach (SpringJoint2D spring in go.GetComponents<SpringJoint2D>()) {
+					if (spring.enabled) {
+						spring.Pull();
+					}
+				}
+			}
 			foreach (GameObject go in objects) {
 				foreach (Rigidbody2D body in go.GetComponents<Rigidbody2D>()) {
 					body.Step(deltaTime);
