@@ -17,15 +17,7 @@ public class WorldTests : EngineTest
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 5f;
-		GameObject background = new GameObject("Background");
-		background.SetActive(false);
-		GameObject tile = new GameObject("Tile");
-		tile.AddComponent<SpriteRenderer>().sprite = Art(20f, 20f);
-		tile.transform.parent = background.transform;
-		Tiler tiler = background.AddComponent<Tiler>();
-		tiler.repeatX = false;
-		tiler.repeatY = true;
-		background.SetActive(true);
+		GameObject background = Prefabs.Background(20f, 20f, false, true);
 
 		// The tile spans y -10..10; the view is 10 high and its edges come within 2 of the tile's
 		// at y 3 and -3.
@@ -44,13 +36,7 @@ public class WorldTests : EngineTest
 	[Fact]
 	public void ARepeatedTileFillsItsGridUnderAnOffsetParent()
 	{
-		GameObject background = new GameObject("Background");
-		background.transform.position = new Vector3(100f, 50f, 0f);
-		GameObject tile = new GameObject("Tile");
-		tile.AddComponent<SpriteRenderer>().sprite = Art(2f, 2f);
-		tile.transform.parent = background.transform;
-		tile.transform.localPosition = Vector3.zero;
-		background.AddComponent<RepeatTile>();
+		GameObject background = Prefabs.TiledWall(new Vector3(100f, 50f, 0f), 2f);
 
 		Assert.Equal(9, background.transform.childCount);
 		Assert.Equal(new Vector3(102f, 50f, 0f), background.transform.GetChild(1).position);
