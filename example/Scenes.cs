@@ -55,7 +55,7 @@ public static class Scenes
 		});
 		Application.RegisterLevel(Second, () => {
 			Prefabs.Ground(50f);
-			Prefabs.CameraBoundary(40f, 20f);
+			Prefabs.CameraBoundary(50f, 20f);
 			Prefabs.Doorway(DoorwayDirection.west, -19f);
 			Prefabs.CameraAdjustmentZone(5f, new Vector2(0f, 2f), 7f, 1f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
@@ -70,6 +70,10 @@ public static class Scenes
 			Prefabs.Ladder(-9f, 1f, 4.25f);
 			Prefabs.Platform(-6f, 3.25f, 4f);
 			Prefabs.Encounter("second-encounter-grat", -10f, 12f);
+			Prefabs.Switch(15.5f, Prefabs.Door(17.5f), false);
+			Prefabs.Water(new Vector3(21.5f, 0.75f, 0f), 5f, 1.5f);
+			Prefabs.FloatingCrate(new Vector3(22f, 1.5f, 0f), 1.5f);
+			Prefabs.Parallax();
 		});
 		Application.RegisterLevel(CharBoat, () => {
 			Prefabs.Ground(50f);

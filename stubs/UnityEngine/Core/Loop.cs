@@ -25,9 +25,9 @@ namespace UnityEngine
 		// The libraries' stand-ins clear here what they keep outside the scene.
 		public static event Action onReset;
 
-		// Ends a play session: every object of the scene is destroyed and time runs again, as when
-		// the editor leaves play mode; the next session's fixed steps start afresh, in step with
-		// time. What lives outside the scene goes too, as a new process starts without it: the
+		// Ends a play session: every object of the scene is destroyed and time runs again from 0, as
+		// when the editor leaves play mode; the next session's fixed steps start afresh, in step
+		// with time. What lives outside the scene goes too, as a new process starts without it: the
 		// devices' held state, the host's registered assets and levels, and the libraries' state.
 		public static void Reset()
 		{
@@ -37,7 +37,7 @@ namespace UnityEngine
 			invokes.Clear();
 			endOfFrame.Clear();
 			fixedAccumulator = 0f;
-			Time.fixedTime = Time.time;
+			Time.time = Time.fixedTime = 0f;
 			Scene.RunDestroys();
 			Time.timeScale = 1f;
 			Input.Reset();
