@@ -319,6 +319,36 @@ public class WorldTests : EngineTest
 		Assert.Equal(1f, boulder.transform.position.y, 1);
 	}
 
+	// The older player under _Shared takes hold of the boulder beside it and walks: the boulder
+	// comes along on its joint till Interact lets go, and again till the player is off the ground.
+	[Fact]
+	public void ThePlayerDragsABoulderHeldWithInteractTillInteractOrLeavingTheGroundLetsGo()
+	{
+		StatsTests.Shared();
+		Prefabs.Ground(10f);
+		Transform player = Prefabs.LegacyPlayer().transform;
+		player.parent = GameObject.Find("_Shared").transform;
+		player.position = new Vector3(1.5f, 1f, 0f);
+		Transform boulder = Prefabs.Boulder(new Vector3(0f, 1f, 0f)).transform;
+		Loop.Frames(2);
+		Interact();
+		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
+		Loop.Frames(60);
+		Assert.InRange(boulder.position.x, 0.9f, 1.1f);
+		Assert.Equal(1.5f, player.position.x - boulder.position.x, 2);
+		Interact();
+		float x = boulder.position.x;
+		Loop.Frames(30);
+		Assert.Equal(x, boulder.position.x);
+		Assert.True(boulder.GetComponent<Rigidbody2D>().isKinematic);
+		Interact();
+		Loop.Frames(240);
+		Assert.False(player.GetComponent<PlatformerCharacter2D>().grounded);
+		Assert.False(boulder.GetComponent<DistanceJoint2D>().enabled);
+		Assert.True(player.GetComponent<Platformer2DUserControl>().enabled);
+		Assert.InRange(boulder.position.x, 3.5f, 4f);
+	}
+
 	// Build is the editor's button.
 	[Fact]
 	public void AChainIsLaidFromItsAnchorDownToItsWeightAndALampHangsFromItsHook()

@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D joints: they hold the values the game sets; a slider joint also holds its
-// connected body to its line, and a spring pulls its own body toward its connected anchor
-// (Physics2D's step calls them); no other joint is solved.
+// connected body to its line, a distance joint holds its two bodies at its distance, and a spring
+// pulls its own body toward its connected anchor (Physics2D's step calls them); no other joint is
+// solved.
 using System;
 
 namespace UnityEngine
@@ -22,6 +23,42 @@ namespace UnityEngine
 
 	public class DistanceJoint2D : AnchoredJoint2D
 	{
+		public float distance;
+		public bool maxDistanceOnly;
+
+		// This body's anchor and the connected anchor (a world point when no body is connected) are
+		// moved back to 'distance' apart (with maxDistanceOnly only when further), each body by its
+		// share of their inverse masses (a kinematic body by none), and each loses its speed against
+		// the joint.
+		internal void Hold()
+		{
+			Rigidbody2D body = GetComponent<Rigidbody2D>();
+			Vector2 point = transform.TransformPoint(anchor);
+			Vector2 target = connectedBody != null ? (Vector2)connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
+			Vector2 off = target - point;
+			float length = off.magnitude;
+			float own = Share(body);
+			float other = Share(connectedBody);
+			if (length == 0f || (maxDistanceOnly && length <= distance) || own + other == 0f) {
+				return;
+			}
+			// Toward the connected anchor when too far, away from it when too near.
+			Vector2 pull = off * ((length - distance) / length / (own + other));
+			Vector2 along = pull.normalized;
+			if (own > 0f) {
+				body.transform.position += (Vector3)(pull * own);
+				body.velocity -= along * Mathf.Min(0f, body.velocity.x * along.x + body.velocity.y * along.y);
+			}
+			if (other > 0f) {
+				connectedBody.transform.position -= (Vector3)(pull * other);
+				connectedBody.velocity -= along * Mathf.Max(0f, connectedBody.velocity.x * along.x + connectedBody.velocity.y * along.y);
+			}
+		}
+
+		static float Share(Rigidbody2D body)
+		{
+			return body != null && !body.isKinematic ? 1f / body.mass : 0f;
+		}
 	}
 
 	public class SpringJoint2D : AnchoredJoint2D

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds (an edge by its
 // segments), and a fixed step that pulls bodies by their springs, moves them, holds them to their
-// slider joints, keeps them out of solid ground and sends the trigger and collision messages, as
+// slider and distance joints, keeps them out of solid ground and sends the trigger and collision messages, as
 // far as the layer collision matrix lets them meet; no solver.
 using System;
 using System.Collections.Generic;
@@ -265,9 +265,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Pulls the bodies by their springs, moves them and holds them to their slider joints, then
-		// sends Enter/Stay/Exit for pairs of colliders, at least one with a body, whose shapes start,
-		// go on or stop touching.
+		// Pulls the bodies by their springs, moves them and holds them to their slider and distance
+		// joints, then sends Enter/Stay/Exit for pairs of colliders, at least one with a body, whose
+		// shapes start, go on or stop touching.
 		internal static void Step(float deltaTime)
 		{
 			List<GameObject> objects = Scene.AllGameObjects(false);
@@ -285,6 +285,11 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in objects) {
 				foreach (SliderJoint2D joint in go.GetComponents<SliderJoint2D>()) {
+					if (joint.enabled) {
+						joint.Hold();
+					}
+				}
+				foreach (DistanceJoint2D joint in go.GetComponents<DistanceJoint2D>()) {
 					if (joint.enabled) {
 						joint.Hold();
 					}
