@@ -66,7 +66,7 @@ namespace Ai {
 				return;
 			}
 			stop = false;
-			GraphNode node = AstarPath.active != null ? AstarPath.active.graphs[0].GetNearest(GetTarget(destination)) : null;
+			GraphNode node = AstarPath.active != null ? AstarPath.active.graphs[0].GetNearest(GetEnd()) : null;
 			if (path != null && !path.error && node == goal) {
 				return;
 			}
@@ -80,7 +80,12 @@ namespace Ai {
 
 		void FindPath() {
 			repath = false;
-			path = seeker.GetPath(transform.position + Vector3.up * 0.5f, GetTarget(destination), OnLinkPath);
+			path = seeker.GetPath(transform.position + Vector3.up * 0.5f, GetEnd(), OnLinkPath);
+		}
+
+		// As the path starts from the cell over its feet, it ends in the cell over the target.
+		Vector3 GetEnd() {
+			return GetTarget(destination) + Vector3.up * 0.5f;
 		}
 
 		void OnLinkPath(LinkPath p) {
@@ -172,11 +177,11 @@ namespace Ai {
 					movementType = MovementType.Ground;
 					return ladder.SetJumpOff(point.pos, OnLinkDone);
 				case LinkType.StairOn:
-					movementType = MovementType.Stairs;
-					return stairs.SetSteps(point.pos, OnLinkDone);
 				case LinkType.StairOff:
-					movementType = MovementType.Ground;
-					return stairs.SetSteps(point.pos, OnLinkDone);
+					// The steps go the way it faces, up or down to the stair's other end.
+					flipper.FaceTarget(point.pos);
+					movementType = MovementType.Stairs;
+					return stairs.SetSteps(point.pos, OnStairsDone);
 				default:
 					return jump.SetPos(point.pos, OnLinkDone);
 			}
@@ -203,6 +208,11 @@ namespace Ai {
 		void Next() {
 			index++;
 			origin = transform.position;
+		}
+
+		void OnStairsDone() {
+			movementType = MovementType.Ground;
+			OnLinkDone();
 		}
 
 		void OnLinkDone() {

@@ -147,3 +147,64 @@ public class PathfindingTests : EngineTest
 		AssertArrives();
 	}
 }
+
+// The started game's companion following the player up the second scene's ladder and stair.
+public class PathfindingClimbTests : EngineTest
+{
+	Transform player, companion;
+
+	// Through the first scene's east doorway into the second, where the companion stands by the
+	// player at its west side.
+	public PathfindingClimbTests()
+	{
+		StartGame();
+		player = PlayerAPI.current.transform;
+		player.position = new Vector3(17f, 1f, 0f);
+		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
+		Loop.Frames(10);
+		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
+		Loop.Frames(40);
+		companion = Companion.CompanionManager.current.npc.transform;
+	}
+
+	// Runs the frames and counts those in which the companion is where 'at' holds.
+	int Frames(int frames, Func<Vector3, bool> at)
+	{
+		int count = 0;
+		for (int i = 0; i < frames; i++) {
+			Loop.Frame();
+			count += at(companion.position) ? 1 : 0;
+		}
+		return count;
+	}
+
+	// The ladder's column is at x -8.5 (its centre -9, snapped to the grid), its platform's top at
+	// 3.25: the companion climbs to the player on the platform and back down to it on the floor.
+	[Fact]
+	public void TheCompanionClimbsTheLadderToThePlatformAndBackDown()
+	{
+		player.position = new Vector3(-6f, 4.5f, 0f);
+		Assert.True(Frames(300, at => at.x == -8.5f && at.y > 2.5f && at.y < 3.5f) > 5);
+		Assert.Equal(3.25f, companion.position.y, 3);
+		Assert.InRange(companion.position.x, -7f, -5f);
+
+		player.position = new Vector3(-8f, 1f, 0f);
+		Assert.True(Frames(150, at => at.x == -8.5f && at.y > 1.5f && at.y < 2.5f) > 5);
+		Assert.Equal(0f, companion.position.y);
+	}
+
+	// The stair rises from (6, 0) to its landing at (10, 2): the companion walks its slope up to
+	// the player at its head, and back down it, turned round, after the player.
+	[Fact]
+	public void TheCompanionWalksUpTheStairToTheLandingAndBackDown()
+	{
+		player.position = new Vector3(10.6f, 3.1f, 0f);
+		Assert.True(Frames(400, at => at.x > 7f && at.x < 9f && Mathf.Abs(at.y - (at.x - 6f) / 2f) < 0.01f) > 10);
+		Assert.Equal(2f, companion.position.y);
+		Assert.InRange(companion.position.x, 10f, 12f);
+		player.position = new Vector3(2f, 1f, 0f);
+		Assert.True(Frames(200, at => at.x > 7f && at.x < 9f && Mathf.Abs(at.y - (at.x - 6f) / 2f) < 0.01f) > 10);
+		Assert.Equal(0f, companion.position.y);
+		Assert.InRange(companion.position.x - player.position.x, -1f, 1f);
+	}
+}
