@@ -15,8 +15,6 @@ public class AxisLock : MonoBehaviour {
 		Vector3 pos = transform.position;
 		pos.x = lockedX;
 		transform.position = pos;
-		if (rigidbody2D != null) {
-			rigidbody2D.velocity = new Vector2(0f, rigidbody2D.velocity.y);
-		}
+		rigidbody2D.velocity = new Vector2(0f, rigidbody2D.velocity.y);
 	}
 }

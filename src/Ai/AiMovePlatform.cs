@@ -66,7 +66,7 @@ namespace Ai {
 				return;
 			}
 			stop = false;
-			GraphNode node = AstarPath.active != null ? AstarPath.active.graphs[0].GetNearest(GetEnd()) : null;
+			GraphNode node = AstarPath.active.graphs[0].GetNearest(GetEnd());
 			if (path != null && !path.error && node == goal) {
 				return;
 			}
@@ -142,9 +142,7 @@ namespace Ai {
 			}
 			teleporting = false;
 			stop = false;
-			if (callback != null) {
-				callback();
-			}
+			callback();
 		}
 
 		void FixedUpdate() {

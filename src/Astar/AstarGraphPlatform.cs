@@ -17,7 +17,6 @@ namespace Astar {
 		const int jumpAcross = 4;
 		const int jumpRise = 2;
 
-		[NonSerialized] public List<NodeLedge> ledges = new List<NodeLedge>();
 		[NonSerialized] public PathLink links = new PathLink();
 		// The ladders' column nodes, climbed rather than walked; the scene's ladders and stairs.
 		[NonSerialized] HashSet<GraphNode> climbed = new HashSet<GraphNode>();
@@ -67,7 +66,7 @@ namespace Astar {
 		}
 
 		protected override void Connect() {
-			ledges.Clear();
+			List<NodeLedge> ledges = new List<NodeLedge>();
 			links = new PathLink();
 			foreach (GraphNode node in nodes) {
 				node.connections.Clear();

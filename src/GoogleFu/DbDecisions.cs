@@ -23,37 +23,6 @@ namespace GoogleFu
                 Debug.LogError("Failed To Convert defaultval string: " + __defaultval + " to bool");
 			}
 		}
-		public int Length
-		{
-			get
-			{
-				return 1;
-			}
-		}
-        public string this[int i]
-        {
-            get
-            {
-                return GetStringDataByIndex(i);
-            }
-        }
-		
-		public string GetStringDataByIndex(int index)
-		{
-		    string theValue = string.Empty;
-					
-	        switch (index)
-	        {
-	            case (0):
-	               theValue = this._defaultval.ToString();
-	                break;
-	            default:
-
-	                break;
-	        }
-	        return theValue;
-		}
-		
 		public string GetStringData(string colID)
 		{
 			string theValue = string.Empty;
@@ -70,13 +39,6 @@ namespace GoogleFu
 	
 	        return theValue;		
 		}
-		
-		public override string ToString()
-        {
-            string result = string.Empty;
-			result += "{defaultval : " + _defaultval.ToString() + "} ";
-            return result;
-        }
 	}
 	 /*GFU_GENERATE END*/
 	

@@ -12,19 +12,14 @@ namespace Pathfinding {
 	public class LinkPath {
 		public List<LinkPoint> points = new List<LinkPoint>();
 		public bool error;
-		public Vector3 start, end;
-		public Path path;
 		OnLinkPathDelegate callback;
 
 		public LinkPath(Seeker seeker, Vector3 start, Vector3 end, OnLinkPathDelegate callback) {
-			this.start = start;
-			this.end = end;
 			this.callback = callback;
 			seeker.StartPath(start, end, OnPathComplete);
 		}
 
 		void OnPathComplete(Path p) {
-			path = p;
 			error = p.error;
 			if (!error) {
 				AstarGraphPlatform graph = (AstarGraphPlatform)AstarPath.active.graphs[0];
@@ -33,9 +28,7 @@ namespace Pathfinding {
 					points.Add(new LinkPoint(type, (Vector3)p.path[k].position));
 				}
 			}
-			if (callback != null) {
-				callback(this);
-			}
+			callback(this);
 		}
 	}
 }
