@@ -28,7 +28,9 @@ public class InteractKey : MonoBehaviour {
 	/// here if Start has not taken it yet.
 	/// </summary>
 	public void OnHide() {
-		if (anim == null) { anim = GetComponent<Animator>(); }
+		if(anim == null) {
+			anim = GetComponent<Animator>();
+		}
 		anim.SetBool("hide", true);
 	}
 

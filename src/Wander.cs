@@ -37,7 +37,7 @@ public class Wander : BehaviorDesigner.Runtime.Tasks.Action {
 				FaceDir = character.SetFlip();
 			}
 		}
-
+		
 		// Only x is set, so gravity and falling keep their own vertical velocity.
 		transform.rigidbody2D.velocity = new Vector2(speed * FaceDir, transform.rigidbody2D.velocity.y);
 		return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;

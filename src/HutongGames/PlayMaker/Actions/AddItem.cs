@@ -21,7 +21,7 @@ namespace HutongGames.PlayMaker.Actions {
 		}
 
 		public override void OnEnter() {
-			// Items are added with no trade flag. When notifyPlayer is set, the notification
+			// When notifyPlayer is set, the notification
 			// repeats the same ID and quantity.
 			InventoryInterface.current.AddItem(itemId.Value, quantity.Value);
 
