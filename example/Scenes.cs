@@ -51,6 +51,7 @@ public static class Scenes
 			Prefabs.CameraBoundary(40f, 20f);
 			Prefabs.Doorway(DoorwayDirection.east, 19f);
 			Prefabs.RespawnZone(0f);
+			Prefabs.RespawnDoorway(0.5f);
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 		});
 		Application.RegisterLevel(Second, () => {

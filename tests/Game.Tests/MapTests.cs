@@ -35,7 +35,7 @@ public class MapTests : EngineTest
 		Assert.Equal(new Vector3(110f, -10f, 0f), second.transform.localPosition);
 		Assert.Equal(new Vector2(220f, 120f), content.rect.size);
 		Assert.Equal("East Respawn", Marks(first));
-		Assert.Equal("West Loot Player", Marks(second));
+		Assert.Equal("West Loot Player Respawn", Marks(second));
 		Assert.Equal(0.2f, first.GetComponent<Image>().color.a, 3);
 		Assert.Equal(1f, second.GetComponent<Image>().color.a);
 

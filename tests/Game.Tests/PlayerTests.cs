@@ -86,6 +86,25 @@ public class PlayerTests : EngineTest
 		Assert.True(hud.GetChild(0).gameObject.activeSelf);
 	}
 
+	// A later death after the player last passed First's zone, where it starts, reloads First, whose
+	// own loader and player step aside for the shared ones, and brings the player back at the
+	// respawn doorway beside the zone.
+	[Fact]
+	public void ALaterDeathAfterFirstsZoneBringsThePlayerBackAtFirstsRespawnDoorway()
+	{
+		StartGame();
+		PlayerPrefsExt.SetBool("VISITED_NEVERLIGHT", true);
+		Transform player = PlayerAPI.current.transform;
+		player.position = new Vector3(10f, 1f, 0f);
+		player.GetComponent<StatsPlayer>().ReceiveDamage(120, Vector2.zero, player, true);
+		Loop.Frames(350);
+		Assert.True(SceneLoader.current.loaded);
+		Assert.Equal(Scenes.First, Application.loadedLevelName);
+		Assert.Same(player, PlayerAPI.current.transform);
+		Assert.Equal(0.5f, player.position.x, 2);
+		Assert.Equal(1f, player.position.y, 2);
+	}
+
 	// The monitor hands the held actions to the tree; ToggleInput off holds the player and the menu
 	// FSM still, on again lets the player walk.
 	[Fact]
