@@ -302,12 +302,14 @@ public class PlayerTests : EngineTest
 	}
 
 	// The older player on Unity's Input: it walks at 10, jumps, swings the weapon its FSM is named
-	// after, and slides on an attack while crouching.
+	// after till the attack's clip ends the swing, and slides on an attack while crouching till the
+	// slide's clip ends it. Let go, it keeps walking at 10 (its cap keeps a speed at or over it), so
+	// the ground is long.
 	[Fact]
 	public void TheLegacyControllerWalksJumpsSwingsTheWeaponSetAndSlides()
 	{
 		StatsTests.Shared();
-		Prefabs.Ground(50f);
+		Prefabs.Ground(100f);
 		Transform player = Prefabs.LegacyPlayer().transform;
 		player.position = new Vector3(0f, 1f, 0f);
 		Input.SetAxis("Horizontal", 1f);
@@ -332,6 +334,8 @@ public class PlayerTests : EngineTest
 		Input.SetHeld("Fire1", false);
 		Assert.False(weapons[0].enabled);
 		Assert.Equal("Swing", weapons[1].Fsm.ActiveStateName);
+		Loop.Frames(25);
+		Assert.Equal("Ready", weapons[1].Fsm.ActiveStateName);
 
 		Loop.Frame();
 		Input.SetAxis("Vertical", -1f);
@@ -340,5 +344,7 @@ public class PlayerTests : EngineTest
 		Input.SetHeld("Fire1", false);
 		Input.SetAxis("Vertical", 0f);
 		Assert.Equal(15f, player.GetComponent<Rigidbody2D>().velocity.x);
+		Loop.Frames(25);
+		Assert.Equal(0f, player.GetComponent<Rigidbody2D>().velocity.x);
 	}
 }
