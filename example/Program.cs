@@ -9,8 +9,8 @@ using UnityEngine;
 //   Horizontal=1 Jump 30
 // "Name=value" holds an axis at value, a name alone holds a button (1), actions the line does not
 // name are let go, and a line without a count lasts one frame. After each step one line tells
-// what the game shows: the frame, the scene, the player's position, health and magic (now/most),
-// gold and the message on screen:
+// what the game shows: the frame, the scene loaded, the player's position, health and magic
+// (now/most), gold and the message on screen:
 //   frame 31 scene=First pos=(3.84, 1.00) health=100/100 magic=50/50 gold=0 note=""
 // End of input ends the program.
 public static class Program
@@ -53,7 +53,7 @@ public static class Program
 		StatsPlayer player = PlayerAPI.current.GetComponent<StatsPlayer>();
 		Vector3 position = player.transform.position;
 		return string.Format(CultureInfo.InvariantCulture, "frame {0} scene={1} pos=({2:0.00}, {3:0.00}) health={4}/{5} magic={6}/{7} gold={8} note=\"{9}\"",
-			Time.frameCount, MapApi.current.currentScene, position.x, position.y,
+			Time.frameCount, Application.loadedLevelName, position.x, position.y,
 			player.health, player.currentStats.health, player.magic, player.currentStats.magic,
 			InventoryInterface.current.GetItem("GOLD").quantity, Menu.Notification.current.GetComponentInChildren<UnityEngine.UI.Text>().text);
 	}

@@ -1,8 +1,11 @@
+using System;
+using System.IO;
 using Rewired;
 using UnityEngine;
 using Xunit;
 
-// The start of the game: the loader scene, and the doorway to the second scene.
+// The start of the game: the loader scene, the doorway to the second scene, and the line the start
+// prints after each step.
 public class StartTests : EngineTest
 {
 	[Fact]
@@ -51,5 +54,26 @@ public class StartTests : EngineTest
 		Assert.True(MapApi.current.IsVisited(Scenes.Second));
 		Assert.True(MapApi.current.IsDiscovered(Scenes.First));
 		Assert.False(MapApi.current.IsVisited(Scenes.First));
+	}
+
+	// The start's line after each step tells the scene loaded: the first while the doorway's fade
+	// runs, the second once the player is beside its doorway.
+	[Fact]
+	public void TheStartTellsTheSceneLoadedWhileTheDoorwayFadesAndAfter()
+	{
+		TextReader input = Console.In;
+		TextWriter output = Console.Out;
+		StringWriter shown = new StringWriter();
+		Console.SetIn(new StringReader("Horizontal=1 140\n40\n"));
+		Console.SetOut(shown);
+		try {
+			Program.Main(new string[0]);
+		} finally {
+			Console.SetIn(input);
+			Console.SetOut(output);
+		}
+		string[] lines = shown.ToString().Split('\n');
+		Assert.Contains(" scene=First pos=(18.56, 1.00) ", lines[0]);
+		Assert.Contains(" scene=Second pos=(-17.50, 1.00) ", lines[1]);
 	}
 }
