@@ -18,7 +18,7 @@ public class SwitchManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Any collider in the trigger shows the prompt, not only the player.
+	/// Any collider in the trigger shows the prompt; the switch's layer meets only the player's.
 	/// </summary>
 	void OnTriggerEnter2D() {
 		interactKey.OnShow();

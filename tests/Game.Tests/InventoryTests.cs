@@ -133,6 +133,7 @@ public class InventoryTests : EngineTest
 		Loop.Frames(10);
 		GameObject bag = GameObject.Find("PickupBag(Clone)");
 		Assert.True(bag != null);
+		Assert.Equal(0, InventoryInterface.current.GetItem("GOLD").quantity);
 
 		player.position = new Vector3(-5f, 1f, 0f);
 		Loop.Frames(60);

@@ -155,6 +155,9 @@ public class WorldTests : EngineTest
 		GameObject door = Prefabs.Door(3f);
 		GameObject lever = Prefabs.Switch(0f, door, false);
 		Loop.Frames(2);
+		// The companion at the player's side leaves the switch; the player stays.
+		Companion.CompanionManager.current.npc.transform.position = new Vector3(-5f, 0f, 0f);
+		Loop.Frames(2);
 		Assert.False(lever.transform.Find("InteractKey").GetComponent<Animator>().GetBool("hide"));
 
 		Interact();
@@ -188,7 +191,7 @@ public class WorldTests : EngineTest
 	}
 
 	// Bodies of the characters' layers press the plate; a trigger or a body of another layer
-	// does not.
+	// does not. The open door lets the way through.
 	[Fact]
 	public void APressurePlateHoldsItsDoorOpenUntilTheLastBodyLeavesIt()
 	{
@@ -204,6 +207,7 @@ public class WorldTests : EngineTest
 		GameObject enemy = Body(Prefabs.CharacterB, new Vector3(0.5f, 0.5f, 0f));
 		Loop.Frames(3);
 		Assert.Equal("Open", door.Fsm.ActiveStateName);
+		Assert.False(door.GetComponent<BoxCollider2D>().enabled);
 		Assert.True(plate.GetComponent<Animator>().GetBool("on"));
 		player.transform.position = new Vector3(5f, 5f, 0f);
 		Loop.Frames(3);
@@ -211,32 +215,39 @@ public class WorldTests : EngineTest
 		enemy.transform.position = new Vector3(-5f, 5f, 0f);
 		Loop.Frames(3);
 		Assert.Equal("Closed", door.Fsm.ActiveStateName);
+		Assert.True(door.GetComponent<BoxCollider2D>().enabled);
 		Assert.False(plate.GetComponent<Animator>().GetBool("on"));
 	}
 
+	// The player casts a fireball past the torch, and another with its magic filled again; the
+	// friend is the companion.
 	[Fact]
 	public void FireLightsATorchAFriendsTouchPutsItOutAndTheTorchKeepsItsState()
 	{
+		StartGame();
+		Vector3 wall = new Vector3(4f, 1.25f, 0f);
 		GameObject torch = Prefabs.Torch("torch-1");
+		torch.transform.position = wall;
 		Light light = torch.GetComponentInChildren<Light>();
 		Assert.False(light.enabled);
-		GameObject fire = Body(0, new Vector3(0f, 5f, 0f));
-		fire.tag = "Fire";
-		fire.transform.position = Vector3.zero;
-		Loop.Frames(2);
-		Assert.True(light.enabled);
-		Assert.True(torch.GetComponent<Animator>().GetBool("Enabled"));
-		fire.transform.position = new Vector3(0f, 5f, 0f);
-		Loop.Frames(2);
-		fire.transform.position = Vector3.zero;
-		Loop.Frames(2);
+		for (int cast = 0; cast < 2; cast++) {
+			PlayerAPI.current.GetComponent<StatsPlayer>().magic = 50;
+			ReInput.players.GetPlayer(0).SetButton("Special", true);
+			Loop.Frames(3);
+			ReInput.players.GetPlayer(0).SetButton("Special", false);
+			Loop.Frames(30);
+			Assert.True(light.enabled);
+			Assert.True(torch.GetComponent<Animator>().GetBool("Enabled"));
+		}
 		Assert.Single(MasterAudio.playing, sound => sound.soundGroupName == "torch_on");
 
 		Object.Destroy(torch);
 		Loop.Frame();
 		torch = Prefabs.Torch("torch-1");
+		torch.transform.position = wall;
+		Loop.Frames(2);
 		Assert.True(torch.GetComponentInChildren<Light>().enabled);
-		fire.tag = "Friendly";
+		Companion.CompanionManager.current.npc.transform.position = new Vector3(4f, 0f, 0f);
 		Loop.Frames(2);
 		Assert.False(torch.GetComponentInChildren<Light>().enabled);
 		Assert.Single(MasterAudio.playing, sound => sound.soundGroupName == "torch_off");
@@ -475,18 +486,24 @@ public class WorldTests : EngineTest
 		Assert.True(debris == null);
 	}
 
-	// TriggerReaction is sent by the bird's FSM.
+	// An enemy comes near, then the player walks up to the bird from the west; once it is off,
+	// another of the player's side comes from the east.
 	[Fact]
 	public void ABirdFliesOffFromTheFirstOfThePlayersSideToComeNearAndGoesInABurstOfFeathers()
 	{
 		StartGame();
-		GameObject bird = Prefabs.Bird(new Vector3(3f, 2f, 0f));
-		bird.SendMessage("TriggerReaction", Body(Prefabs.CharacterB, new Vector3(5f, 2f, 0f)));
+		GameObject bird = Prefabs.Bird(new Vector3(5f, 2f, 0f));
+		Body(Prefabs.CharacterB, new Vector3(6f, 2f, 0f));
 		Loop.Frames(30);
-		Assert.Equal(new Vector3(3f, 2f, 0f), bird.transform.position);
+		Assert.Equal(new Vector3(5f, 2f, 0f), bird.transform.position);
 
-		bird.SendMessage("TriggerReaction", PlayerAPI.current.gameObject);
-		bird.SendMessage("TriggerReaction", Body(Prefabs.CharacterA, new Vector3(5f, 2f, 0f)));
+		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
+		for (int frame = 0; frame < 60 && bird.GetComponent<Rigidbody2D>().isKinematic; frame++) {
+			Loop.Frame();
+		}
+		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
+		Assert.InRange(PlayerAPI.current.transform.position.x, 1.5f, 3f);
+		Body(Prefabs.CharacterA, bird.transform.position + Vector3.right);
 		Loop.Frames(150);
 		Vector2 velocity = bird.GetComponent<Rigidbody2D>().velocity;
 		Assert.Equal(2f, velocity.x, 1);
