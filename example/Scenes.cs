@@ -38,6 +38,7 @@ public static class Scenes
 		Prefabs.MusicApi();
 		Prefabs.TimeTracker();
 		Prefabs.EldradNarration();
+		Prefabs.EventSystem();
 		Prefabs.EquipmentItems();
 		Prefabs.PotionRoseRed();
 		Prefabs.PotionSeraphimBrew();

@@ -9,33 +9,18 @@ public class CombatTests : EngineTest
 	[Fact]
 	public void AFireballFliesPastObjectsAndBurnsTheFirstEntityItHits()
 	{
-		StatsTests.Shared();
-		Stats crate = Target("Crate", 1f, EntityType.Object);
-		Stats spider = Target("Spider", 3f, EntityType.neutral);
-		GameObject prefab = Prefabs.Asset("Fireball");
-		prefab.AddComponent<Rigidbody2D>().gravityScale = 0f;
-		prefab.AddComponent<CircleCollider2D>().isTrigger = true;
-		prefab.AddComponent<Fireball>();
+		StartGame();
+		Stats crate = Prefabs.Crate("crate-1", "GOLD", 1).GetComponent<Stats>();
+		crate.transform.position = new Vector3(5f, 0.5f, 0f);
+		Stats grat = Foe(8f);
 
-		GameObject fireball = (GameObject)Object.Instantiate(prefab);
+		GameObject fireball = (GameObject)Object.Instantiate(Prefabs.Fireball(), new Vector3(3f, 0.5f, 0f), Quaternion.identity);
 		fireball.SendMessage("Setup", 12);
-		Loop.Frames(30);
-		Assert.Equal(30, crate.health);
-		Assert.Equal(18, spider.health);
-		Assert.True(spider.fire);
+		Loop.Frames(60);
+		Assert.Equal(1, crate.health);
+		Assert.Equal(18, grat.health);
+		Assert.True(grat.fire);
 		Assert.True(fireball == null);
-	}
-
-	static Stats Target(string name, float x, EntityType type)
-	{
-		GameObject target = new GameObject(name);
-		target.tag = "Neutral";
-		target.transform.position = new Vector3(x, 0f, 0f);
-		target.AddComponent<BoxCollider2D>();
-		Stats stats = target.AddComponent<Stats>();
-		stats.type = type;
-		stats.health = 30;
-		return stats;
 	}
 
 	[Fact]
@@ -44,18 +29,11 @@ public class CombatTests : EngineTest
 		Prefabs.PotionSpidersVenom();
 		StartGame();
 		Equipment.PotionApi.current.AddPotion(0, "PotionSpidersVenom");
-		Transform player = PlayerAPI.current.transform;
-		GameObject hitBox = new GameObject("HitBox");
-		hitBox.transform.parent = player;
-		hitBox.transform.localPosition = new Vector3(1f, 0f, 0f);
-		hitBox.AddComponent<BoxCollider2D>().isTrigger = true;
-		TriggerHitBox hits = hitBox.AddComponent<TriggerHitBox>();
+		GameObject hitBox = PlayerAPI.current.transform.Find("HitBox").gameObject;
+		hitBox.SetActive(true);
+		TriggerHitBox hits = hitBox.GetComponent<TriggerHitBox>();
 		hits.damage = 5;
-		hits.hitEnemy = true;
-		Prefabs.Set(hits, "playerBonusDamage", true);
-		Stats enemy = Target("Grat", 0f, EntityType.enemy);
-		enemy.tag = "Enemy";
-		enemy.transform.position = hitBox.transform.position + new Vector3(0.5f, 0f, 0f);
+		Stats enemy = Foe(1.25f);
 
 		// Each swing lasts long enough for at least two fixed steps, a hit after the touch.
 		for (int hit = 0; hit < 4; hit++) {

@@ -36,11 +36,7 @@ public class CompanionTests : EngineTest
 		Assert.Equal(new Vector3(player.position.x, 0f, 0f), manager.npc.transform.position);
 
 		GameObject first = manager.npc;
-		player.position = new Vector3(17f, 1f, 0f);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
-		Loop.Frames(10);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
-		Loop.Frames(40);
+		Walk(new Vector3(17f, 1f, 0f), 1f);
 		Assert.Equal(Scenes.Second, Application.loadedLevelName);
 		Assert.True(first == null);
 		Assert.Equal("Fray(Clone)", manager.npc.name);
@@ -118,7 +114,7 @@ public class CompanionTests : EngineTest
 		Assert.True(CompanionManager.current.IsNpc("fray"));
 	}
 
-	// The companion casts at an enemy at (6, 0); the frames run until the missile hits.
+	// The companion casts at an enemy; the frames run until the missile hits.
 	static GameObject CastAt(Stats enemy)
 	{
 		GameObject companion = CompanionManager.current.npc;
@@ -133,17 +129,6 @@ public class CompanionTests : EngineTest
 		return missile;
 	}
 
-	static Stats Enemy(string name, Vector3 position)
-	{
-		GameObject enemy = new GameObject(name);
-		enemy.transform.position = position;
-		enemy.AddComponent<BoxCollider2D>();
-		Stats stats = enemy.AddComponent<Stats>();
-		stats.type = EntityType.enemy;
-		stats.health = 30;
-		return stats;
-	}
-
 	[Fact]
 	public void TheCompanionsMissileFliesToItsTargetHitsItOnceAndFadesAndItsFamiliarFollowsIt()
 	{
@@ -152,7 +137,7 @@ public class CompanionTests : EngineTest
 		GameObject familiar = GameObject.Find("Familiar(Clone)");
 		Assert.Equal(new Vector3(0f, 1f, 0f), familiar.transform.position);
 
-		Stats enemy = Enemy("Grat", new Vector3(6f, 0f, 0f));
+		Stats enemy = Foe(6f);
 		GameObject missile = CastAt(enemy);
 		Assert.Equal(26, enemy.health);
 		Assert.True(missile.transform.Find("Burst").gameObject.activeSelf);
@@ -172,13 +157,13 @@ public class CompanionTests : EngineTest
 		Assert.True(familiar == null);
 	}
 
-	// gaps.md D11: trigger messages reach the disabled hit box.
+	// A missile that has hit keeps its hit box off as it fades: a foe it then touches takes nothing.
 	[Fact]
 	public void AMissileThatHasHitHurtsNoOneElseWhileItFades()
 	{
 		StartGame();
-		GameObject missile = CastAt(Enemy("Grat", new Vector3(6f, 0f, 0f)));
-		Stats second = Enemy("Spider", missile.transform.position);
+		GameObject missile = CastAt(Foe(6f));
+		Stats second = Foe(missile.transform.position.x);
 		Loop.Frames(10);
 		Assert.Equal(30, second.health);
 	}

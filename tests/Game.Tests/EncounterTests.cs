@@ -11,35 +11,23 @@ public class EncounterTests : EngineTest
 	[Fact]
 	public void AnEnemysTreeSeesTheAlarmWhileThePlayerIsInTheEncounter()
 	{
-		GameObject encounter = new GameObject("Encounter");
-		BoxCollider2D area = encounter.AddComponent<BoxCollider2D>();
-		area.size = new Vector2(10f, 4f);
-		area.isTrigger = true;
-		encounter.AddComponent<EncounterContainer>();
-		GameObject enemy = new GameObject("Enemy");
-		enemy.transform.parent = encounter.transform;
-		enemy.AddComponent<UniqueId>().uniqueId = "encounter-enemy";
-		BehaviorTree tree = enemy.AddComponent<BehaviorTree>();
+		StartGame();
+		BehaviorTree tree = Prefabs.Encounter("encounter-enemy", 6f, 20f).transform.Find("Grat").GetComponent<BehaviorTree>();
 		tree.SetVariable("alarm", new SharedBool());
-		Sequence root = new Sequence();
-		root.Children.Add(Prefabs.Set(new IsAlarmChanged(), "alarmStatus", new SharedBool { Name = "alarm" }));
-		root.Children.Add(Prefabs.Set(new UpdateAlarmStatus(), "alarmStatus", new SharedBool { Name = "alarm" }));
-		tree.RootTask = root;
-		enemy.AddComponent<BehaviorManagerTick>();
-		GameObject player = new GameObject("Player");
-		player.tag = "Player";
-		player.transform.position = new Vector3(20f, 0f, 0f);
-		player.AddComponent<BoxCollider2D>();
-		player.AddComponent<Rigidbody2D>().isKinematic = true;
+		tree.RootTask = new Sequence { Children = {
+			Prefabs.Set(new IsAlarmChanged(), "alarmStatus", new SharedBool { Name = "alarm" }),
+			Prefabs.Set(new UpdateAlarmStatus(), "alarmStatus", new SharedBool { Name = "alarm" })
+		} };
+		Transform player = PlayerAPI.current.transform;
 		SharedBool alarm = (SharedBool)tree.GetVariable("alarm");
 
-		Loop.Frames(2);
+		Loop.Frames(3);
 		Assert.False(alarm.Value);
-		player.transform.position = new Vector3(2f, 0f, 0f);
-		Loop.Frames(2);
+		player.position = new Vector3(12f, 1f, 0f);
+		Loop.Frames(3);
 		Assert.True(alarm.Value);
-		player.transform.position = new Vector3(20f, 0f, 0f);
-		Loop.Frames(2);
+		player.position = new Vector3(-10f, 1f, 0f);
+		Loop.Frames(3);
 		Assert.False(alarm.Value);
 	}
 
@@ -69,11 +57,7 @@ public class EncounterTests : EngineTest
 	{
 		StartGame();
 		Transform player = PlayerAPI.current.transform;
-		player.position = new Vector3(17f, 1f, 0f);
-		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
-		Loop.Frames(10);
-		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
-		Loop.Frames(40);
+		Walk(new Vector3(17f, 1f, 0f), 1f);
 		EncounterContainer encounter = GameObject.Find("Encounter").GetComponent<EncounterContainer>();
 		GameObject grat = encounter.transform.Find("Grat").gameObject;
 		CombatApi combat = GameObject.Find("CombatApi(Clone)").GetComponent<CombatApi>();

@@ -6,7 +6,6 @@ using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using Rewired;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -150,7 +149,6 @@ public class InputTests : EngineTest
 	public void AMenuFsmSelectsAQuestAndReadsANumberTyped()
 	{
 		StartGame();
-		new GameObject("EventSystem").AddComponent<EventSystem>();
 		GameObject journal = (GameObject)Object.Instantiate(Prefabs.Journal());
 		InputField field = new GameObject("Amount").AddComponent<InputField>();
 		field.text = "12.5";

@@ -21,11 +21,7 @@ public class InventoryTests : EngineTest
 		GameObject crate = Prefabs.Crate("crate-1", "GOLD", 5);
 		crate.transform.position = new Vector3(1.5f, 0.5f, 0f);
 		Transform player = PlayerAPI.current.transform;
-		GameObject hitBox = new GameObject("HitBox");
-		hitBox.transform.parent = player;
-		hitBox.transform.localPosition = new Vector3(1f, 0f, 0f);
-		hitBox.AddComponent<BoxCollider2D>().isTrigger = true;
-		hitBox.AddComponent<TriggerHitBox>();
+		player.Find("HitBox").gameObject.SetActive(true);
 
 		Loop.Frames(5);
 		GameObject bag = GameObject.Find("PickupBag(Clone)");
@@ -226,7 +222,7 @@ public class InventoryTests : EngineTest
 		Accept(menu.transform.Find("QuantityModal").GetComponent<QuantityModal>(), 3f);
 		menu.Close();
 
-		Loop.Reset();
+		NewSession();
 		StartGame();
 		Prefabs.Merchant("merchant-1", new ShopItem { itemId = "RUBY", quantity = 3 }).GetComponent<ShopInventory>().Open();
 		Assert.Equal(0, Object.FindObjectOfType<ShopMenu>().transform.Find("Buy/List").childCount);
@@ -253,7 +249,6 @@ public class InventoryTests : EngineTest
 		foreach (string item in new string[] { "BLOODTHORN", "RUBY", "SERAPHIM_VIAL", "LEGENDARY_CHEESE", "GOLD" }) {
 			InventoryInterface.current.AddItem(item);
 		}
-		new GameObject("EventSystem").AddComponent<EventSystem>();
 		GameObject menu = (GameObject)Object.Instantiate(Prefabs.InventoryMenu());
 		Loop.Frame();
 		Transform gallery = menu.transform.Find("Gallery");
@@ -265,6 +260,7 @@ public class InventoryTests : EngineTest
 		filters.NextFilter();
 		filters.NextFilter();
 		Assert.Equal("INGREDIENTS", title.text);
+		Assert.Equal(1f, menu.GetComponentInChildren<Scrollbar>().value);
 		filters.PrevFilter();
 		filters.PrevFilter();
 		filters.PrevFilter();

@@ -1,4 +1,3 @@
-using Rewired;
 using UnityEngine;
 using Xunit;
 
@@ -63,15 +62,5 @@ public class LightingTests : EngineTest
 		Walk(new Vector3(-17f, 1f, 0f), -1f);
 		Assert.Equal(Scenes.First, Application.loadedLevelName);
 		Assert.Equal(1f, light.intensity);
-	}
-
-	// The player walks from a point through the doorway beside it into the next scene.
-	static void Walk(Vector3 from, float way)
-	{
-		PlayerAPI.current.transform.position = from;
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", way);
-		Loop.Frames(10);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
-		Loop.Frames(40);
 	}
 }

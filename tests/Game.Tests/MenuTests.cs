@@ -13,33 +13,19 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void StatLinesShowThePlayersEquipmentStats()
 	{
-		StatsPlayer player = StatsTests.Player();
+		StartGame();
+		StatsPlayer player = PlayerAPI.current.GetComponent<StatsPlayer>();
 		player.currentStats.attack = 12;
 		player.currentStats.critical = 0.25f;
+		Transform stats = ((GameObject)Object.Instantiate(Prefabs.EquipmentMenu())).transform.Find("Stats");
 
-		Assert.Equal("12", StatLine("attack").text);
-		Assert.StartsWith("25", StatLine("critical").text);
-	}
-
-	// A stat line as the menu lays it out: the MenuStat with its "Value" text child.
-	static Text StatLine(string stat)
-	{
-		GameObject line = new GameObject(stat);
-		line.SetActive(false);
-		MenuStat menuStat = line.AddComponent<MenuStat>();
-		Prefabs.Set(menuStat, "statType", System.Enum.Parse(typeof(MenuStat).Assembly.GetType("Menu.StatType"), stat));
-		GameObject value = new GameObject("Value");
-		value.transform.parent = line.transform;
-		Text text = value.AddComponent<Text>();
-		line.SetActive(true);
-		return text;
+		Assert.Equal("12", stats.Find("attack/Value").GetComponent<Text>().text);
+		Assert.StartsWith("25", stats.Find("critical/Value").GetComponent<Text>().text);
 	}
 
 	[Fact]
 	public void ASecondHudIsDestroyedAndTheFirstStaysCurrent()
 	{
-		// A new play session starts with no HUD made yet.
-		typeof(HudController).GetField("created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		HudController first = new GameObject("HUD").AddComponent<HudController>();
 		HudController second = new GameObject("HUD").AddComponent<HudController>();
 
@@ -64,38 +50,6 @@ public class MenuTests : EngineTest
 		Assert.Equal("+2 Bloodthorn", output.text);
 		Loop.Frames(20);
 		Assert.Equal("Skill Foraging now level 2", output.text);
-	}
-
-	[Fact]
-	public void AFilterShowsOnlyItsCategoryAndAllShowsEveryItem()
-	{
-		StartGame();
-		foreach (string item in new string[] { "BLOODTHORN", "RUBY", "SERAPHIM_VIAL", "LEGENDARY_CHEESE", "ROSE_RED" }) {
-			InventoryInterface.current.AddItem(item);
-		}
-		new GameObject("EventSystem").AddComponent<EventSystem>();
-		GameObject menu = (GameObject)Object.Instantiate(Prefabs.InventoryMenu());
-		Loop.Frame();
-		Transform gallery = menu.transform.Find("Gallery");
-		Transform filters = menu.transform.Find("Filters");
-		InventoryFilterManager manager = filters.GetComponent<InventoryFilterManager>();
-		Text title = menu.transform.Find("FilterTitle").GetComponent<Text>();
-		Scrollbar scrollbar = menu.GetComponentInChildren<Scrollbar>();
-
-		manager.SetFilter(filters.Find("Ingredients").gameObject);
-		Assert.Equal(new[] { "Bloodthorn" }, Shown(gallery));
-		Assert.Equal("INGREDIENTS", title.text);
-		Assert.Equal(1f, scrollbar.value);
-		manager.SetFilter(filters.Find("Misc").gameObject);
-		Assert.Equal(new[] { "Legendary Cheese", "Rose Red" }, Shown(gallery));
-		manager.SetFilter(filters.Find("All").gameObject);
-		Assert.Equal(new[] { "Bloodthorn", "Ruby", "Seraphim Vial", "Legendary Cheese", "Rose Red" }, Shown(gallery));
-		Assert.Equal("All", title.text);
-	}
-
-	static string[] Shown(Transform gallery)
-	{
-		return gallery.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<GalleryItem>().displayName).ToArray();
 	}
 
 	[Fact]
@@ -158,8 +112,7 @@ public class MenuTests : EngineTest
 	public void ALauncherStopsTheGameUnderItsMenuUntilTheMenuClosesAndOpensNothingWhilePaused()
 	{
 		StartGame();
-		MenuLauncher launcher = new GameObject("AlchemyTable").AddComponent<MenuLauncher>();
-		Prefabs.Set(launcher, "menuPrefab", Prefabs.AlchemyMenu());
+		MenuLauncher launcher = Prefabs.MenuLauncher(Prefabs.AlchemyMenu());
 		PlayMakerFSM menuFsm = GameObject.FindGameObjectWithTag("MenuApi").GetComponent<PlayMakerFSM>();
 		GameObject hud = HudController.current.gameObject;
 

@@ -159,11 +159,7 @@ public class PathfindingClimbTests : EngineTest
 	{
 		StartGame();
 		player = PlayerAPI.current.transform;
-		player.position = new Vector3(17f, 1f, 0f);
-		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
-		Loop.Frames(10);
-		Rewired.ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
-		Loop.Frames(40);
+		Walk(new Vector3(17f, 1f, 0f), 1f);
 		companion = Companion.CompanionManager.current.npc.transform;
 	}
 

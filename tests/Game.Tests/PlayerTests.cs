@@ -50,11 +50,7 @@ public class PlayerTests : EngineTest
 		StatsPlayer stats = player.GetComponent<StatsPlayer>();
 		PlayerInputMonitor monitor = player.GetComponent<PlayerInputMonitor>();
 		Transform hud = Menu.HudController.current.transform;
-		player.position = new Vector3(17f, 1f, 0f);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
-		Loop.Frames(10);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
-		Loop.Frames(40);
+		Walk(new Vector3(17f, 1f, 0f), 1f);
 		Assert.Equal(Scenes.Second, RespawnMonitor.lastScene);
 
 		stats.ReceiveDamage(120, Vector2.zero, player, true);
@@ -219,26 +215,13 @@ public class PlayerTests : EngineTest
 		Assert.Equal(1f, player.position.y, 2);
 	}
 
-	// A foe 1 square on the ground at x, with 30 health.
-	static Stats Grat(float x)
-	{
-		GameObject grat = new GameObject("Grat");
-		grat.tag = "Enemy";
-		grat.transform.position = new Vector3(x, 0.5f, 0f);
-		grat.AddComponent<BoxCollider2D>();
-		Stats stats = grat.AddComponent<Stats>();
-		stats.type = EntityType.enemy;
-		stats.health = 30;
-		return stats;
-	}
-
 	// Each swing's hit box hits the foe in reach once, and the foe's FSM tells it was a cut; a
 	// fireball spends the player's magic and burns it, and with too little magic none is cast.
 	[Fact]
 	public void EachSwingHitsAFoeOnceAndAFireballBurnsItWhileMagicLasts()
 	{
 		StartGame();
-		Stats grat = Grat(1.5f);
+		Stats grat = Foe(1.5f);
 		Transform player = PlayerAPI.current.transform;
 		StatsPlayer stats = player.GetComponent<StatsPlayer>();
 		Player input = ReInput.players.GetPlayer(0);
@@ -287,10 +270,7 @@ public class PlayerTests : EngineTest
 	[Fact]
 	public void TheLegacyControllerWalksJumpsSwingsTheWeaponSetAndSlides()
 	{
-		StatsTests.Shared();
-		Prefabs.Ground(50f);
-		Transform player = Prefabs.LegacyPlayer().transform;
-		player.position = new Vector3(0f, 1f, 0f);
+		Transform player = StartLegacyGame(50f);
 		Input.SetAxis("Horizontal", 1f);
 		Loop.Frames(60);
 		Input.SetAxis("Horizontal", 0f);

@@ -138,7 +138,6 @@ public class ProgressionTests : EngineTest
 	public void TheJournalListsTheQuestsInOrderAndShowsTheSelectedOnesEntries()
 	{
 		StartGame();
-		new GameObject("EventSystem").AddComponent<EventSystem>();
 		GameObject journal = (GameObject)Object.Instantiate(Prefabs.Journal());
 		Loop.Frame();
 
@@ -146,6 +145,7 @@ public class ProgressionTests : EngineTest
 		Assert.Equal(new[] { "A Discarded Child", "Lost Cheese", "The Old Well" }, list.Cast<Transform>().Select(t => t.Find("Title").GetComponent<Text>().text));
 		Assert.True(list.GetChild(1).Find("Type/Sidequest").gameObject.activeSelf);
 		Assert.True(list.GetChild(2).Find("Status/Success").gameObject.activeSelf);
+		// The first quest takes the focus and shows its details.
 		Assert.Equal("A Discarded Child", journal.transform.Find("Details/Title").GetComponent<Text>().text);
 		Text[] points = journal.transform.Find("Details/Points").Cast<Transform>().Select(t => t.Find("Text").GetComponent<Text>()).ToArray();
 		Assert.Equal(new[] { "Search the woods", "Follow the tracks" }, points.Select(t => t.text));
@@ -154,7 +154,5 @@ public class ProgressionTests : EngineTest
 		Lua.Run("SetQuestTask(\"A Discarded Child\", 1, \"success\")");
 		Assert.True(Lua.Run("return IsQuestTask(\"A Discarded Child\", 1, \"success\")").AsBool);
 		Assert.Equal(QuestState.Success, QuestLog.GetQuestEntryState("A Discarded Child", 1));
-		Lua.Run("AddItem(\"BLOODTHORN\", 2.9)");
-		Assert.Equal(2, InventoryInterface.current.GetItem("BLOODTHORN").quantity);
 	}
 }

@@ -17,11 +17,6 @@ using Xunit;
 // The game's small FSM actions and tree tasks, in FSMs and trees ticked by the game.
 public class UtilityTests : EngineTest
 {
-	static T Set<T>(T target, string field, object value)
-	{
-		return Prefabs.Set(target, field, value);
-	}
-
 	static FsmOwnerDefault Of(GameObject go)
 	{
 		return new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = go };
@@ -39,75 +34,140 @@ public class UtilityTests : EngineTest
 	}
 
 	[Fact]
-	public void ValueTasksComputeEachTickUntilAnFsmStopsTheirTree()
+	public void ValueTasksAndActionsWorkOutTheirResults()
 	{
 		GameObject unit = new GameObject("Unit");
-		SharedFloat abs = new SharedFloat(), x = new SharedFloat(), y = new SharedFloat(), timer = 5f;
+		SharedFloat abs = new SharedFloat(), x = new SharedFloat(), y = new SharedFloat();
 		SharedVector2 v = new SharedVector2();
 		SharedVector3 min = new SharedVector3();
 		Tree(unit, new Sequence { Children = {
-			Set(Set(new FloatAbsolute(), "floatTarget", (SharedFloat)(-3.5f)), "storeFloat", abs),
-			Set(Set(Set(new FloatToVector2(), "x", abs), "y", (SharedFloat)(-1f)), "storeVector2", v),
-			Set(Set(Set(new Vector2ToFloat(), "targetVector2", v), "storeFloatX", x), "storeFloatY", y),
-			new Vector3Operator { operation = Vector3Operator.Operation.Min, vector1 = new Vector3(1f, 5f, 2f), vector2 = new Vector3(3f, 0f, 2f), storeResult = min },
-			Set(new TimerUpdate(), "timer", timer)
+			Prefabs.Set(Prefabs.Set(new FloatAbsolute(), "floatTarget", (SharedFloat)(-3.5f)), "storeFloat", abs),
+			Prefabs.Set(Prefabs.Set(Prefabs.Set(new FloatToVector2(), "x", abs), "y", (SharedFloat)(-1f)), "storeVector2", v),
+			Prefabs.Set(Prefabs.Set(Prefabs.Set(new Vector2ToFloat(), "targetVector2", v), "storeFloatX", x), "storeFloatY", y),
+			new Vector3Operator { operation = Vector3Operator.Operation.Min, vector1 = new Vector3(1f, 5f, 2f), vector2 = new Vector3(3f, 0f, 2f), storeResult = min }
 		} });
 		FsmVector2 scaled = new FsmVector2();
-		PlayMakerFSM fsm = unit.AddComponent<PlayMakerFSM>();
-		fsm.Fsm.AddState("Run", new MultiplyVector2 { vector2 = new Vector2(2f, 3f), multiply = 2f, multiplyX = 3f, storeResult = scaled }).AddTransition("STOP", "Stop");
-		fsm.Fsm.AddState("Stop", new HutongGames.PlayMaker.Action.StopBehaviorTree());
+		unit.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", new MultiplyVector2 { vector2 = new Vector2(2f, 3f), multiply = 2f, multiplyX = 3f, storeResult = scaled });
 
-		Loop.Frames(19);
+		Loop.Frames(2);
 		Assert.Equal(new[] { 3.5f, 3.5f, -1f }, new[] { abs.Value, x.Value, y.Value });
 		Assert.Equal(new Vector2(3.5f, -1f), v.Value);
 		Assert.Equal(new Vector3(1f, 0f, 2f), min.Value);
 		Assert.Equal(new Vector2(12f, 6f), scaled.Value);
+	}
+
+	[Fact]
+	public void ATimerRunsDownEachTickUntilAnFsmStopsItsTree()
+	{
+		GameObject unit = new GameObject("Unit");
+		SharedFloat timer = 5f;
+		Tree(unit, Prefabs.Set(new TimerUpdate(), "timer", timer));
+		PlayMakerFSM fsm = unit.AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Run").AddTransition("STOP", "Stop");
+		fsm.Fsm.AddState("Stop", new HutongGames.PlayMaker.Action.StopBehaviorTree());
+
+		Loop.Frames(19);
 		Assert.Equal(4.7f, timer.Value, 3);
 		fsm.SendEvent("STOP");
 		Loop.Frames(30);
 		Assert.Equal(4.7f, timer.Value, 3);
 	}
 
+	// Runs the actions in the first state of a new FSM on its owner.
+	static void Run(GameObject owner, params FsmStateAction[] actions)
+	{
+		owner.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", actions);
+		Loop.Frame();
+	}
+
 	[Fact]
-	public void FsmActionsFindAChildAnchorAJointCastARayOpenAnAddressAndResetAnotherFsm()
+	public void TheFirstActiveChildIsTakenPastAnInactiveOne()
+	{
+		GameObject rack = new GameObject("Rack");
+		foreach (string name in new[] { "Off", "B", "C" }) {
+			new GameObject(name).transform.parent = rack.transform;
+		}
+		rack.transform.GetChild(0).gameObject.SetActive(false);
+		FsmGameObject first = new FsmGameObject();
+		Run(rack, new GetFirstActiveChild { gameObject = Of(rack), storeResult = first });
+		Assert.Equal("B", first.Value.name);
+	}
+
+	[Fact]
+	public void AJointIsAnchoredWhereItsAnchorObjectStands()
+	{
+		GameObject hook = new GameObject("Hook");
+		hook.transform.position = new Vector3(7f, 6f, 0f);
+		GameObject lift = new GameObject("Lift");
+		DistanceJoint2D joint = lift.AddComponent<DistanceJoint2D>();
+		Run(lift, new SetDistanceJoint2dAnchor { gameObjectAnchor = Of(hook) });
+		Assert.Equal(new Vector2(7f, 6f), joint.connectedAnchor);
+	}
+
+	[Fact]
+	public void OpenUrlOpensItsAddress()
+	{
+		Run(new GameObject("Link"), new OpenURL { url = "https://example.org/news" });
+		Assert.Equal("https://example.org/news", Application.openedURL);
+	}
+
+	// The ray stores where it hits, the surface's normal there, and how far along its length (100)
+	// it hit, and sends its hit event.
+	[Fact]
+	public void ARayCastStoresItsHitAsAFractionOfItsLength()
+	{
+		GameObject wall = new GameObject("Wall");
+		wall.transform.position = new Vector3(10f, 2f, 0f);
+		wall.AddComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
+		GameObject eye = new GameObject("Eye");
+		eye.transform.position = new Vector3(5f, 2f, 0f);
+		FsmVector2 point = new FsmVector2(), normal = new FsmVector2();
+		FsmFloat fraction = new FsmFloat();
+		PlayMakerFSM fsm = eye.AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Look", new RayCast2dExt { direction = new Vector2(1f, 0f), repeatInterval = 0, hitEvent = new FsmEvent("HIT"), storeHitPoint = point, storeHitNormal = normal, storeHitDistance = fraction }).AddTransition("HIT", "Hit");
+		fsm.Fsm.AddState("Hit");
+
+		Loop.Frame();
+		Assert.Equal("Hit", fsm.Fsm.ActiveStateName);
+		Assert.Equal(new Vector2(9f, 2f), point.Value);
+		Assert.Equal(new Vector2(-1f, 0f), normal.Value);
+		Assert.Equal(0.04f, fraction.Value, 4);
+	}
+
+	[Fact]
+	public void ResetFsmTakesAnotherFsmBackToItsStartState()
 	{
 		PlayMakerFSM door = new GameObject("Door").AddComponent<PlayMakerFSM>();
 		door.Fsm.AddState("Shut").AddTransition("OPEN", "Opened");
 		door.Fsm.AddState("Opened");
 		Loop.Frame();
 		door.SendEvent("OPEN");
-		GameObject rack = new GameObject("Rack");
-		foreach (string name in new[] { "Off", "B", "C" }) {
-			new GameObject(name).transform.parent = rack.transform;
-		}
-		rack.transform.GetChild(0).gameObject.SetActive(false);
-		GameObject hook = new GameObject("Hook");
-		hook.transform.position = new Vector3(7f, 6f, 0f);
-		GameObject wall = new GameObject("Wall");
-		wall.transform.position = new Vector3(10f, 2f, 0f);
-		wall.AddComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
-		GameObject lift = new GameObject("Lift");
-		lift.transform.position = new Vector3(5f, 2f, 0f);
-		DistanceJoint2D joint = lift.AddComponent<DistanceJoint2D>();
-		FsmGameObject first = new FsmGameObject();
-		FsmVector2 point = new FsmVector2(), normal = new FsmVector2();
-		FsmFloat fraction = new FsmFloat();
-		PlayMakerFSM fsm = lift.AddComponent<PlayMakerFSM>();
-		fsm.Fsm.AddState("Work",
-			new GetFirstActiveChild { gameObject = Of(rack), storeResult = first },
-			new SetDistanceJoint2dAnchor { gameObjectAnchor = Of(hook) },
-			new OpenURL { url = "https://example.org/news" },
-			new RayCast2dExt { direction = new Vector2(1f, 0f), repeatInterval = 0, hitEvent = new FsmEvent("HIT"), storeHitPoint = point, storeHitNormal = normal, storeHitDistance = fraction }).AddTransition("HIT", "Hit");
-		fsm.Fsm.AddState("Hit", new ResetFsm { target = door.gameObject });
+		Assert.Equal("Opened", door.Fsm.ActiveStateName);
+		Run(new GameObject("Keeper"), new ResetFsm { target = door.gameObject });
+		Assert.Equal("Shut", door.Fsm.ActiveStateName);
+	}
+
+	[Fact]
+	public void FacingDirectionMovesTheFsmByTheEventOfTheSideTheTargetIsOn()
+	{
+		GameObject owner = new GameObject("Owner");
+		owner.transform.position = new Vector3(3f, 0f, 0f);
+		GameObject target = new GameObject("Target");
+		target.transform.position = new Vector3(5f, 0f, 0f);
+		PlayMakerFSM fsm = owner.AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Check", new HutongGames.PlayMaker.Actions.FacingDirection {
+			targetPoint = target, positiveEvent = new FsmEvent("RIGHT"), negativeEvent = new FsmEvent("LEFT")
+		}).AddTransition("RIGHT", "TargetLeft").AddTransition("LEFT", "TargetRight");
+		fsm.Fsm.AddState("TargetLeft");
+		fsm.Fsm.AddState("TargetRight");
 
 		Loop.Frame();
-		Assert.Equal("B", first.Value.name);
-		Assert.Equal(new Vector2(7f, 6f), joint.connectedAnchor);
-		Assert.Equal("https://example.org/news", Application.openedURL);
-		Assert.Equal(new Vector2(9f, 2f), point.Value);
-		Assert.Equal(new Vector2(-1f, 0f), normal.Value);
-		Assert.Equal(0.04f, fraction.Value, 4);
-		Assert.Equal("Shut", door.Fsm.ActiveStateName);
+		Assert.Equal("TargetRight", fsm.Fsm.ActiveStateName);
+
+		target.transform.position = new Vector3(1f, 0f, 0f);
+		fsm.Reset();
+		Loop.Frame();
+		Assert.Equal("TargetLeft", fsm.Fsm.ActiveStateName);
 	}
 
 	[Fact]
@@ -125,8 +185,8 @@ public class UtilityTests : EngineTest
 		staff.AddComponent<Animator>().runtimeAnimatorController = glowing;
 		Tree(mage, new Sequence { Children = {
 			new BroadcastEvent { eventName = "CAST" },
-			Set(Set(new AnimationPlay(), "targetGameObject", (SharedGameObject)staff), "animatorStateName", "Glow"),
-			Set(Set(new SetIsActive(), "childObject", (SharedString)"Staff"), "setEnabled", (SharedBool)false)
+			Prefabs.Set(Prefabs.Set(new AnimationPlay(), "targetGameObject", (SharedGameObject)staff), "animatorStateName", "Glow"),
+			Prefabs.Set(Prefabs.Set(new SetIsActive(), "childObject", (SharedString)"Staff"), "setEnabled", (SharedBool)false)
 		} });
 		PlayMakerFSM fsm = mage.AddComponent<PlayMakerFSM>();
 		fsm.Fsm.AddState("Ready").AddTransition("CAST", "Cast");
@@ -158,7 +218,7 @@ public class UtilityTests : EngineTest
 	public void TheNearestTaggedObjectIsTakenOnlyWithinItsRange()
 	{
 		GameObject guard = new GameObject("Guard");
-		BehaviorTree tree = Tree(guard, Set(Set(Set(new GetNearestTag(), "tag", (SharedString)"Enemy"), "maxDistance", (SharedFloat)10f), "storeTransform", new SharedTransform { Name = "target" }), "target");
+		BehaviorTree tree = Tree(guard, Prefabs.Set(Prefabs.Set(Prefabs.Set(new GetNearestTag(), "tag", (SharedString)"Enemy"), "maxDistance", (SharedFloat)10f), "storeTransform", new SharedTransform { Name = "target" }), "target");
 		GameObject[] enemies = new GameObject[4];
 		foreach (int i in new[] { 0, 1 }) {
 			enemies[i] = new GameObject("Enemy");

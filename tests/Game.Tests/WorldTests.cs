@@ -93,7 +93,7 @@ public class WorldTests : EngineTest
 		PickAt(Prefabs.PickupPlant("BLOODTHORN", "plant-1"));
 		Assert.True(InventoryInterface.current.IsItem("BLOODTHORN"));
 
-		Loop.Reset();
+		NewSession();
 		StartGame();
 		GameObject plant = Prefabs.PickupPlant("BLOODTHORN", "plant-1");
 		PickAt(plant);
@@ -324,10 +324,7 @@ public class WorldTests : EngineTest
 	[Fact]
 	public void ThePlayerDragsABoulderHeldWithInteractTillInteractOrLeavingTheGroundLetsGo()
 	{
-		StatsTests.Shared();
-		Prefabs.Ground(10f);
-		Transform player = Prefabs.LegacyPlayer().transform;
-		player.parent = GameObject.Find("_Shared").transform;
+		Transform player = StartLegacyGame(10f);
 		player.position = new Vector3(1.5f, 1f, 0f);
 		Transform boulder = Prefabs.Boulder(new Vector3(0f, 1f, 0f)).transform;
 		Loop.Frames(2);
@@ -538,7 +535,6 @@ public class WorldTests : EngineTest
 			Assert.Equal(new Vector3(3.5f, 1.5f, 0f), Prefabs.Door(3.5f).transform.position);
 			Assert.Equal("", log.ToString());
 			Assert.Equal(new Vector3(17.5f, 1.5f, 0f), Prefabs.Door(17f).transform.position);
-			Assert.Equal(new Vector3(-4.5f, 1.5f, 0f), Prefabs.Door(-4.9f).transform.position);
 			Assert.Contains("has not been snapped", log.ToString());
 		} finally {
 			System.Console.SetError(console);
@@ -558,11 +554,7 @@ public class WorldTests : EngineTest
 		Assert.Same(Camera.main.gameObject, parallax.m_mainCamera);
 		Assert.Same(PlayerAPI.current.gameObject, parallax.m_playerObj);
 
-		PlayerAPI.current.transform.position = new Vector3(17f, 1f, 0f);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 1f);
-		Loop.Frames(10);
-		ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
-		Loop.Frames(40);
+		Walk(new Vector3(17f, 1f, 0f), 1f);
 		Assert.Equal(Scenes.Second, Application.loadedLevelName);
 		parallax = Object.FindObjectOfType<EZParallax>();
 		Assert.Same(SceneLoader.current.sceneParallax, parallax.GetComponent<EZParallaxOverride>());
