@@ -127,6 +127,7 @@ public class PlayerTests : EngineTest
 		return peak;
 	}
 
+	// It slides the way it walked last, left.
 	[Fact]
 	public void ThePlayerWalksJumpsHighOrShortCrouchesStillAndSlidesOnAnAttack()
 	{
@@ -157,12 +158,33 @@ public class PlayerTests : EngineTest
 		input.SetButton("Attack", true);
 		Loop.Frames(3);
 		input.SetButton("Attack", false);
-		Assert.Equal(15f, body.velocity.x);
+		Assert.Equal(-15f, body.velocity.x);
 		Loop.Frames(30);
 		Assert.Equal(0f, body.velocity.x);
-		Assert.InRange(player.position.x - x, 5.5f, 6.5f);
+		Assert.InRange(x - player.position.x, 5.5f, 6.5f);
 		input.SetAxis("Horizontal", 0f);
 		input.SetAxis("Vertical", 0f);
+	}
+
+	// Down with Jump on a one-way platform drops through it without a jump first, whichever frame
+	// the press comes in.
+	[Fact]
+	public void DownWithJumpDropsThroughAPlatformWithoutJumpingFirst()
+	{
+		StartGame();
+		Prefabs.Platform(3f, 3.25f, 4f);
+		Transform player = PlayerAPI.current.transform;
+		Player input = ReInput.players.GetPlayer(0);
+		for (int wait = 0; wait < 5; wait++) {
+			player.position = new Vector3(3f, 4.25f, 0f);
+			Loop.Frames(20 + wait);
+			input.SetAxis("Vertical", -1f);
+			input.SetButton("Jump", true);
+			Assert.True(Peak(player, 40) < 4.3f);
+			input.SetAxis("Vertical", 0f);
+			input.SetButton("Jump", false);
+			Assert.Equal(1f, player.position.y, 2);
+		}
 	}
 
 	// Up the ladder and down within its ends, a jump off onto the one-way platform beside it, a
@@ -268,6 +290,26 @@ public class PlayerTests : EngineTest
 		Assert.True(grat.fire);
 		Assert.InRange(stats.magic, 0, 1);
 		Assert.Null(GameObject.Find("Fireball(Clone)"));
+	}
+
+	// Walking left turns the player, so its swing and its fireball hit a foe on its left.
+	[Fact]
+	public void ThePlayerTurnsAsItWalksAndSwingsAndCastsThatWay()
+	{
+		StartGame();
+		Player input = ReInput.players.GetPlayer(0);
+		input.SetAxis("Horizontal", -1f);
+		Loop.Frames(10);
+		input.SetAxis("Horizontal", 0f);
+		Stats grat = Grat(PlayerAPI.current.transform.position.x - 1.5f);
+		foreach (string button in new string[] { "Attack", "Special" }) {
+			input.SetButton(button, true);
+			Loop.Frames(3);
+			input.SetButton(button, false);
+			Loop.Frames(30);
+		}
+		Assert.Equal(15, grat.health);
+		Assert.True(grat.fire);
 	}
 
 	[Fact]

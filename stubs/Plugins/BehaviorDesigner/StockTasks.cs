@@ -1,7 +1,8 @@
 // Stand-in for Behavior Designer's stock tasks that the game's tree layouts use: the Inverter
 // decorator (a parent of one child, whose Success it ends with as Failure and the other way
-// round) and the conditionals that compare a shared variable with a value (Success when equal,
-// null with null too).
+// round), the conditionals that compare a shared variable with a value (Success when equal,
+// null with null too) and the action that sends a message with a shared variable's value to an
+// object (its own if none is given).
 using System;
 
 namespace BehaviorDesigner.Runtime.Tasks
@@ -45,6 +46,22 @@ namespace BehaviorDesigner.Runtime.Tasks.Basic.SharedVariables
 		public override TaskStatus OnUpdate()
 		{
 			return variable.Value == compareTo.Value ? TaskStatus.Success : TaskStatus.Failure;
+		}
+	}
+}
+
+namespace BehaviorDesigner.Runtime.Tasks.Basic.UnityGameObject
+{
+	public class SendMessage : Action
+	{
+		public SharedGameObject targetGameObject;
+		public SharedString message;
+		public SharedVariable value;
+
+		public override TaskStatus OnUpdate()
+		{
+			GetDefaultGameObject(targetGameObject.Value).SendMessage(message.Value, value.GetValue());
+			return TaskStatus.Success;
 		}
 	}
 }
