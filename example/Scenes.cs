@@ -61,6 +61,7 @@ public static class Scenes
 			Object.Instantiate(Resources.Load("PathfinderMap"));
 			Prefabs.Stairs(new Vector3(6f, 0f, 0f), new Vector3(10f, 2f, 0f));
 			Prefabs.Ground(4f).transform.position = new Vector3(12f, 1f, 0f);
+			Prefabs.BombThrower(new Vector3(13.5f, 2.5f, 0f));
 			// A chest to open and a crate to break, past the encounter.
 			Prefabs.DropProfiles();
 			Prefabs.Chest("second-chest", "RUBY", 2).transform.position = new Vector3(-2f, 0.5f, 0f);

@@ -62,8 +62,8 @@ public class EncounterTests : EngineTest
 
 	// The started game's second scene: coming into its encounter, the player wakes its grat, which
 	// turns, walks up and strikes, combat on; in the alarm zone the alarm goes up with the combat
-	// music. With the grat gone, combat ends, the registry forgets it, and the alarm goes down with
-	// the battlefield's music back.
+	// music. With the grat gone (and the scene's other enemy, the bomb thrower), combat ends, the
+	// registry forgets it, and the alarm goes down with the battlefield's music back.
 	[Fact]
 	public void TheSecondScenesEncounterFightsThePlayerUntilItsEnemyIsGone()
 	{
@@ -94,6 +94,7 @@ public class EncounterTests : EngineTest
 		Assert.Single(EncounterContainer.activeUnits);
 		Assert.NotNull(Music.MusicApi.current.transform.Find("BATTLEFIELD_COMBAT"));
 		Object.Destroy(grat);
+		Object.Destroy(GameObject.Find("BombThrower"));
 		Loop.Frames(25);
 		Assert.False(combat.on);
 		Assert.Empty(enemies);

@@ -6,11 +6,6 @@ using Xunit;
 // Objects of the game's world as a level holds them, run by the frame loop.
 public class WorldTests : EngineTest
 {
-	static Sprite Art(float width, float height)
-	{
-		return UnityEngine.Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, width * 100f, height * 100f), new Vector2(0.5f, 0.5f), 100f);
-	}
-
 	[Fact]
 	public void AVerticalTilerAddsANeighbourWhenTheViewComesNearTheTilesEdge()
 	{
@@ -43,47 +38,32 @@ public class WorldTests : EngineTest
 		Assert.Equal(new Vector3(104f, 46f, 0f), background.transform.GetChild(8).position);
 	}
 
+	// The bomb thrower on the second scene's landing throws a grenade at the player come up to it:
+	// lobbed from its origin, it rolls on a little by the player and explodes, both gone, and the
+	// explosion hurts the player once and goes when its clip ends.
 	[Fact]
-	public void AThrownGrenadeExplodesWhereItLandsAndRemovesItsThrowOrigin()
+	public void TheBombThrowersGrenadeExplodesByThePlayerAndHurtsItOnce()
 	{
-		GameObject level = new GameObject("Level");
-		GameObject thrower = new GameObject("Thrower");
-		thrower.transform.parent = level.transform;
-		GameObject hand = new GameObject("Hand");
-		hand.transform.parent = thrower.transform;
-		BombThrow throwing = hand.AddComponent<BombThrow>();
-		throwing.bombPrefab = GrenadePrefab();
-		GameObject target = new GameObject("Target");
-		target.transform.position = new Vector3(2f, 0f, 0f);
-		target.AddComponent<SpriteRenderer>().sprite = Art(1f, 1f);
-
-		throwing.Throw(target.transform);
-		GameObject origin = GameObject.Find("Origin(Clone)");
-		Loop.Frames(100);
-		Assert.True(origin == null);
+		StartGame();
+		SceneLoader.current.SetScene(Scenes.Second);
+		Loop.Frames(2);
+		Transform player = PlayerAPI.current.transform;
+		player.position = new Vector3(11f, 3f, 0f);
+		StatsPlayer stats = player.GetComponent<StatsPlayer>();
+		Loop.Frames(10);
+		Assert.NotNull(GameObject.Find("Grenade(Clone)"));
+		GameObject explosion = null;
+		for (int frame = 0; frame < 120 && explosion == null; frame++) {
+			Loop.Frame();
+			explosion = GameObject.Find("Explosion");
+		}
+		Assert.InRange(player.position.x - explosion.transform.position.x, 0f, 0.5f);
+		Assert.Null(GameObject.Find("EmptyGameObject(Clone)"));
 		Assert.Null(GameObject.Find("Grenade(Clone)"));
-		Transform explosion = level.transform.Find("Explosion");
-		Assert.True(explosion.gameObject.activeSelf);
-		Assert.Equal(2f, explosion.position.x, 3);
-	}
-
-	// A grenade as its prefab is laid out: a body to spin, an explosion waiting inactive, and the
-	// empty prefab it is lobbed from; a throw of 2 units takes 1 s, the fuse half a second more.
-	static GameObject GrenadePrefab()
-	{
-		GameObject grenade = Prefabs.Asset("Grenade");
-		grenade.AddComponent<Rigidbody2D>();
-		GameObject body = new GameObject("Body");
-		body.AddComponent<SpriteRenderer>().sprite = Art(0.5f, 0.5f);
-		body.transform.parent = grenade.transform;
-		GameObject explosion = new GameObject("Explosion");
-		explosion.SetActive(false);
-		explosion.transform.parent = grenade.transform;
-		Grenade script = grenade.AddComponent<Grenade>();
-		Prefabs.Set(script, "emptyPrefab", Prefabs.Asset("Origin"));
-		Prefabs.Set(script, "throwTimeFactor", 0.5f);
-		Prefabs.Set(script, "fuseTime", 0.5f);
-		return grenade;
+		Loop.Frames(40);
+		// 15 once, and a point of regeneration.
+		Assert.Equal(86, stats.health);
+		Assert.True(explosion == null);
 	}
 
 	[Fact]
