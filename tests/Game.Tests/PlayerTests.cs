@@ -303,12 +303,12 @@ public class PlayerTests : EngineTest
 		input.SetAxis("Horizontal", -1f);
 		Loop.Frames(10);
 		input.SetAxis("Horizontal", 0f);
-		Stats grat = Grat(PlayerAPI.current.transform.position.x - 1.5f);
+		Stats grat = Foe(PlayerAPI.current.transform.position.x - 1.5f);
 		foreach (string button in new string[] { "Attack", "Special" }) {
 			input.SetButton(button, true);
 			Loop.Frames(3);
 			input.SetButton(button, false);
-			Loop.Frames(30);
+			Loop.Frames(40);
 		}
 		Assert.Equal(15, grat.health);
 		Assert.True(grat.fire);
