@@ -78,15 +78,16 @@ public class CombatTests : EngineTest
 
 		Loop.Frames(20);
 		Assert.True(grat.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Attack"));
-		Assert.Equal(-0.5f, body.velocity.x);
+		Assert.Equal(-1.265f, body.velocity.x, 3);
 		Assert.Equal(100, player.health);
 		Loop.Frames(22);
 		Assert.Equal(95, player.health);
-		Assert.Equal(-0.8f, body.velocity.x, 4);
+		Assert.Equal(-0.152f, body.velocity.x, 3);
 		Assert.True(GameObject.Find("CombatApi(Clone)").GetComponent<CombatApi>().on);
-		// The blow knocks the player back; the enemy walks up again and strikes once more.
+		// The blow knocks the player back a little; the enemy, still within reach, strikes in each
+		// of its next two swings.
 		Loop.Frames(66);
-		Assert.Equal(90, player.health);
+		Assert.Equal(85, player.health);
 	}
 
 	// The older attack task steps by the NPC's facing and strikes through a trigger hit box; a

@@ -85,7 +85,7 @@ public class EncounterTests : EngineTest
 		Loop.Frames(100);
 		Assert.True(grat.GetComponent<BehaviorTree>().enabled);
 		Assert.Equal(-1f, grat.transform.Find("Body").localScale.x);
-		Assert.Equal(95, player.GetComponent<StatsPlayer>().health);
+		Assert.Equal(90, player.GetComponent<StatsPlayer>().health);
 		Assert.True(combat.on);
 		Assert.False(encounter.Alarm);
 		player.position = new Vector3(-6.4f, 1f, 0f);

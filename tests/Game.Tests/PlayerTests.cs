@@ -86,6 +86,24 @@ public class PlayerTests : EngineTest
 		Assert.True(hud.GetChild(0).gameObject.activeSelf);
 	}
 
+	// Dead, the player has no move to hold it: the killing blow knocks it back till friction stops
+	// it, where it lies.
+	[Fact]
+	public void FrictionStopsTheDeadPlayerTheKillingBlowKnocksBack()
+	{
+		StartGame();
+		Transform player = PlayerAPI.current.transform;
+		GameObject grat = new GameObject("Grat");
+		grat.transform.position = new Vector3(-2f, 1f, 0f);
+		player.GetComponent<StatsPlayer>().ReceiveDamage(120, new Vector2(100f, 50f), grat.transform, true);
+		Loop.Frames(60);
+		Assert.Equal(0f, player.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.InRange(player.position.x, 0.2f, 0.5f);
+		float x = player.position.x;
+		Loop.Frames(180);
+		Assert.Equal(x, player.position.x);
+	}
+
 	// The monitor hands the held actions to the tree; ToggleInput off holds the player and the menu
 	// FSM still, on again lets the player walk.
 	[Fact]
@@ -136,7 +154,7 @@ public class PlayerTests : EngineTest
 		Player input = ReInput.players.GetPlayer(0);
 		input.SetAxis("Horizontal", -0.5f);
 		Loop.Frames(10);
-		Assert.Equal(-4f, body.velocity.x);
+		Assert.Equal(-3.765f, body.velocity.x, 3);
 		input.SetAxis("Horizontal", 0f);
 
 		input.SetButton("Jump", true);
@@ -157,10 +175,10 @@ public class PlayerTests : EngineTest
 		input.SetButton("Attack", true);
 		Loop.Frames(3);
 		input.SetButton("Attack", false);
-		Assert.Equal(15f, body.velocity.x);
+		Assert.Equal(14.53f, body.velocity.x, 2);
 		Loop.Frames(30);
 		Assert.Equal(0f, body.velocity.x);
-		Assert.InRange(player.position.x - x, 5.5f, 6.5f);
+		Assert.InRange(player.position.x - x, 5f, 5.6f);
 		input.SetAxis("Horizontal", 0f);
 		input.SetAxis("Vertical", 0f);
 	}
@@ -320,6 +338,6 @@ public class PlayerTests : EngineTest
 		Loop.Frames(3);
 		Input.SetHeld("Fire1", false);
 		Input.SetAxis("Vertical", 0f);
-		Assert.Equal(15f, player.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.Equal(14.53f, player.GetComponent<Rigidbody2D>().velocity.x, 2);
 	}
 }

@@ -58,7 +58,7 @@ public class StatsTests : EngineTest
 		grat.AddComponent<PlayMakerFSM>().Fsm.AddState("Bite", new HutongGames.PlayMaker.Actions.ReceiveDamage { target = player, damage = 15, force = new Vector2(40f, 0f), source = grat });
 		Loop.Frames(3);
 		Assert.Equal(85, player.GetComponent<StatsPlayer>().health);
-		Assert.Equal(0.8f, player.GetComponent<Rigidbody2D>().velocity.x, 3);
+		Assert.Equal(0.094f, player.GetComponent<Rigidbody2D>().velocity.x, 3);
 		Assert.Equal(18, Skill.ExperienceApi.current.defenseExp);
 		Assert.True(GameObject.Find("CombatApi(Clone)").GetComponent<CombatApi>().on);
 		Assert.Equal(85, ((SharedInt)player.GetComponent<BehaviorTree>().GetVariable("prevHealth")).Value);

@@ -371,13 +371,36 @@ public class WorldTests : EngineTest
 		Assert.Equal(new Vector2(3f, 5f), lamp.GetComponentInChildren<DistanceJoint2D>().connectedAnchor);
 	}
 
+	// Once built, the chain hangs on its hinges: the links 0.1 higher than Build laid them, the
+	// first one's head on the anchor's point and each foot on the next head, the weight 0.4 lower,
+	// its head (where Build puts its anchor) on the last foot; pushed, the weight swings out and back.
+	[Fact]
+	public void ABuiltChainHangsOnItsHingesAndSwingsWhenItsWeightIsPushed()
+	{
+		GameObject chain = Prefabs.Chain(new Vector3(0f, 5f, 0f), 2.5f);
+		chain.GetComponent<ChainManager>().Build();
+		Transform weight = chain.transform.Find("Weight");
+		Loop.Frames(60);
+		Assert.Equal(4.1f, chain.transform.Find("Links").GetChild(0).position.y, 2);
+		Assert.Equal(2.3f, chain.transform.Find("Links").GetChild(2).position.y, 2);
+		Assert.Equal(1.4f, weight.position.y, 2);
+		Assert.Equal(0f, weight.position.x, 3);
+		weight.GetComponent<Rigidbody2D>().velocity = new Vector2(3f, 0f);
+		Loop.Frames(30);
+		Assert.InRange(weight.position.x, 0.7f, 1f);
+		Loop.Frames(80);
+		Assert.InRange(weight.position.x, -0.6f, -0.2f);
+	}
+
+	// The player stands on the lift's platform all the way up.
 	[Fact]
 	public void ALiftCarriesThePlayerStandingInIt()
 	{
 		StartGame();
-		Prefabs.Lift(0f, 2f);
-		Loop.Frames(60);
-		Assert.InRange(PlayerAPI.current.transform.position.y, 2f, 3f);
+		Transform lift = Prefabs.Lift(0f, 2f).transform;
+		Loop.Frames(240);
+		Assert.Equal(8f, lift.position.y, 1);
+		Assert.Equal(lift.position.y + 1f, PlayerAPI.current.transform.position.y, 2);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 // Stand-in for Unity's 2D joints: they hold the values the game sets; a slider joint also holds its
-// connected body to its line, a distance joint holds its two bodies at its distance, and a spring
-// pulls its own body toward its connected anchor (Physics2D's step calls them); no other joint is
-// solved.
+// connected body to its line, a distance joint holds its two bodies at its distance, a hinge holds
+// its anchor on the connected one, and a spring pulls its own body toward its connected anchor
+// (Physics2D's step calls them); no other joint is solved.
 using System;
 
 namespace UnityEngine
@@ -19,6 +19,76 @@ namespace UnityEngine
 
 	public class HingeJoint2D : AnchoredJoint2D
 	{
+		// This body's anchor and the connected anchor (a world point when no body is connected) are
+		// brought to the same speed, then to the same place, by an impulse that moves each body by
+		// its inverse mass and turns it about its centre by its inverse inertia (a kinematic body
+		// by none).
+		internal void Hold()
+		{
+			Rigidbody2D body = GetComponent<Rigidbody2D>();
+			for (int pass = 0; pass < 2; pass++) {
+				Vector2 point = transform.TransformPoint(anchor);
+				Vector2 target = connectedBody != null ? (Vector2)connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
+				Vector2 arm = point - (Vector2)transform.position;
+				Vector2 otherArm = connectedBody != null ? target - (Vector2)connectedBody.transform.position : Vector2.zero;
+				Vector2 apart = pass == 0 ? Speed(connectedBody, otherArm) - Speed(body, arm) : target - point;
+				// How far the anchors close per unit of impulse, as a symmetric 2x2 matrix.
+				float[] k = new float[3];
+				Add(body, arm, k);
+				Add(connectedBody, otherArm, k);
+				float det = k[0] * k[2] - k[1] * k[1];
+				if (det == 0f) {
+					return;
+				}
+				Vector2 impulse = new Vector2((k[2] * apart.x - k[1] * apart.y) / det, (k[0] * apart.y - k[1] * apart.x) / det);
+				Apply(body, arm, impulse, pass == 1);
+				Apply(connectedBody, otherArm, -impulse, pass == 1);
+			}
+		}
+
+		static bool Moves(Rigidbody2D body)
+		{
+			return body != null && !body.isKinematic;
+		}
+
+		// The speed of the body's point at arm from its centre.
+		static Vector2 Speed(Rigidbody2D body, Vector2 arm)
+		{
+			if (body == null) {
+				return Vector2.zero;
+			}
+			float spin = body.angularVelocity * Mathf.Deg2Rad;
+			return body.velocity + new Vector2(0f - arm.y, arm.x) * spin;
+		}
+
+		static void Add(Rigidbody2D body, Vector2 arm, float[] k)
+		{
+			if (!Moves(body)) {
+				return;
+			}
+			float mass = 1f / body.mass;
+			float turn = 1f / body.Inertia();
+			k[0] += mass + turn * arm.y * arm.y;
+			k[1] -= turn * arm.x * arm.y;
+			k[2] += mass + turn * arm.x * arm.x;
+		}
+
+		// An impulse at the body's point at arm: on its speed, or (moving) on its place.
+		static void Apply(Rigidbody2D body, Vector2 arm, Vector2 impulse, bool moving)
+		{
+			if (!Moves(body)) {
+				return;
+			}
+			Vector2 shift = impulse / body.mass;
+			float turn = (arm.x * impulse.y - arm.y * impulse.x) / body.Inertia() * Mathf.Rad2Deg;
+			if (moving) {
+				body.transform.position += (Vector3)shift;
+				body.transform.rotation = Quaternion.Euler(0f, 0f, turn) * body.transform.rotation;
+			} else {
+				body.velocity += shift;
+				body.angularVelocity += turn;
+			}
+		}
 	}
 
 	public class DistanceJoint2D : AnchoredJoint2D

@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.Physics2D: plain tests against collider bounds (an edge by its
 // segments), and a fixed step that pulls bodies by their springs, moves them, holds them to their
-// slider and distance joints, keeps them out of solid ground and sends the trigger and collision messages, as
-// far as the layer collision matrix lets them meet; no solver.
+// slider, distance and hinge joints, keeps them out of solid ground (and kinematic bodies) with
+// friction and sends the trigger and collision messages, as far as the layer collision matrix lets
+// them meet; no solver.
 using System;
 using System.Collections.Generic;
 
@@ -265,9 +266,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Pulls the bodies by their springs, moves them and holds them to their slider and distance
-		// joints, then sends Enter/Stay/Exit for pairs of colliders, at least one with a body, whose
-		// shapes start, go on or stop touching.
+		// Pulls the bodies by their springs, moves them and holds them to their slider, distance and
+		// hinge joints, then sends Enter/Stay/Exit for pairs of colliders, at least one with a body,
+		// whose shapes start, go on or stop touching.
 		internal static void Step(float deltaTime)
 		{
 			List<GameObject> objects = Scene.AllGameObjects(false);
@@ -290,6 +291,18 @@ namespace UnityEngine
 					}
 				}
 				foreach (DistanceJoint2D joint in go.GetComponents<DistanceJoint2D>()) {
+					if (joint.enabled) {
+						joint.Hold();
+					}
+				}
+			}
+			// A chain of hinges holds only when they are solved together, over and over.
+			List<HingeJoint2D> hinges = new List<HingeJoint2D>();
+			foreach (GameObject go in objects) {
+				hinges.AddRange(go.GetComponents<HingeJoint2D>());
+			}
+			for (int i = 0; i < 8; i++) {
+				foreach (HingeJoint2D joint in hinges) {
 					if (joint.enabled) {
 						joint.Hold();
 					}
@@ -352,8 +365,10 @@ namespace UnityEngine
 		}
 
 		// Solid ground: a moving body's solid colliders are pushed out of the solid colliders that
-		// have no body, along the axis they overlap least on (an edge's normal among them), and its
-		// speed into them stops.
+		// have no body or a kinematic one (but for a body a joint joins it to), along the axis they
+		// overlap least on (an edge's normal among them); its speed into them, against theirs, stops,
+		// and friction (Unity's default material, 0.4) takes off its speed along them up to 0.4 of
+		// the speed stopped.
 		static void Separate(List<GameObject> objects)
 		{
 			List<Collider2D> colliders = Colliders(objects);
@@ -363,19 +378,42 @@ namespace UnityEngine
 					continue;
 				}
 				foreach (Collider2D b in colliders) {
+					Rigidbody2D other = b.attachedRigidbody;
 					Vector2 push;
-					if (b.isTrigger || b.attachedRigidbody != null || Ignored(a, b) || !Meets(a, a.bounds, b, b.bounds, out push)
-						|| push.sqrMagnitude == 0f) {
+					if (b.isTrigger || (other != null && (other == body || !other.isKinematic)) || Ignored(a, b)
+						|| !Meets(a, a.bounds, b, b.bounds, out push) || push.sqrMagnitude == 0f || Joined(body, other)) {
 						continue;
 					}
 					body.transform.position += (Vector3)push;
 					Vector2 normal = push.normalized;
-					float into = Dot(body.velocity, normal);
+					Vector2 relative = body.velocity - (other != null ? other.velocity : Vector2.zero);
+					float into = Dot(relative, normal);
 					if (into < 0f) {
-						body.velocity -= normal * into;
+						Vector2 along = relative - normal * into;
+						float slide = along.magnitude;
+						body.velocity -= normal * into + (slide > 0f ? along * (Mathf.Min(slide, -0.4f * into) / slide) : Vector2.zero);
 					}
 				}
 			}
+		}
+
+		// Whether a joint joins the two bodies: joined bodies do not collide.
+		static bool Joined(Rigidbody2D body, Rigidbody2D other)
+		{
+			if (other == null) {
+				return false;
+			}
+			foreach (Joint2D joint in body.GetComponents<Joint2D>()) {
+				if (joint.connectedBody == other) {
+					return true;
+				}
+			}
+			foreach (Joint2D joint in other.GetComponents<Joint2D>()) {
+				if (joint.connectedBody == body) {
+					return true;
+				}
+			}
+			return false;
 		}
 
 		static void Send(Contact contact, string phase, HashSet<GameObject> live)

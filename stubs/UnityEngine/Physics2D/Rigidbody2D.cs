@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Rigidbody2D: velocity, forces and gravity move the body in the
 // fixed step (a kinematic one by its velocity only); Physics2D keeps it out of solid colliders
-// that have no body, and that is all the collision response there is.
+// that have no body or a kinematic one, with friction, and that is all the collision response
+// there is.
 using System;
 
 namespace UnityEngine
@@ -50,7 +51,7 @@ namespace UnityEngine
 		}
 
 		// A solid box the size of the body's first collider.
-		float Inertia()
+		internal float Inertia()
 		{
 			Collider2D shape = GetComponentInChildren<Collider2D>();
 			Vector3 size = shape != null ? shape.bounds.size : Vector3.zero;
