@@ -190,10 +190,12 @@ public class PathfindingClimbTests : EngineTest
 	}
 
 	// The stair rises from (6, 0) to its landing at (10, 2): the companion walks its slope up to
-	// the player at its head, and back down it, turned round, after the player.
+	// the player at its head, and back down it, turned round, after the player. The landing's bomb
+	// thrower is taken away, lest its grenades knock the player off the landing.
 	[Fact]
 	public void TheCompanionWalksUpTheStairToTheLandingAndBackDown()
 	{
+		UnityEngine.Object.Destroy(GameObject.Find("BombThrower"));
 		player.position = new Vector3(10.6f, 3.1f, 0f);
 		Assert.True(Frames(400, at => at.x > 7f && at.x < 9f && Mathf.Abs(at.y - (at.x - 6f) / 2f) < 0.01f) > 10);
 		Assert.Equal(2f, companion.position.y);
