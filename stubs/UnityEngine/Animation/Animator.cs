@@ -146,7 +146,7 @@ namespace UnityEngine
 				int before = changes;
 				foreach (RuntimeAnimatorController.Event e in state.events) {
 					if ((e.time >= from && e.time < to) || (reachesEnd && e.time >= end)) {
-						Messages.Send(gameObject, e.functionName, e.parameter, e.hasParameter, SendMessageOptions.DontRequireReceiver);
+						Messages.Send(gameObject, e.functionName, null, false, SendMessageOptions.DontRequireReceiver);
 						if (changes != before || destroyed || !isActiveAndEnabled) {
 							return;
 						}

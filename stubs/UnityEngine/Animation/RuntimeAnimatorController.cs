@@ -58,12 +58,6 @@ namespace UnityEngine
 				return this;
 			}
 
-			public State AddEvent(float time, string functionName, object parameter)
-			{
-				events.Add(new Event { time = time, functionName = functionName, parameter = parameter, hasParameter = true });
-				return this;
-			}
-
 			// Leaves this state for that one, at its start, while the parameter has that value.
 			public State AddTransition(string to, string parameter, bool value)
 			{
@@ -83,8 +77,6 @@ namespace UnityEngine
 		{
 			public float time;
 			public string functionName;
-			public object parameter;
-			public bool hasParameter;
 		}
 	}
 }

@@ -29,13 +29,6 @@ namespace UnityEngine
 			Scene.roots.Add(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type type in components) {
-				AddComponent(type);
-			}
-		}
-
 		// A clone's node: no transform yet, outside the scene until its root is placed.
 		internal GameObject(string name, bool bare)
 		{
@@ -83,11 +76,6 @@ namespace UnityEngine
 			bool before = activeInHierarchy;
 			m_Active = value;
 			Scene.ActiveChanged(this, before);
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -240,26 +228,11 @@ namespace UnityEngine
 			Messages.Send(this, methodName, value, true, options);
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, true, SendMessageOptions.RequireReceiver);
-		}
-
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, parameter, true, options);
-		}
-
-		void BroadcastMessage(string methodName, object value, bool hasValue, SendMessageOptions options)
 		{
 			bool received = false;
 			foreach (GameObject go in Scene.Hierarchy(this, false)) {
-				received |= Messages.Send(go, methodName, value, hasValue, SendMessageOptions.DontRequireReceiver);
+				received |= Messages.Send(go, methodName, parameter, true, SendMessageOptions.DontRequireReceiver);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");

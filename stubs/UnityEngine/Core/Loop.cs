@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: the one entry through which the host runs
 // frames. A frame runs the fixed steps (FixedUpdate, then physics), Start where due, Update,
-// coroutines and Invoke, the animators, LateUpdate, OnGUI, then the deferred loads and destroys.
+// coroutines, the animators, LateUpdate, OnGUI, then the deferred loads and destroys.
 using System;
 using System.Collections.Generic;
 
@@ -12,14 +12,6 @@ namespace UnityEngine
 		public static float frameTime = 1f / 60f;
 		static float fixedAccumulator;
 
-		internal class PendingInvoke
-		{
-			public MonoBehaviour target;
-			public string methodName;
-			public float time;
-		}
-
-		internal static List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal static List<Action> endOfFrame = new List<Action>();
 
 		// The libraries' stand-ins clear here what they keep outside the scene.
@@ -34,7 +26,6 @@ namespace UnityEngine
 			foreach (GameObject root in Scene.roots.ToArray()) {
 				Scene.DestroyNow(root);
 			}
-			invokes.Clear();
 			endOfFrame.Clear();
 			fixedAccumulator = 0f;
 			Time.time = Time.fixedTime = 0f;
@@ -78,7 +69,6 @@ namespace UnityEngine
 			RunStarts();
 			Run("Update");
 			Resume();
-			RunInvokes();
 			Animator.UpdateAll(Time.deltaTime, frameTime);
 			Run("LateUpdate");
 			GUI.BeginPass();
@@ -124,15 +114,6 @@ namespace UnityEngine
 			foreach (Coroutine co in ready) {
 				if (!co.done && co.owner.gameObject.activeInHierarchy) {
 					co.Step();
-				}
-			}
-		}
-
-		static void RunInvokes()
-		{
-			foreach (PendingInvoke pending in invokes.ToArray()) {
-				if (pending.time <= Time.time && invokes.Remove(pending) && pending.target) {
-					Messages.Call(pending.target, pending.methodName);
 				}
 			}
 		}

@@ -58,11 +58,6 @@ namespace UnityEngine
 			return none ?? one;
 		}
 
-		internal static bool Has(Component target, string name)
-		{
-			return target is MonoBehaviour && Find(target.GetType(), name).Length > 0;
-		}
-
 		// Calls the method and returns what it returns; a method that returns IEnumerator runs as a
 		// coroutine, as Start and the other messages may.
 		internal static object Invoke(Component target, string name, object value, bool hasValue)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.MonoBehaviour: the base of the game's scripts, with
-// coroutines and Invoke run by the frame loop.
+// coroutines run by the frame loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,11 +13,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return StartCoroutine(routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
 		}
 
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -48,25 +43,12 @@ namespace UnityEngine
 			coroutines.FindAll(c => c.methodName == methodName).ForEach(c => c.Stop());
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) {
-				routine.Stop();
-			}
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray()) {
 				c.Stop();
 			}
 		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Loop.invokes.Add(new Loop.PendingInvoke { target = this, methodName = methodName, time = Time.time + time });
-		}
-
 	}
 
 	public class YieldInstruction

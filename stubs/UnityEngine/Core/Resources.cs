@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Resources: the assets the host registers (prefabs built in
-// code), and the files under Resources/ beside the program (text data as TextAsset, art as a
-// blank Sprite).
+// code), and the text files under Resources/ beside the program (as TextAsset).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +10,6 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		static readonly string[] textExtensions = { ".json", ".txt", ".csv", ".xml", ".bytes" };
-		static readonly string[] artExtensions = { ".png", ".jpg", ".psd" };
 
 		// A GameObject registered here becomes an asset: out of the scene and never awake.
 		public static void Register(string path, Object asset)
@@ -40,11 +38,6 @@ namespace UnityEngine
 			foreach (string extension in textExtensions) {
 				if (File.Exists(file + extension) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) {
 					return new TextAsset(File.ReadAllText(file + extension)) { name = Path.GetFileName(path) };
-				}
-			}
-			foreach (string extension in artExtensions) {
-				if (File.Exists(file + extension) && systemTypeInstance.IsAssignableFrom(typeof(Sprite))) {
-					return new Sprite { name = Path.GetFileName(path) };
 				}
 			}
 			return null;

@@ -194,10 +194,6 @@ namespace UnityEngine
 			if (c.awoken) {
 				Messages.Call(c, "OnDestroy");
 			}
-			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null) {
-				Loop.invokes.RemoveAll(i => i.target == mb);
-			}
 		}
 	}
 }

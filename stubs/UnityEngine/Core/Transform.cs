@@ -72,16 +72,8 @@ namespace UnityEngine
 			get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
 		}
 
-		public Vector3 right {
-			get { return rotation * Vector3.right; }
-		}
-
 		public Vector3 up {
 			get { return rotation * Vector3.up; }
-		}
-
-		public Vector3 forward {
-			get { return rotation * Vector3.forward; }
 		}
 
 		public Vector3 TransformPoint(Vector3 point)
@@ -150,10 +142,6 @@ namespace UnityEngine
 				m_LocalScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
 			}
 			Scene.ActiveChanged(gameObject, wasActive);
-		}
-
-		public Transform root {
-			get { return m_Parent == null ? this : m_Parent.root; }
 		}
 
 		public int childCount {

@@ -25,8 +25,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int length { get { return m_Keys.Length; } }
-
 		public float Evaluate(float time) {
 			int n = m_Keys.Length;
 			if (n == 0) {

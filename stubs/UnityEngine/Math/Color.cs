@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Color: only the members the game calls.
 using System;
-using System.Globalization;
 
 namespace UnityEngine {
 
@@ -48,10 +47,6 @@ namespace UnityEngine {
 
 		public override int GetHashCode() {
 			return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
 	}
 }

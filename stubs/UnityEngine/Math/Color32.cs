@@ -8,18 +8,10 @@ namespace UnityEngine {
 		public byte r;
 		public byte g;
 		public byte b;
-		public byte a;
-
-		public Color32(byte r, byte g, byte b, byte a) {
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
 
 		// As in Unity 4/5: each channel is clamped to 0..1, scaled by 255 and truncated.
 		public static implicit operator Color32(Color c) {
-			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+			return new Color32 { r = ToByte(c.r), g = ToByte(c.g), b = ToByte(c.b) };
 		}
 
 		static byte ToByte(float f) {

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Vector2: only the members the game calls.
 using System;
-using System.Globalization;
 
 namespace UnityEngine {
 
@@ -41,7 +40,6 @@ namespace UnityEngine {
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
 		// Unity compares vectors approximately: equal when the squared distance is below 1e-10.
@@ -61,10 +59,6 @@ namespace UnityEngine {
 
 		public override int GetHashCode() {
 			return x.GetHashCode() ^ (y.GetHashCode() << 2);
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 		}
 	}
 }

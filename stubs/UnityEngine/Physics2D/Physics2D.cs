@@ -429,11 +429,6 @@ namespace UnityEngine
 		public float fraction {
 			get { return m_Fraction; }
 		}
-
-		public static implicit operator bool(RaycastHit2D hit)
-		{
-			return hit.m_Collider != null;
-		}
 	}
 
 	// What a script's OnCollision*2D is told about the other collider.
