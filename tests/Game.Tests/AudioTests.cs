@@ -61,7 +61,7 @@ public class AudioTests : EngineTest
 		AudioClip first = AudioClip.Create("first", 2 * 44100, 1, 44100, false);
 		AudioClip second = AudioClip.Create("second", 3 * 44100, 1, 44100, false);
 		PlayMakerFSM fsm = new GameObject("Story").AddComponent<PlayMakerFSM>();
-		fsm.Fsm.AddState("Narrate", new PlayNarration { audioFile = first }, new PlayNarration { audioFile = second }, new GetNarrationPlaying { everyFrame = true, falseEvent = new FsmEvent("DONE") }).AddTransition("DONE", "Play");
+		fsm.Fsm.AddState("Narrate", new PlayNarration { audioFile = new FsmObject { Value = first } }, new PlayNarration { audioFile = new FsmObject { Value = second } }, new GetNarrationPlaying { everyFrame = true, falseEvent = new FsmEvent("DONE") }).AddTransition("DONE", "Play");
 		fsm.Fsm.AddState("Play");
 		AudioSource voice = EldradNarration.current.GetComponent<AudioSource>();
 

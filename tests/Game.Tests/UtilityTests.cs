@@ -49,7 +49,7 @@ public class UtilityTests : EngineTest
 			Set(Set(new FloatAbsolute(), "floatTarget", (SharedFloat)(-3.5f)), "storeFloat", abs),
 			Set(Set(Set(new FloatToVector2(), "x", abs), "y", (SharedFloat)(-1f)), "storeVector2", v),
 			Set(Set(Set(new Vector2ToFloat(), "targetVector2", v), "storeFloatX", x), "storeFloatY", y),
-			new Vector3Operator { operation = Vector3Operator.Operation.Min, vector1 = new Vector3(1f, 5f, 2f), vector2 = new Vector3(3f, 0f, 2f), storeResult = min },
+			new Vector3Operator { operation = Vector3Operator.Operation.Min, vector1 = new SharedVector3 { Value = new Vector3(1f, 5f, 2f) }, vector2 = new SharedVector3 { Value = new Vector3(3f, 0f, 2f) }, storeResult = min },
 			Set(new TimerUpdate(), "timer", timer)
 		} });
 		FsmVector2 scaled = new FsmVector2();

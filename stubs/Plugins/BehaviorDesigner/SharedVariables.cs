@@ -53,10 +53,6 @@ namespace BehaviorDesigner.Runtime
 	[Serializable]
 	public class SharedVector3 : SharedVariable<Vector3>
 	{
-		public static implicit operator SharedVector3(Vector3 value)
-		{
-			return new SharedVector3 { mValue = value };
-		}
 	}
 
 	[Serializable]

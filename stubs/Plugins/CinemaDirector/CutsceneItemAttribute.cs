@@ -1,5 +1,5 @@
-// Stand-in for Cinema Director's CutsceneItemAttribute: the category, label and genre under which
-// an item class is offered.
+// Stand-in for Cinema Director's CutsceneItemAttribute: marks an item class with the category, label
+// and genres the editor offers it under; nothing here reads them.
 using System;
 
 namespace CinemaDirector
@@ -7,15 +7,8 @@ namespace CinemaDirector
 	[AttributeUsage(AttributeTargets.Class)]
 	public class CutsceneItemAttribute : Attribute
 	{
-		public string Category;
-		public string Label;
-		public CutsceneItemGenre[] Genres;
-
 		public CutsceneItemAttribute(string category, string label, params CutsceneItemGenre[] genres)
 		{
-			Category = category;
-			Label = label;
-			Genres = genres;
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Dialogue System's DialogueSystemController: the scene's dialogue manager; it
-// merges added databases into its master database and the Lua environment, and keeps the UI in use.
+// merges added databases into its master database and the Lua environment.
 using UnityEngine;
 
 namespace PixelCrushers.DialogueSystem
@@ -7,7 +7,6 @@ namespace PixelCrushers.DialogueSystem
 	public class DialogueSystemController : MonoBehaviour
 	{
 		private DialogueDatabase masterDatabase;
-		private GameObject dialogueUI;
 
 		public DialogueDatabase MasterDatabase {
 			get {
@@ -34,7 +33,6 @@ namespace PixelCrushers.DialogueSystem
 
 		public void UseDialogueUI(GameObject gameObject)
 		{
-			dialogueUI = gameObject;
 		}
 	}
 }

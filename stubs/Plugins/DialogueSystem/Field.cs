@@ -18,10 +18,6 @@ namespace PixelCrushers.DialogueSystem
 		public string value;
 		public FieldType type;
 
-		public Field()
-		{
-		}
-
 		public Field(string title, string value, FieldType type)
 		{
 			this.title = title;

@@ -10,8 +10,6 @@ namespace PixelCrushers.DialogueSystem
 		Unassigned = 0x1,
 		Active = 0x2,
 		Success = 0x4,
-		Failure = 0x8,
-		Abandoned = 0x10,
-		Grantable = 0x20
+		Failure = 0x8
 	}
 }

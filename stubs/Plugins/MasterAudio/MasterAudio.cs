@@ -9,8 +9,6 @@ public static class MasterAudio
 	{
 		public string soundGroupName;
 		public Transform sourceTrans;
-		public bool attachToSource;
-		public float? pitch;
 		public bool paused;
 	}
 
@@ -25,7 +23,7 @@ public static class MasterAudio
 
 	public static void PlaySound3DAndForget(string sType, Transform sourceTrans, bool attachToSource = false, float? soundPitch = null)
 	{
-		playing.Add(new PlayingSound { soundGroupName = sType, sourceTrans = sourceTrans, attachToSource = attachToSource, pitch = soundPitch });
+		playing.Add(new PlayingSound { soundGroupName = sType, sourceTrans = sourceTrans });
 	}
 
 	public static void PlaySound(string sType)

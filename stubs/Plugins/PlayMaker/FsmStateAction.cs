@@ -27,10 +27,6 @@ namespace HutongGames.PlayMaker
 			get { return state.Fsm.GameObject; }
 		}
 
-		public bool Finished {
-			get { return finished; }
-		}
-
 		public virtual void Reset()
 		{
 		}

@@ -91,10 +91,6 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public class FsmVector3 : NamedVariable<Vector3>
 	{
-		public static implicit operator FsmVector3(Vector3 value)
-		{
-			return new FsmVector3 { Value = value };
-		}
 	}
 
 	[Serializable]
@@ -118,9 +114,5 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public class FsmObject : NamedVariable<UnityEngine.Object>
 	{
-		public static implicit operator FsmObject(UnityEngine.Object value)
-		{
-			return new FsmObject { Value = value };
-		}
 	}
 }

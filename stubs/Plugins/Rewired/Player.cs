@@ -9,18 +9,12 @@ namespace Rewired
 {
 	public class Player
 	{
-		public readonly int id;
 		public readonly ControllerHelper controllers = new ControllerHelper();
 
 		Dictionary<string, float> actions = new Dictionary<string, float>();
 		Dictionary<string, float> thisFrame = new Dictionary<string, float>();
 		Dictionary<string, float> lastFrame = new Dictionary<string, float>();
 		int latchedFrame;
-
-		public Player(int id)
-		{
-			this.id = id;
-		}
 
 		public void SetAxis(string actionName, float value)
 		{

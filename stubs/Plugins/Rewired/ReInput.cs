@@ -21,7 +21,7 @@ namespace Rewired
 			{
 				Player player;
 				if (!byId.TryGetValue(playerId, out player)) {
-					player = new Player(playerId);
+					player = new Player();
 					byId[playerId] = player;
 				}
 				return player;
