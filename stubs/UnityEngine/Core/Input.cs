@@ -89,7 +89,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		UpArrow = 273,
 		DownArrow = 274,
 		RightArrow = 275,
