@@ -44,7 +44,7 @@ public class UtilityTests : EngineTest
 			Prefabs.Set(Prefabs.Set(new FloatAbsolute(), "floatTarget", (SharedFloat)(-3.5f)), "storeFloat", abs),
 			Prefabs.Set(Prefabs.Set(Prefabs.Set(new FloatToVector2(), "x", abs), "y", (SharedFloat)(-1f)), "storeVector2", v),
 			Prefabs.Set(Prefabs.Set(Prefabs.Set(new Vector2ToFloat(), "targetVector2", v), "storeFloatX", x), "storeFloatY", y),
-			new Vector3Operator { operation = Vector3Operator.Operation.Min, vector1 = new Vector3(1f, 5f, 2f), vector2 = new Vector3(3f, 0f, 2f), storeResult = min }
+			new Vector3Operator { operation = Vector3Operator.Operation.Min, vector1 = new SharedVector3 { Value = new Vector3(1f, 5f, 2f) }, vector2 = new SharedVector3 { Value = new Vector3(3f, 0f, 2f) }, storeResult = min }
 		} });
 		FsmVector2 scaled = new FsmVector2();
 		unit.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", new MultiplyVector2 { vector2 = new Vector2(2f, 3f), multiply = 2f, multiplyX = 3f, storeResult = scaled });
