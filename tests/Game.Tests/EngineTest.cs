@@ -78,6 +78,22 @@ public abstract class EngineTest : IDisposable
 		return foe.GetComponent<Stats>();
 	}
 
+	// The player presses Interact for a frame, and lets go.
+	protected static void Interact()
+	{
+		Rewired.ReInput.players.GetPlayer(0).SetButton("Interact", true);
+		Loop.Frame();
+		Rewired.ReInput.players.GetPlayer(0).SetButton("Interact", false);
+		Loop.Frame();
+	}
+
+	// An FSM on the owner runs the actions in its one state for a frame.
+	protected static void Run(GameObject owner, params HutongGames.PlayMaker.FsmStateAction[] actions)
+	{
+		owner.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", actions);
+		Loop.Frame();
+	}
+
 	// The player walks from a point through the doorway beside it into the next scene.
 	protected static void Walk(Vector3 from, float way)
 	{

@@ -109,14 +109,6 @@ public class InventoryTests : EngineTest
 		Assert.Equal(1, MapApi.current.GetComponent<MapData>().collected["First"]);
 	}
 
-	static void Interact()
-	{
-		ReInput.players.GetPlayer(0).SetButton("Interact", true);
-		Loop.Frame();
-		ReInput.players.GetPlayer(0).SetButton("Interact", false);
-		Loop.Frame();
-	}
-
 	[Fact]
 	public void ABagGoesAtATouchOnlyOnceItsDelayIsOver()
 	{

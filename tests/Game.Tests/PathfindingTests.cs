@@ -42,12 +42,6 @@ public class PathfindingTests : EngineTest
 		block.AddComponent<BoxCollider2D>().size = new Vector2(right - left, 2f);
 	}
 
-	static void Run(FsmStateAction action)
-	{
-		new GameObject("FSM").AddComponent<PlayMakerFSM>().Fsm.AddState("Run", action);
-		Loop.Frame();
-	}
-
 	static void RunUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 240 && !done(); i++) {
@@ -100,14 +94,14 @@ public class PathfindingTests : EngineTest
 	public void ToggleCompanionAiStopsItAndLetsItGoOnOrFreezesItMidJump()
 	{
 		RunUntil(() => companion.transform.position.x > -1f);
-		Run(new ToggleCompanionAi { isEnabled = false });
+		Run(new GameObject("FSM"), new ToggleCompanionAi { isEnabled = false });
 		AssertStands();
 		Assert.False(companion.GetComponent<BehaviorTree>().enabled);
 
-		Run(new ToggleCompanionAi { isEnabled = true });
+		Run(new GameObject("FSM"), new ToggleCompanionAi { isEnabled = true });
 		RunUntil(() => companion.GetComponent<JumpController>().hopping);
 		Loop.Frames(10);
-		Run(new ToggleCompanionAi { isEnabled = false, forceDisable = true });
+		Run(new GameObject("FSM"), new ToggleCompanionAi { isEnabled = false, forceDisable = true });
 		AssertStands();
 		Assert.True(companion.transform.position.y > 0f);
 		Assert.True(mover.stop);

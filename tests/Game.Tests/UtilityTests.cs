@@ -73,13 +73,6 @@ public class UtilityTests : EngineTest
 		Assert.Equal(4.7f, timer.Value, 3);
 	}
 
-	// Runs the actions in the first state of a new FSM on its owner.
-	static void Run(GameObject owner, params FsmStateAction[] actions)
-	{
-		owner.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", actions);
-		Loop.Frame();
-	}
-
 	[Fact]
 	public void TheFirstActiveChildIsTakenPastAnInactiveOne()
 	{

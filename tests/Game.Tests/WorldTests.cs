@@ -91,15 +91,6 @@ public class WorldTests : EngineTest
 		ReInput.players.GetPlayer(0).SetButton("Interact", false);
 	}
 
-	// The player presses Interact for a frame, and lets go.
-	static void Interact()
-	{
-		ReInput.players.GetPlayer(0).SetButton("Interact", true);
-		Loop.Frame();
-		ReInput.players.GetPlayer(0).SetButton("Interact", false);
-		Loop.Frame();
-	}
-
 	// A plain solid body 1 square on a layer, held up from falling.
 	static GameObject Body(int layer, Vector3 position)
 	{
