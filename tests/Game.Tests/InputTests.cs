@@ -92,7 +92,7 @@ public class InputTests : EngineTest
 				Prefabs.Set(Prefabs.Set(new GetAxis(), "axis", Option("InputAxis", "Vertical")), "storeFloat", new SharedFloat { Name = "lift" })
 			} },
 			new Sequence { Children = {
-				Prefabs.Set(Prefabs.Set(Prefabs.Set(new IsAxis(), "inputThreshold", (SharedFloat)0.5f), "comparison", Option("FloatComparison", "EqualTo")), "forceAbsolute", (SharedBool)true),
+				Prefabs.Set(Prefabs.Set(Prefabs.Set(new IsAxis(), "inputThreshold", (SharedFloat)0.5f), "comparison", Option("FloatComparison", "GreaterThan")), "forceAbsolute", (SharedBool)true),
 				Prefabs.Set(new GetAxis(), "storeFloat", new SharedFloat { Name = "run" })
 			} }
 		} };

@@ -6,8 +6,8 @@ using BehaviorDesigner.Runtime.Tasks;
 namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
 {
     /// <summary>
-    /// The enum names act as operators on the axis value: EqualTo tests &gt;=, LessThan tests
-    /// &lt;=, and any other choice tests exact equality.
+    /// The enum names act as operators on the axis value: GreaterThan tests &gt;=, LessThan tests
+    /// &lt;=, and EqualTo tests exact equality.
     /// </summary>
     [TaskDescription("Detect specific input thresholds for an axis input")]
     [TaskCategory("Advanced/Player Input")]
@@ -49,7 +49,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
             // With forceAbsolute, -0.7 becomes 0.7, so one threshold covers both directions.
             if(forceAbsolute.Value) { axisVal = Mathf.Abs(axisVal); }
             
-            if(comparison == FloatComparison.EqualTo)
+            if(comparison == FloatComparison.GreaterThan)
             {
                 if (axisVal >= inputThreshold.Value)
                 {
