@@ -274,6 +274,21 @@ public class PlayerTests : EngineTest
 		Assert.Equal(1f, player.position.y, 2);
 	}
 
+	// A forced jump that opens a sequence lifts the player and lets the sequence go on, here to the
+	// jump's animation.
+	[Fact]
+	public void AForcedJumpLiftsThePlayerAndItsSequenceGoesOn()
+	{
+		StartGame();
+		Transform player = PlayerAPI.current.transform;
+		player.GetComponent<BehaviorTree>().RootTask = new BehaviorDesigner.Runtime.Tasks.Sequence { Children = {
+			new BehaviorDesigner.Runtime.Tasks.PlayerJumpForce(), Prefabs.Set(new AnimationPlay(), "animatorStateName", "Jumping")
+		} };
+		Loop.Frame();
+		Assert.True(player.GetComponent<Rigidbody2D>().velocity.y > 0f);
+		Assert.True(player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Jumping"));
+	}
+
 	// Each swing's hit box hits the foe in reach once, and the foe's FSM tells it was a cut; a
 	// fireball spends the player's magic and burns it, and with too little magic none is cast.
 	[Fact]

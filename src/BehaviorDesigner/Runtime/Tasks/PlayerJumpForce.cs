@@ -24,7 +24,7 @@ namespace BehaviorDesigner.Runtime.Tasks
 
 			PlayerJump.JumpSound(transform);
 
-			return TaskStatus.Failure;
+			return TaskStatus.Success;
 		}
 		
 	}
