@@ -13,7 +13,7 @@ namespace Companion {
 		void Awake() {
 			manager = CompanionManager.current;
 
-			if (hideAll) {
+			if (hideAll && manager != null) {
 				CompanionManager.current.DisableNpcs(true);
 			}
 		}

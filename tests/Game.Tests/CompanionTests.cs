@@ -96,6 +96,29 @@ public class CompanionTests : EngineTest
 		Assert.Equal("Sa(Clone)", manager.npc.name);
 	}
 
+	// A disabler that wakes before the shared root's manager logs nothing and hides nothing, then or
+	// when it goes.
+	[Fact]
+	public void ADisablerAwakeBeforeTheManagerLeavesTheCompanionBe()
+	{
+		TextWriter console = System.Console.Error;
+		StringWriter log = new StringWriter();
+		System.Console.SetError(log);
+		GameObject disabler;
+		try {
+			disabler = Prefabs.CompanionDisabler();
+		} finally {
+			System.Console.SetError(console);
+		}
+		Assert.Equal("", log.ToString());
+		StartGame();
+		GameObject fray = CompanionManager.current.npc;
+		Assert.Equal("Fray(Clone)", fray.name);
+		Object.Destroy(disabler);
+		Loop.Frame();
+		Assert.Same(fray, CompanionManager.current.npc);
+	}
+
 	[Fact]
 	public void SettingAnUnknownCompanionLogsAndKeepsTheCurrentOne()
 	{
