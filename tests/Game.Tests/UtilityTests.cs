@@ -194,6 +194,22 @@ public class UtilityTests : EngineTest
 		Assert.False(staff.activeSelf);
 	}
 
+	// A child name the object does not hold sets nothing active or not; the tree goes on.
+	[Fact]
+	public void SettingAMissingChildActiveLeavesTheTreeGoingOn()
+	{
+		GameObject mage = new GameObject("Mage");
+		GameObject staff = new GameObject("Staff");
+		staff.transform.parent = mage.transform;
+		Tree(mage, new Sequence { Children = {
+			Prefabs.Set(Prefabs.Set(new SetIsActive(), "childObject", (SharedString)"Wand"), "setEnabled", (SharedBool)false),
+			Prefabs.Set(Prefabs.Set(new SetIsActive(), "childObject", (SharedString)"Staff"), "setEnabled", (SharedBool)false)
+		} });
+
+		Loop.Frame();
+		Assert.False(staff.activeSelf);
+	}
+
 	[Fact]
 	public void ASendMessageTaskWithoutATargetSendsToItsOwnObject()
 	{

@@ -18,7 +18,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityBehaviour
 			// A null child name targets this object itself; the lookup runs once, so later changes
 			// to the name are ignored.
 			if (childObject.Value != null)
-				go = transform.FindChild(childObject.Value).gameObject;
+			{
+				Transform child = transform.FindChild(childObject.Value);
+				go = child != null ? child.gameObject : null;
+			}
 			else
 				go = transform.gameObject;
 		}
