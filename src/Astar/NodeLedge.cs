@@ -17,8 +17,7 @@ namespace Astar {
 
 		//checks if two nodeLedges are facing each other
 		public static bool IsFacingNode(NodeLedge n1, NodeLedge n2) {
-			// Also true when every flag on both nodes is false, since matching values count.
-			return (n1.facingLeft == n2.facingRight) || (n1.facingRight == n2.facingLeft);
+			return (n1.facingLeft && n2.facingRight) || (n1.facingRight && n2.facingLeft);
 		}
 	}
 }

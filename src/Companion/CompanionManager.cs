@@ -151,14 +151,13 @@ namespace Companion {
 			if (npc != null) {
 				Destroy(npc);
 				npc = null;
-				npcId = null;
 			}
+			npcId = null;
 		}
 
 		public void ToggleNpc() {
 			if (npc == null) return;
-			// Assigns the current active state back, so this call doesn't change visibility.
-			ToggleNpc(npc.activeInHierarchy);
+			ToggleNpc(!npc.activeSelf);
 		}
 
 		public void ToggleNpc(bool val) {

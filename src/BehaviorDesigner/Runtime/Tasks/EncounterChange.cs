@@ -14,8 +14,7 @@ namespace BehaviorDesigner.Runtime.Tasks
 
         public override void OnAwake()
         {
-            // The parent must carry an EncounterContainer; the warning does not stop OnUpdate from
-            // dereferencing a null encounter.
+            // The parent must carry an EncounterContainer; without one OnUpdate fails.
             encounter = transform.parent.GetComponent<EncounterContainer>();
             if (encounter == null)
             {
@@ -25,6 +24,8 @@ namespace BehaviorDesigner.Runtime.Tasks
 
         override public TaskStatus OnUpdate()
         {
+            if (encounter == null)
+                return TaskStatus.Failure;
             if (status.Value != encounter.IsAlarm())
             {
                 return TaskStatus.Success;

@@ -41,7 +41,7 @@ namespace BehaviorDesigner.Runtime.Tasks.PlayMaker
 					}
 				}
 			}
-			// Only logged; nothing here stops OnUpdate from running afterwards.
+			// Only logged here; OnUpdate then fails.
 			if (playMakerFSM == null) {
 				Debug.LogError(string.Format("Unable to find PlayMaker FSM {0}{1}", FsmName, playMakerGameObject.Value != null ? string.Format(" attached to {0}", playMakerGameObject.Value.name) : string.Empty));
 			}
@@ -49,6 +49,8 @@ namespace BehaviorDesigner.Runtime.Tasks.PlayMaker
 
 		public override TaskStatus OnUpdate()
         {
+			if (playMakerFSM == null)
+				return TaskStatus.Failure;
 
 			// The FSM variable holds a GameObject, so the owner of the transform is written, not
 			// the transform itself.

@@ -18,6 +18,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Pathfinding
 
             GameObject[] foundWaypoints = GameObject.FindGameObjectsWithTag("InterestWaypoint");
             int count = foundWaypoints.Length;
+            float nearest = Mathf.Infinity;
 
             for (int i = 0; i < count; i++)
             {
@@ -35,18 +36,18 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Pathfinding
                 // Each waypoint sets its own acceptance radius.
                 float distance = Vector3.Distance(foundWayPoint.transform.position, transform.position);
 
-                if (distance > foundWayPoint.distance)
+                if (distance > foundWayPoint.distance || distance >= nearest)
                 {
                     continue;
                 }
 
 
+                nearest = distance;
                 storeTransform.Value = foundWayPoint.transform;
-                return TaskStatus.Success;
 
             }
 
-            return TaskStatus.Failure;
+            return nearest < Mathf.Infinity ? TaskStatus.Success : TaskStatus.Failure;
 
 
         }
