@@ -38,6 +38,8 @@ public class DialogueBubble : MonoBehaviour {
 
 	public void SetText(List<string> t) {
 		lines = t;
+		// An empty text gives no chunks: it shows as one empty line, as SetText("") does.
+		if (lines.Count == 0) lines.Add("");
 		SetNextLine();
 		anim.SetBool("fadeOut", true);
 		anim.SetBool("show", true);

@@ -206,7 +206,7 @@ public class CompanionTests : EngineTest
 	}
 
 	[Fact]
-	public void ALongLineShowsInChunksOnePerDisplayTime()
+	public void ALongLineShowsInChunksOnePerDisplayTimeAndAnEmptyOneAsAnEmptyBubble()
 	{
 		StartGame();
 		DialogueBubble bubble = CompanionManager.current.npc.GetComponentInChildren<DialogueBubble>();
@@ -224,5 +224,11 @@ public class CompanionTests : EngineTest
 		Assert.Equal("abcdefghijkl", text.text);
 		Loop.Frames(4);
 		Assert.Equal("mn", text.text);
+
+		bubble.Hide();
+		input.text = "";
+		debug.SetTextMulti();
+		Assert.Equal("", text.text);
+		Assert.True(bubble.GetComponent<Animator>().GetBool("show"));
 	}
 }
