@@ -26,11 +26,11 @@ public class PlayerMove : Action {
 		float x = transform.rigidbody2D.velocity.x;
 		
 		// Accelerate up
-		if(x < player.maxSpeed) {
+		if(Mathf.Abs(x) < player.maxSpeed) {
 			x = move.Value * player.maxSpeed;
 		} else {
 			// Keep original trajectory
-			x *= posNeg(move.Value);
+			x = Mathf.Abs(x) * posNeg(move.Value);
 		}
 
 		transform.rigidbody2D.velocity = new Vector2(x, transform.rigidbody2D.velocity.y);

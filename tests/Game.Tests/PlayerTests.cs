@@ -119,6 +119,26 @@ public class PlayerTests : EngineTest
 		Assert.Equal(x, player.position.x);
 	}
 
+	// A blow that knocks the player back faster than it walks leaves it that speed, less friction,
+	// once the hurt is over while it holds the way it is thrown, to the left as to the right.
+	[Fact]
+	public void AKnockbackFasterThanTheWalkKeepsItsSpeedWhileThePlayerHoldsThatWay()
+	{
+		StartGame();
+		Transform player = PlayerAPI.current.transform;
+		Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+		Transform grat = new GameObject("Grat").transform;
+		foreach (float way in new float[] { 1f, -1f }) {
+			grat.position = player.position - new Vector3(way, 0f, 0f);
+			player.GetComponent<StatsPlayer>().ReceiveDamage(1, new Vector2(1000f, 0f), grat, true);
+			ReInput.players.GetPlayer(0).SetAxis("Horizontal", way);
+			Loop.Frames(24);
+			Assert.InRange(way * body.velocity.x, 14f, 16f);
+			ReInput.players.GetPlayer(0).SetAxis("Horizontal", 0f);
+			Loop.Frames(30);
+		}
+	}
+
 	// The monitor hands the held actions to the tree; ToggleInput off holds the player and the menu
 	// FSM still, on again lets the player walk.
 	[Fact]
