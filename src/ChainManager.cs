@@ -75,8 +75,10 @@ public class ChainManager : MonoBehaviour
 
 			l_prevLink.connectedBody = l_link.rigidbody2D;
 			// Each joint joins its own bottom to the next body's top, both shortened by half the
-			// overlap.
-			l_prevLink.anchor = GetAnchor(l_prevLink.gameObject, chainLinkOverlap);
+			// overlap; the anchor keeps its point set from anchorPoint.
+			if (l_prevLink != anchor) {
+				l_prevLink.anchor = GetAnchor(l_prevLink.gameObject, chainLinkOverlap);
+			}
 			l_prevLink.connectedAnchor = GetConnectedAnchor(l_link.gameObject, chainLinkOverlap);
 
 			l_prevLink = l_link;

@@ -350,8 +350,8 @@ public class WorldTests : EngineTest
 		Assert.Equal(new Vector2(3f, 5f), lamp.GetComponentInChildren<DistanceJoint2D>().connectedAnchor);
 	}
 
-	// Once built, the chain hangs on its hinges: the links 0.1 higher than Build laid them, the
-	// first one's head on the anchor's point and each foot on the next head, the weight 0.4 lower,
+	// Once built, the chain hangs on its hinges: the links 0.05 higher than Build laid them, the
+	// first one's head on the anchor's point and each foot on the next head, the weight 0.45 lower,
 	// its head (where Build puts its anchor) on the last foot; pushed, the weight swings out and back.
 	[Fact]
 	public void ABuiltChainHangsOnItsHingesAndSwingsWhenItsWeightIsPushed()
@@ -360,9 +360,9 @@ public class WorldTests : EngineTest
 		chain.GetComponent<ChainManager>().Build();
 		Transform weight = chain.transform.Find("Weight");
 		Loop.Frames(60);
-		Assert.Equal(4.1f, chain.transform.Find("Links").GetChild(0).position.y, 2);
-		Assert.Equal(2.3f, chain.transform.Find("Links").GetChild(2).position.y, 2);
-		Assert.Equal(1.4f, weight.position.y, 2);
+		Assert.Equal(4.05f, chain.transform.Find("Links").GetChild(0).position.y, 2);
+		Assert.Equal(2.25f, chain.transform.Find("Links").GetChild(2).position.y, 2);
+		Assert.Equal(1.35f, weight.position.y, 2);
 		Assert.Equal(0f, weight.position.x, 3);
 		weight.GetComponent<Rigidbody2D>().velocity = new Vector2(3f, 0f);
 		Loop.Frames(30);
