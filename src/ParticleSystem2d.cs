@@ -42,12 +42,12 @@ public class ParticleSystem2d : MonoBehaviour {
 
 	/// <summary>
 	/// particleCount is drawn once here, and Random.Range on ints excludes particleMax, so 5 and 15
-	/// give 5 to 14 particles. The delay is count * 0.01 s, e.g. 10 particles give 0.1 s between
-	/// spawns.
+	/// give 5 to 14 particles. The delay is 1 / count s, so count particles come each second, e.g.
+	/// 20 particles give 0.05 s between spawns.
 	/// </summary>
 	void Awake() {
 		particleCount = Random.Range(particleMin, particleMax);
-		particleCreateDelay = particleCount / 1f * .01f;
+		particleCreateDelay = 1f / particleCount;
 	}
 
 	void Reset() {

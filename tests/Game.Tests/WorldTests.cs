@@ -450,9 +450,17 @@ public class WorldTests : EngineTest
 
 		GameObject fountain = Prefabs.Fountain(new Vector3(0f, 10f, 0f));
 		Loop.Frames(150);
-		Assert.InRange(fountain.transform.childCount, 6, 21);
+		Assert.InRange(fountain.transform.childCount, 5, 14);
 		Loop.Frames(240);
 		Assert.Equal(0, fountain.transform.childCount);
+
+		// Raised to 20 a second, a spring keeps 20 drops of a second's life in the air.
+		fountain.SetActive(false);
+		Prefabs.Set(Prefabs.Set(fountain.GetComponent<ParticleSystem2d>(), "particleMin", 20), "particleMax", 21);
+		GameObject faster = (GameObject)Object.Instantiate(fountain);
+		faster.SetActive(true);
+		Loop.Frames(120);
+		Assert.Equal(20, faster.transform.childCount);
 	}
 
 	[Fact]
