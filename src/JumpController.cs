@@ -82,7 +82,7 @@ public class JumpController : MonoBehaviour
             transform.position = Vector3.Lerp(startPos, dest, timer) + Vector3.up * height;
 
             if (anim != null)
-                anim.SetBool("falling", (transform.position.y - prevPos.y) > 0);
+                anim.SetBool("falling", (transform.position.y - prevPos.y) < 0);
 
             // Timer runs from 0 to 1 over `time` seconds, whatever the frame rate.
             timer += Time.deltaTime / time;

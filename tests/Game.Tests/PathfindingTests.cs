@@ -77,6 +77,28 @@ public class PathfindingTests : EngineTest
 		Assert.Equal(1f, companion.transform.position.y);
 	}
 
+	// Given an animator, a hop tells it "falling" on its way down only.
+	[Fact]
+	public void AHopIsFallingOnlyOnItsWayDown()
+	{
+		JumpController jump = companion.GetComponent<JumpController>();
+		jump.anim = companion.AddComponent<Animator>();
+		jump.anim.runtimeAnimatorController = new RuntimeAnimatorController();
+		jump.anim.runtimeAnimatorController.AddParameter("falling", false);
+		RunUntil(() => jump.hopping);
+		int up = 0, down = 0;
+		for (float y = companion.transform.position.y; jump.hopping; y = companion.transform.position.y) {
+			Loop.Frame();
+			float rise = companion.transform.position.y - y;
+			if (rise != 0f) {
+				Assert.Equal(rise < 0f, jump.anim.GetBool("falling"));
+				up += rise > 0f ? 1 : 0;
+				down += rise < 0f ? 1 : 0;
+			}
+		}
+		Assert.True(up > 10 && down > 10);
+	}
+
 	[Fact]
 	public void StopPathfinderStopsItAndSetDestinationSendsItOn()
 	{
