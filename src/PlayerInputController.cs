@@ -37,7 +37,8 @@ public class PlayerInputController : MonoBehaviour {
 		
 		//disable the menu_api input PlayMaker FSM
 		if(this.menu == null) {
-			this.menu = GameObject.FindGameObjectWithTag("MenuApi").GetComponent<PlayMakerFSM>();
+			GameObject menuApi = GameObject.FindGameObjectWithTag("MenuApi");
+			this.menu = menuApi != null ? menuApi.GetComponent<PlayMakerFSM>() : null;
 		}
 		
 		//disable them

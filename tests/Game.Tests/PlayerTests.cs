@@ -149,6 +149,17 @@ public class PlayerTests : EngineTest
 		Assert.True(GameObject.FindGameObjectWithTag("MenuApi").GetComponent<PlayMakerFSM>().enabled);
 	}
 
+	// A scene with no menu FSM: ToggleInput still holds the player's input.
+	[Fact]
+	public void ToggleInputHoldsThePlayerWhereNoMenuFsmIs()
+	{
+		StartGame();
+		Object.Destroy(GameObject.FindGameObjectWithTag("MenuApi"));
+		Loop.Frame();
+		Run(new GameObject("Cutscene"), new ToggleInput { active = false });
+		Assert.True(PlayerAPI.current.GetComponent<PlayerInputMonitor>().disableInput);
+	}
+
 	// The highest the player rises over the frames given.
 	static float Peak(Transform player, int frames)
 	{
