@@ -72,6 +72,7 @@ public class ItemInteract : MonoBehaviour {
             return;
         }
 
+        InventoryInterface.current.AddItem(itemID, 1);
         Hide();
     }
 }

@@ -110,6 +110,20 @@ public class InventoryTests : EngineTest
 	}
 
 	[Fact]
+	public void AnItemTakenWithInteractGoesToTheInventoryOnce()
+	{
+		StartGame();
+		GameObject item = Prefabs.ItemPickup("RUBY");
+		item.transform.position = PlayerAPI.current.transform.position;
+		Loop.Frames(2);
+		Interact();
+		Interact();
+
+		Assert.Equal(1, InventoryInterface.current.GetItem("RUBY").quantity);
+		Assert.False(item.GetComponent<SpriteRenderer>().enabled);
+	}
+
+	[Fact]
 	public void ABagGoesAtATouchOnlyOnceItsDelayIsOver()
 	{
 		StartGame();
