@@ -20,17 +20,17 @@ public class Drawing
     }
     /// <summary>
     /// Converts world points to screen pixels. Screen y grows upward while GUI y grows downward,
-    /// and this code does not flip the axis.
+    /// so y is flipped against the screen height.
     /// </summary>
     public static void DrawLine(Camera cam, Vector3 pointA, Vector3 pointB, Color color, float width)
     {
         Vector2 pointAScp = Vector2.zero;
         pointAScp.x = cam.WorldToScreenPoint(pointA).x;
-        pointAScp.y = cam.WorldToScreenPoint(pointA).y;
+        pointAScp.y = Screen.height - cam.WorldToScreenPoint(pointA).y;
 
         Vector2 pointBScp = Vector2.zero;
         pointBScp.x = cam.WorldToScreenPoint(pointB).x;
-        pointBScp.y = cam.WorldToScreenPoint(pointB).y;
+        pointBScp.y = Screen.height - cam.WorldToScreenPoint(pointB).y;
 
         DrawLine(pointAScp, pointBScp, color, width);
     }
