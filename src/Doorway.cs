@@ -85,9 +85,6 @@ public class Doorway : MonoBehaviour
         map.targetLocationId = targetLocationId;
         map.targetSceneId = targetSceneId;
 
-        // Disable collider temporarily
-        gameObject.SetActive(false);
-
         // Set current player settings
         map.prevVelocity = player.rigidbody2D.velocity;
 
@@ -106,6 +103,9 @@ public class Doorway : MonoBehaviour
                 return;
             }
         }
+
+        // Disable collider temporarily
+        gameObject.SetActive(false);
 
         string sceneName;
 

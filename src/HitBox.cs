@@ -89,5 +89,6 @@ public class HitBox : MonoBehaviour {
 	/// </summary>
 	public void Clear() {
 		visited.Clear();
+		destroyed = false;
 	}
 }

@@ -33,6 +33,8 @@ public class StatsPlayer : Stats {
 	}
 
 	public override void ReceiveDamage(int damage, Vector2 force, Transform source, bool notHitBox, DamageSource damageSrc = DamageSource.Default) {
+		// A dead player ignores the hit, as the base does, and gains nothing from it.
+		if (health <= 0) { return; }
 		// Always passes DamageSource.Default, so damage to the player never grants weapon or
 		// ability experience.
 		base.ReceiveDamage(damage, force, source, notHitBox, DamageSource.Default);
