@@ -95,7 +95,7 @@ KILLED_SA, FRAY_NICE, CHAR_TRUST	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
@@ -111,7 +111,7 @@ KILLED_SA, FRAY_NICE, CHAR_TRUST	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }

@@ -148,7 +148,7 @@ HARDEN, CUNNING, STILL_STANDING, MANIACAL, BURNING	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
@@ -166,7 +166,7 @@ HARDEN, CUNNING, STILL_STANDING, MANIACAL, BURNING	    }
 		        // row until the table is loaded again.
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }

@@ -147,7 +147,7 @@ HARDEN, CUNNING, STILL_STANDING, MANIACAL, BURNING	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
@@ -163,7 +163,7 @@ HARDEN, CUNNING, STILL_STANDING, MANIACAL, BURNING	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }

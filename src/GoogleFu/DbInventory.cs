@@ -202,7 +202,7 @@ DRAGON_CLOTH, SPIDER_SILK, FIRE_RUNE, KNIGHT_EMBLEM, GRAT_TAIL, MAGE_FEATHER, AB
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
@@ -220,7 +220,7 @@ DRAGON_CLOTH, SPIDER_SILK, FIRE_RUNE, KNIGHT_EMBLEM, GRAT_TAIL, MAGE_FEATHER, AB
 		        // only meaningful after every row has been added and before Clear.
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }

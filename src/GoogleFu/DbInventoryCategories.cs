@@ -164,7 +164,7 @@ INGREDIENTS, MATERIALS, QUEST, MISC, HIDDEN, EQUIPMENT, POTION_RECIPE	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
@@ -180,7 +180,7 @@ INGREDIENTS, MATERIALS, QUEST, MISC, HIDDEN, EQUIPMENT, POTION_RECIPE	    }
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }

@@ -169,7 +169,7 @@ namespace GoogleFu
 	               theValue = this._magicregen.ToString();
 	                break;
 	            case (8):
-	               theValue = this._effects.ToString();
+	               theValue = string.Join("|", this._effects.ToArray());
 	                break;
 	            case (9):
 	               theValue = this._upgrade.ToString();
@@ -212,7 +212,7 @@ namespace GoogleFu
 	               theValue = this._magicregen.ToString();
 	                break;
 	            case ("effects"):
-	               theValue = this._effects.ToString();
+	               theValue = string.Join("|", this._effects.ToArray());
 	                break;
 	            case ("upgrade"):
 	               theValue = this._upgrade.ToString();
@@ -236,7 +236,7 @@ namespace GoogleFu
 			result += "{ap : " + _ap.ToString() + "} ";
 			result += "{magic : " + _magic.ToString() + "} ";
 			result += "{magicregen : " + _magicregen.ToString() + "} ";
-			result += "{effects : " + _effects.ToString() + "} ";
+			result += "{effects : " + string.Join("|", _effects.ToArray()) + "} ";
 			result += "{upgrade : " + _upgrade.ToString() + "} ";
             return result;
         }
@@ -295,7 +295,7 @@ SPIDER_SILK, DRAGON_CLOTH, KNIGHTS_EMBLEM, GRATS_TAIL, MAGES_FEATHER, ABYSS_MIRR
 		    {
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
@@ -313,7 +313,7 @@ SPIDER_SILK, DRAGON_CLOTH, KNIGHTS_EMBLEM, GRATS_TAIL, MAGES_FEATHER, ABYSS_MIRR
 		        // rows to be loaded in declared order.
 		        result = Rows[(int)in_RowID];
 		    }
-		    catch (KeyNotFoundException e)
+		    catch (System.ArgumentOutOfRangeException e)
 		    {
 		        Debug.LogError(in_RowID + " not found: " + e.Message);
 		    }
