@@ -38,7 +38,7 @@ namespace Menu {
 				Text val = g.transform.Find("Value").GetComponent<Text>();
 				//No alteration to value
 				if(nextList[i].val - currentList[i].val == 0) {
-					val.text = nextList[i].val.ToString();
+					val.text = ValToString(nextList[i].val);
 				}
 				//Updated value differs
 				else {

@@ -133,6 +133,27 @@ public class EquipmentTests : EngineTest
 	}
 
 	[Fact]
+	public void AnUpgradeShowsAFractionThatStaysAsAPercentage()
+	{
+		StartGame();
+		Prefabs.MenuLauncher(Prefabs.CraftingMenu()).Open();
+		Loop.Frame();
+		EquipmentStatsOutput stats = CraftingMenu.current.stats;
+		stats.UpdateStats(new Equipment.Stats { critical = 0.05f }, new Equipment.Stats { critical = 0.05f });
+		Assert.Equal("5%", stats.transform.Find("CraftingStat(Clone)/Value").GetComponent<Text>().text);
+	}
+
+	[Fact]
+	public void AStatsSheetRowGivesItsEffectsAsTheSheetListsThem()
+	{
+		GoogleFu.DbStats sheet = new GameObject("Database").AddComponent<GoogleFu.DbStats>();
+		sheet.AddRowGeneric(new System.Collections.Generic.List<string> { "2", "0.05", "0", "0", "1", "0", "0", "0", "HARDEN|BURNING", "" });
+		GoogleFu.DbStatsRow row = sheet.GetRow(GoogleFu.DbStats.rowIds.SPIDER_SILK);
+		Assert.Equal("HARDEN|BURNING", row.GetStringData("effects"));
+		Assert.Contains("{effects : HARDEN|BURNING}", row.ToString());
+	}
+
+	[Fact]
 	public void APotionBrewedForABeltSlotHealsOverTimeUntilItsLastUse()
 	{
 		StartGame();
