@@ -51,13 +51,13 @@ namespace Menu {
 				details.quantityModal.acceptQuantity = new QuantityModal.QuantityDelegate(BuyItem);
 				// Quantity offered is what the gold covers, capped by stock: 50 gold at 12 each
 				// gives 4.
-				details.quantityModal.Show (details.itemId, Mathf.Min(Mathf.FloorToInt(playerGold / buyCost), maxBuy));
+				details.quantityModal.Show (details.itemId, Mathf.Min(buyCost > 0 ? Mathf.FloorToInt(playerGold / buyCost) : maxBuy, maxBuy));
 			} else if(clickLogic == ShopCategory.Sell) {
 				details.quantityModal.acceptQuantity = new QuantityModal.QuantityDelegate(SellItem);
 				details.quantityModal.Show (details.itemId, currentCount);
 			} else if(clickLogic == ShopCategory.Buyback) {
 				details.quantityModal.acceptQuantity = new QuantityModal.QuantityDelegate(BuybackItem);
-				details.quantityModal.Show (details.itemId, Mathf.Min(Mathf.FloorToInt(playerGold / buyCost), maxBuy));
+				details.quantityModal.Show (details.itemId, Mathf.Min(buyCost > 0 ? Mathf.FloorToInt(playerGold / buyCost) : maxBuy, maxBuy));
 			}
 		}
 

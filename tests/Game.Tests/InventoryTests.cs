@@ -221,6 +221,17 @@ public class InventoryTests : EngineTest
 		Assert.Equal(0, Object.FindObjectOfType<ShopMenu>().transform.Find("Buy/List").childCount);
 	}
 
+	[Fact]
+	public void AFreeItemOffersItsWholeStockToBuy()
+	{
+		StartGame();
+		Prefabs.Merchant("merchant-1", new ShopItem { itemId = "SERAPHIM_VIAL", quantity = 2 }).GetComponent<ShopInventory>().Open();
+		ShopMenu menu = Object.FindObjectOfType<ShopMenu>();
+		Tile(menu, "Buy").OnPointerClick(null);
+		Accept(menu.transform.Find("QuantityModal").GetComponent<QuantityModal>(), 2f);
+		Assert.Equal(2, InventoryInterface.current.GetItem("SERAPHIM_VIAL").quantity);
+	}
+
 	// The first tile of a gallery.
 	static GalleryItemShop Tile(ShopMenu menu, string gallery)
 	{
