@@ -49,9 +49,9 @@ namespace PixelCrushers.DialogueSystem.Jalronia
 
                 // Grab all entries
                 int entryCount = i.LookupInt("Entry Count");
-                // Entries are numbered from 0, so "Entry 0" through "Entry N-1" are read. An Entry
+                // Entries are numbered from 1, so "Entry 1" through "Entry N" are read. An Entry
                 // Count of zero or less gives a quest with no tasks.
-                for (int j = 0; j < entryCount; j++)
+                for (int j = 1; j <= entryCount; j++)
                 {
                     QuestTask task = new QuestTask();
 

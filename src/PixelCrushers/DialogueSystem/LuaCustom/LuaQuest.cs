@@ -12,7 +12,9 @@ namespace PixelCrushers.DialogueSystem.LuaCustom {
 			Lua.RegisterFunction("SetQuestTask", this, GetType().GetMethod("SetQuestTask"));
 			Lua.RegisterFunction("IsQuestTask", this, GetType().GetMethod("IsQuestTask"));
 
-			SetQuestTask("A Discarded Child", 1, "active");
+			if (IsQuestTask("A Discarded Child", 1, "unassigned")) {
+				SetQuestTask("A Discarded Child", 1, "active");
+			}
 		}
 		
 		public void SetQuestTask(string questId, float index, string status) {
