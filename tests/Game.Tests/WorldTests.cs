@@ -534,6 +534,16 @@ public class WorldTests : EngineTest
 		Assert.Equal(10f, panel.position.y);
 	}
 
+	[Fact]
+	public void APanelFittedInWidthTooGetsNoHeightPaddingInItsWidth()
+	{
+		GameObject panel = Prefabs.FittedPanel(30f);
+		Prefabs.Set(panel.GetComponent<UnityEngine.UI.ContentSizeFitterPadding>(), "m_HorizontalFit", UnityEngine.UI.ContentSizeFitterPadding.FitMode.PreferredSize);
+		panel.SetActive(false);
+		panel.SetActive(true);
+		Assert.Equal(new Vector2(100f, 45f), ((RectTransform)panel.transform).sizeDelta);
+	}
+
 	// SnapToGrid (on the door) moves what is off its half-unit grid onto it with a warning, and
 	// leaves what is on it in peace; SpawnPrefab puts its prefab where it stands.
 	[Fact]

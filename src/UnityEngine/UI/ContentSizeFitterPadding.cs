@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
 	/// <summary>
-	/// A ContentSizeFitter variant that adds vertical padding to the preferred size and pins the y
+	/// A ContentSizeFitter variant that adds the axis's padding to the preferred size and pins the y
 	/// position to the top padding.
 	/// </summary>
 	[AddComponentMenu("Layout/Content Size Fitter Padding", 141), ExecuteInEditMode, RequireComponent(typeof(RectTransform))]
@@ -87,13 +87,15 @@ namespace UnityEngine.UI
 	        if (fitting == FitMode.MinSize)
 	            rectTransform.SetSizeWithCurrentAnchors((RectTransform.Axis)axis, LayoutUtility.GetMinSize(m_Rect, axis));
 	        else
+	        {
 	            // Apply padding to preffered size.
-	            rectTransform.SetSizeWithCurrentAnchors((RectTransform.Axis)axis, LayoutUtility.GetPreferredSize(m_Rect, axis) + padding.bottom + padding.top);
+	            rectTransform.SetSizeWithCurrentAnchors((RectTransform.Axis)axis, LayoutUtility.GetPreferredSize(m_Rect, axis) + (axis == 0 ? padding.left + padding.right : padding.bottom + padding.top));
 	        
 	            //Manually set the position to the padding value to automatically position
 	            var newPos = rectTransform.position;
 	            newPos.y = padding.top;
 	            rectTransform.position = newPos;
+	        }
 	    }
 
 	    public virtual void SetLayoutHorizontal()
