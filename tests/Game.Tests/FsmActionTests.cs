@@ -21,6 +21,22 @@ public class FsmActionTests : EngineTest
 		Assert.Equal(new Vector3(5f, -3f, 0f), follower.transform.position);
 	}
 
+	// A state entered by an event places the object at once, not on the FSM's next update.
+	[Fact]
+	public void SetPositionEveryFrameEnteredByAnEventPlacesAtOnce()
+	{
+		GameObject follower = new GameObject("Follower");
+		GameObject target = new GameObject("Target");
+		target.transform.position = new Vector3(2f, 1f, 0f);
+		PlayMakerFSM fsm = follower.AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Wait").AddTransition("FOLLOW", "Follow");
+		fsm.Fsm.AddState("Follow", new SetPositionByGameobject { target = target, everyFrame = true });
+
+		Loop.Frame();
+		fsm.SendEvent("FOLLOW");
+		Assert.Equal(new Vector3(2f, 1f, 0f), follower.transform.position);
+	}
+
 	[Fact]
 	public void SyncTransformWithoutATreeObjectSetsTheOwnersTree()
 	{

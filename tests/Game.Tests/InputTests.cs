@@ -161,4 +161,19 @@ public class InputTests : EngineTest
 		Assert.Equal("The Old Well", journal.transform.Find("Details/Title").GetComponent<Text>().text);
 		Assert.Equal(new[] { 12.5f, 3f }, new[] { amount.Value, untouched.Value });
 	}
+
+	[Fact]
+	public void AFieldHoldingNoNumberLeavesTheFloatAndTheFsmGoesOn()
+	{
+		InputField field = new GameObject("Amount").AddComponent<InputField>();
+		field.text = "ten";
+		FsmFloat amount = new FsmFloat { Value = 3f };
+		PlayMakerFSM fsm = new GameObject("Form").AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Read", new GetInputFloat { target = field.gameObject, storeFloat = amount }).AddTransition("FINISHED", "Done");
+		fsm.Fsm.AddState("Done");
+
+		Loop.Frame();
+		Assert.Equal("Done", fsm.Fsm.ActiveStateName);
+		Assert.Equal(3f, amount.Value);
+	}
 }

@@ -104,10 +104,10 @@ public class UtilityTests : EngineTest
 		Assert.Equal("https://example.org/news", Application.openedURL);
 	}
 
-	// The ray stores where it hits, the surface's normal there, and how far along its length (100)
-	// it hit, and sends its hit event.
+	// The ray stores where it hits, the surface's normal there, and its distance to the hit, and
+	// sends its hit event.
 	[Fact]
-	public void ARayCastStoresItsHitAsAFractionOfItsLength()
+	public void ARayCastStoresItsHitAndTheDistanceToIt()
 	{
 		GameObject wall = new GameObject("Wall");
 		wall.transform.position = new Vector3(10f, 2f, 0f);
@@ -115,16 +115,16 @@ public class UtilityTests : EngineTest
 		GameObject eye = new GameObject("Eye");
 		eye.transform.position = new Vector3(5f, 2f, 0f);
 		FsmVector2 point = new FsmVector2(), normal = new FsmVector2();
-		FsmFloat fraction = new FsmFloat();
+		FsmFloat distance = new FsmFloat();
 		PlayMakerFSM fsm = eye.AddComponent<PlayMakerFSM>();
-		fsm.Fsm.AddState("Look", new RayCast2dExt { direction = new Vector2(1f, 0f), repeatInterval = 0, hitEvent = new FsmEvent("HIT"), storeHitPoint = point, storeHitNormal = normal, storeHitDistance = fraction }).AddTransition("HIT", "Hit");
+		fsm.Fsm.AddState("Look", new RayCast2dExt { direction = new Vector2(1f, 0f), repeatInterval = 0, hitEvent = new FsmEvent("HIT"), storeHitPoint = point, storeHitNormal = normal, storeHitDistance = distance }).AddTransition("HIT", "Hit");
 		fsm.Fsm.AddState("Hit");
 
 		Loop.Frame();
 		Assert.Equal("Hit", fsm.Fsm.ActiveStateName);
 		Assert.Equal(new Vector2(9f, 2f), point.Value);
 		Assert.Equal(new Vector2(-1f, 0f), normal.Value);
-		Assert.Equal(0.04f, fraction.Value, 4);
+		Assert.Equal(4f, distance.Value, 4);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using HutongGames.PlayMaker;
 using UnityEngine.UI;
@@ -22,7 +23,7 @@ namespace HutongGames.PlayMaker.Actions
         }
 
         /// <summary>
-        /// A missing target or InputField leaves storeFloat unchanged.
+        /// A missing target or InputField, or text that is not a number, leaves storeFloat unchanged.
         /// </summary>
         public override void OnEnter()
         {
@@ -32,9 +33,12 @@ namespace HutongGames.PlayMaker.Actions
 
                 if (inputField != null)
                 {
-                    // float.Parse throws on empty or non-numeric text and uses the current
-                    // culture, so "1,5" and "1.5" read differently by locale.
-                    storeFloat.Value = float.Parse(inputField.text);
+                    // Read with a point for the decimals, whatever the player's locale.
+                    float value;
+                    if (float.TryParse(inputField.text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    {
+                        storeFloat.Value = value;
+                    }
                 }
 
             }

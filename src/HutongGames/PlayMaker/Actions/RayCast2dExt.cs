@@ -183,7 +183,7 @@ namespace HutongGames.PlayMaker.Actions {
 				storeHitObject.Value = hit.collider.gameObject;
 				storeHitPoint.Value = hit.point;
 				storeHitNormal.Value = hit.normal;
-				storeHitDistance.Value = hit.fraction;
+				storeHitDistance.Value = hit.distance;
 
 				// Events are sent from inside the cast, so they also fire on repeat frames.
 				Fsm.Event(hitEvent);

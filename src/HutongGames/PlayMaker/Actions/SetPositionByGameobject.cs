@@ -34,10 +34,10 @@ namespace HutongGames.PlayMaker.Actions
 			self = Fsm.GetOwnerDefaultTarget(gameObject).transform;
 			dest = target.Value.transform;
 
-			// With everyFrame on, nothing moves on entry; the first move happens in OnUpdate.
+			// With everyFrame on, the object is placed on entry and then again in each OnUpdate.
+			SetPos();
 			if (!everyFrame.Value)
 			{
-				SetPos();
 				Finish();
 			}
 		}
