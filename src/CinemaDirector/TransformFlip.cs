@@ -57,6 +57,10 @@ namespace CinemaDirector
 
         public RevertInfo[] CacheState()
         {
+            if(target == null) {
+                return new RevertInfo[0];
+            }
+
             return new RevertInfo[] { 
                 new RevertInfo(this, target, "localScale", target.transform.localScale)
             };

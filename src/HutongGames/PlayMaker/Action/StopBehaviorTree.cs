@@ -40,9 +40,9 @@ namespace HutongGames.PlayMaker.Action
                         }
                     }
                 }
+                // True pauses the tree instead of stopping it.
+                behaviorTree.DisableBehavior(pauseBehaviorTree);
             }
-            // True pauses the tree instead of stopping it.
-            behaviorTree.DisableBehavior(pauseBehaviorTree);
             Finish();
         }
     }

@@ -64,8 +64,8 @@ namespace HutongGames.PlayMaker.Actions
 		}  
 		public override void OnUpdate()
 		{
-			// Only layer 0 is watched, whatever layer was played.
-			var stateInfo = _animator.GetCurrentAnimatorStateInfo(0);
+			// The layer played is watched; an unset layer plays and is watched on layer 0.
+			var stateInfo = _animator.GetCurrentAnimatorStateInfo(layer.IsNone ? 0 : layer.Value);
 			
 			// Play takes effect on a later frame, so the state must first be seen as entered;
 			// otherwise the old state would fire the event at once.

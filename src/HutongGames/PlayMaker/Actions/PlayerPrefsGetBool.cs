@@ -32,7 +32,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			for (var i = 0; i < keys.Length; i++)
 			{
-				if (!keys[i].IsNone || (!keys[i].Value.Equals(string.Empty)))
+				if (!keys[i].IsNone && (!keys[i].Value.Equals(string.Empty)))
 				{
 					// The default is applied when the key has no saved value.
 					variables[i].Value = PlayerPrefsExt.GetBool(keys[i].Value, defaultValue.Value);

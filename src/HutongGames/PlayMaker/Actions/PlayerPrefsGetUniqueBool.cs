@@ -39,7 +39,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			var owner = Fsm.GetOwnerDefaultTarget(target).GetComponent<UniqueId>();
 			if (owner == null)
+			{
 				Debug.LogError("No UniqueId component attached");
+				Finish();
+				return;
+			}
 
 			var value = PlayerPrefsExt.GetBool(owner.uniqueId, defaultValue.Value);
 			// storeBool is optional; the events alone can drive the state.

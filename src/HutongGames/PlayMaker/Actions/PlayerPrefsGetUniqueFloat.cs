@@ -32,7 +32,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			var owner = Fsm.GetOwnerDefaultTarget(target).GetComponent<UniqueId>();
 			if (owner == null)
+			{
 				Debug.LogError("No UniqueId component attached");
+				Finish();
+				return;
+			}
 
 			// Read straight from PlayerPrefs, matching the write in PlayerPrefsSetUniqueFloat.
 			var value = PlayerPrefs.GetFloat(owner.uniqueId, defaultValue.Value);

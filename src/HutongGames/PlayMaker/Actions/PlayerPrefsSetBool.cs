@@ -26,7 +26,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			for (var i = 0; i < keys.Length; i++)
 			{
-				if (!keys[i].IsNone || (!keys[i].Value.Equals(string.Empty)))
+				if (!keys[i].IsNone && (!keys[i].Value.Equals(string.Empty)))
 				{
 					// Written through PlayerPrefsExt so PlayerPrefsGetBool reads it back with the
 					// same key.

@@ -27,7 +27,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			var owner = Fsm.GetOwnerDefaultTarget(target).GetComponent<UniqueId>();
 			if (owner == null)
+			{
 				Debug.LogError("No UniqueId component attached");
+				Finish();
+				return;
+			}
 			
 			// Same key and helper that PlayerPrefsGetUniqueBool reads, so the two stay paired.
 			PlayerPrefsExt.SetBool(owner.uniqueId, newValue.Value);

@@ -27,7 +27,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			var owner = Fsm.GetOwnerDefaultTarget(target).GetComponent<UniqueId>();
 			if (owner == null)
+			{
 				Debug.LogError("No UniqueId component attached");
+				Finish();
+				return;
+			}
 			
 			// Written straight to PlayerPrefs; PlayerPrefsGetUniqueFloat reads it the same way.
 			PlayerPrefs.SetFloat(owner.uniqueId, newValue.Value);

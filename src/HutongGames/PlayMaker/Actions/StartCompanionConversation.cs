@@ -20,6 +20,7 @@ namespace HutongGames.PlayMaker.Actions {
 		}
 
 		public override void OnEnter() {
+			cutscene = null;
 			GameObject npc = Companion.CompanionManager.current.npc;
 
 			if (npc != null) {
