@@ -88,9 +88,7 @@ namespace Companion {
                 Vector3 prevPos = transform.position;
                 transform.position = Vector3.Lerp(startPos, dest, timer) + Vector3.up * height;
                 if (anim != null) {
-                    // Despite its name, "falling" is set to true while the character is moving up
-                    // this frame.
-                    anim.SetBool("falling", transform.position.y - prevPos.y > 0);
+                    anim.SetBool("falling", transform.position.y - prevPos.y < 0);
                 }
                 timer += Time.deltaTime / time;
                 yield return null;
