@@ -32,15 +32,15 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Pathfinding
                 return TaskStatus.Failure;
             }
 
-            int temp = stats.health;
-            temp += health.Value;
+            int newHealth = stats.health;
+            newHealth += health.Value;
             // Capped at healthMax: 90 plus 20 with max 100 gives 100. Negative amounts are not
             // clamped at zero.
-            if(temp > stats.healthMax)
+            if(newHealth > stats.healthMax)
             {
-                temp = stats.healthMax ;
+                newHealth = stats.healthMax ;
             }
-            stats.health = temp;
+            stats.health = newHealth;
             return TaskStatus.Success;
         }
 

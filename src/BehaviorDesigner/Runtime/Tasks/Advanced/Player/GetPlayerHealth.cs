@@ -18,23 +18,23 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Player
 
 		public override TaskStatus OnUpdate()
 		{
-			StatsPlayer getStats = null;
+			StatsPlayer stats = null;
 			if (go.Value != null)
-				getStats = go.Value.GetComponent<StatsPlayer>();
+				stats = go.Value.GetComponent<StatsPlayer>();
 
 			// A transform, when set, overrides the game object.
 			if (trans.Value != null)
-				getStats = trans.Value.GetComponent<StatsPlayer>();
+				stats = trans.Value.GetComponent<StatsPlayer>();
 
-			if (getStats == null)
+			if (stats == null)
 				return TaskStatus.Failure;
 
 
 			// Ratio of current to base health; for example 30 of 120 gives 0.25.
 			if (getPercent)
-				storeResult.Value = (float)getStats.health / (float)getStats.currentStats.health;
+				storeResult.Value = (float)stats.health / (float)stats.currentStats.health;
 			else
-				storeResult.Value = getStats.health;
+				storeResult.Value = stats.health;
 
 			return TaskStatus.Success;
 		}

@@ -26,11 +26,11 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Rigidbody2D
 	
 		public override void OnAwake()
 		{
-			var defaultComponent = GetDefaultGameObject(targetGameObject.Value);
-			targetRigidbody2D = defaultComponent.GetComponent<UnityEngine.Rigidbody2D>();
+			var currentGameObject = GetDefaultGameObject(targetGameObject.Value);
+			targetRigidbody2D = currentGameObject.GetComponent<UnityEngine.Rigidbody2D>();
 
 			if (charApi == null)
-				charApi = defaultComponent.GetComponent<CharacterAPI>();
+				charApi = currentGameObject.GetComponent<CharacterAPI>();
 
 			if (targetRigidbody2D == null)
 			{

@@ -26,10 +26,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityGameObject
 			for (int i = 1; i < hits.Length; i++)
 			{
 				// Recomputed each pass because nearest may have changed on the previous iteration.
-				float distance = Vector3.Distance(transform.position, nearest.transform.position);
-				float distance2 = Vector3.Distance(transform.position, hits[i].transform.position);
+				float nearestDistance = Vector3.Distance(transform.position, nearest.transform.position);
+				float distance = Vector3.Distance(transform.position, hits[i].transform.position);
 
-				if (distance2 < distance)
+				if (distance < nearestDistance)
 					nearest = hits[i];
 			}
 

@@ -24,10 +24,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityTransform {
 				origin.Value = transform;
 			}
 
-            float vector = origin.Value.position.x - target.Value.position.x;
+            float dist = origin.Value.position.x - target.Value.position.x;
 
             // True when the target lies to the right: origin x 2 and target x 5 give -3.
-            bool flip = vector < 0;
+            bool flip = dist < 0;
 
             character.SetFlip(flip);
 
