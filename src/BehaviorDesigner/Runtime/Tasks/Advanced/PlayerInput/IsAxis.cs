@@ -28,22 +28,22 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
         private SharedBool forceAbsolute;
 
         private float axisVal;
-        private Rewired.Player p;
+        private Rewired.Player player;
         public override void OnAwake()
         {
             // Always reads the first Rewired player.
-            p = ReInput.players.GetPlayer(0);
+            player = ReInput.players.GetPlayer(0);
         }
 
         override public TaskStatus OnUpdate()
         {
             if(axis == InputAxis.Horizontal)
             {
-                axisVal = p.GetAxis("Horizontal");
+                axisVal = player.GetAxis("Horizontal");
             }
             else
             {
-                axisVal = p.GetAxis("Vertical");
+                axisVal = player.GetAxis("Vertical");
             }
 
             // With forceAbsolute, -0.7 becomes 0.7, so one threshold covers both directions.
