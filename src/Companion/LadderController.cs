@@ -52,7 +52,7 @@ namespace Companion {
             pos.z = 0.0f;
             // Lands on the first ground below pos. Returns false if no ground is found, and no
             // movement starts.
-            RaycastHit2D hit = Physics2D.Raycast(pos, (Vector2.up * -1), Mathf.Infinity, (int)jump.whatIsGround);
+            RaycastHit2D hit = Physics2D.Raycast(pos, (Vector2.up * -1), Mathf.Infinity, jump.whatIsGround);
             if (hit.collider != null) {
                 float vertDist = hit.point.y - transform.position.y;
                 StartCoroutine(Jump(hit.point, jump.jumpHeight.Evaluate(vertDist), jump.jumpTime.Evaluate(vertDist), callback));
