@@ -22,28 +22,27 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Pathfinding
 
             for (int i = 0; i < count; i++)
             {
-                GameObject currWaypoint = foundWaypoints[i];
-                InterestWaypoint foundWayPoint = currWaypoint.GetComponent<InterestWaypoint>();
+                InterestWaypoint waypoint = foundWaypoints[i].GetComponent<InterestWaypoint>();
 
                 // Ownership is matched against this object's name, so renamed or cloned objects
                 // may not match.
-                if (!foundWayPoint.IsOwnerName(transform.name))
+                if (!waypoint.IsOwnerName(transform.name))
                 {
                     continue;
                 }
 
 
                 // Each waypoint sets its own acceptance radius.
-                float distance = Vector3.Distance(foundWayPoint.transform.position, transform.position);
+                float distance = Vector3.Distance(waypoint.transform.position, transform.position);
 
-                if (distance > foundWayPoint.distance || distance >= nearest)
+                if (distance > waypoint.distance || distance >= nearest)
                 {
                     continue;
                 }
 
 
                 nearest = distance;
-                storeTransform.Value = foundWayPoint.transform;
+                storeTransform.Value = waypoint.transform;
 
             }
 
