@@ -160,9 +160,9 @@ namespace Companion {
 			ToggleNpc(!npc.activeSelf);
 		}
 
-		public void ToggleNpc(bool val) {
+		public void ToggleNpc(bool active) {
 			if (npc == null) return;
-			npc.SetActive(val);
+			npc.SetActive(active);
 		}
 
 		private bool HasRecord(string id) {
