@@ -12,7 +12,7 @@ namespace Astar {
 
 		public void SetNode(GraphNode node) {
 			this.node = node;
-			pos = node.position;
+			pos = (Vector3)node.position;
 		}
 
 		//checks if two nodeLedges are facing each other

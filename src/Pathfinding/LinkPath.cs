@@ -25,7 +25,7 @@ namespace Pathfinding {
 				AstarGraphPlatform graph = (AstarGraphPlatform)AstarPath.active.graphs[0];
 				for (int k = 0; k < p.path.Count; k++) {
 					LinkType type = k == 0 || graph.IsNeighbour(p.path[k - 1], p.path[k]) ? LinkType.Move : graph.links.GetLinkType(p.path[k - 1]);
-					points.Add(new LinkPoint(type, p.path[k].position));
+					points.Add(new LinkPoint(type, (Vector3)p.path[k].position));
 				}
 			}
 			callback(this);
