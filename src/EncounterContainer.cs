@@ -51,8 +51,8 @@ public class EncounterContainer : MonoBehaviour
 		alarmCheck = GetComponentInChildren<EncounterAlarm>();
 
 		// Enemies already saved as dead are removed on load, so they do not come back.
-		UniqueId[] clone = gameObject.GetComponentsInChildren<UniqueId>();
-		foreach(UniqueId child in clone)
+		UniqueId[] uniqueIds = gameObject.GetComponentsInChildren<UniqueId>();
+		foreach(UniqueId child in uniqueIds)
 		{
 			bool isDead = PlayerPrefsExt.GetBool(child.uniqueId);
 			if(isDead) Destroy(child.gameObject);

@@ -10,8 +10,8 @@ public class EncounterMonitor : MonoBehaviour
 
 	void Awake()
 	{
-		UniqueId[] clone = gameObject.GetComponentsInChildren<UniqueId>();
-		foreach(UniqueId child in clone)
+		UniqueId[] uniqueIds = gameObject.GetComponentsInChildren<UniqueId>();
+		foreach(UniqueId child in uniqueIds)
 		{
 			bool isDead = PlayerPrefsExt.GetBool(child.uniqueId);
 			if(isDead) Destroy(child.gameObject);
