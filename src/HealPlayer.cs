@@ -8,7 +8,7 @@ public class HealPlayer : MonoBehaviour {
 	[SerializeField] private float healTime = 2f;
 
 	private StatsPlayer stats;
-	private float deltaTime;
+	private float elapsedTime;
 	
 	private int healTotal;
 	private float healthPool;
@@ -25,14 +25,14 @@ public class HealPlayer : MonoBehaviour {
 	private void Update () {
 		// Destroy takes effect at the end of the frame, so the rest of this Update still runs once
 		// more.
-		if(deltaTime > healTime || stats.health <= 0) {
+		if(elapsedTime > healTime || stats.health <= 0) {
 			Destroy(gameObject);
 		}
 		
-		deltaTime += Time.deltaTime;
-		// Lerp clamps its fraction to 1, so the pool never exceeds healTotal even when deltaTime
+		elapsedTime += Time.deltaTime;
+		// Lerp clamps its fraction to 1, so the pool never exceeds healTotal even when elapsedTime
 		// passes healTime.
-		healthPool = Mathf.Lerp(0, healTotal, deltaTime/healTime);
+		healthPool = Mathf.Lerp(0, healTotal, elapsedTime/healTime);
 		if(healthPool - healthGiven >= 1) {
 			stats.ReceiveHealth((int)(healthPool - healthGiven));
 			healthGiven += (int)(healthPool - healthGiven);
