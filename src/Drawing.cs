@@ -89,7 +89,7 @@ public class Drawing
         GUI.color = color;
         Matrix4x4 savedMatrix = GUI.matrix;
         // The angle is converted to degrees. For example, from (0,0) to (10,10) gives 45.
-        float angle = Mathf.Atan2(pointB.y - pointA.y, pointB.x - pointA.x) * 180.0f / 3.1415927f;
+        float angle = Mathf.Atan2(pointB.y - pointA.y, pointB.x - pointA.x) * 180.0f / Mathf.PI;
         float length = (pointA - pointB).magnitude;
         // The whole GUI is rotated about point A and a box of the line's length is drawn. The
         // matrix and colour are put back afterwards so later GUI calls are not affected.
