@@ -138,9 +138,9 @@ public class CharacterAPI : MonoBehaviour
     {
         facingRight = !facingRight;
 
-        Vector3 trans = transform.localScale;
-        trans.x *= -1;
-        transform.localScale = trans;
+        Vector3 scale = transform.localScale;
+        scale.x *= -1;
+        transform.localScale = scale;
 
         return Direction();
 
@@ -154,19 +154,19 @@ public class CharacterAPI : MonoBehaviour
     public bool SetFlip(bool facingRight)
     {
         this.facingRight = facingRight;
-        Vector3 trans = transform.localScale;
+        Vector3 scale = transform.localScale;
         // Unlike the toggle, this overwrites x scale with exactly 1 or -1, dropping any other
         // magnitude.
         if(facingRight)
         {
-            trans.x = 1f;
+            scale.x = 1f;
         }
         else
         {
-            trans.x = -1f;
+            scale.x = -1f;
         }
         
-        transform.localScale = trans;
+        transform.localScale = scale;
 
         return facingRight;
     }

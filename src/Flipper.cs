@@ -20,9 +20,9 @@ public class Flipper : MonoBehaviour {
 		}
 
 		this.facingRight = facingRight;
-		Vector3 plr = target.localScale;
-		plr.x = facingRight ? 1 : -1;
-		target.localScale = plr;
+		Vector3 scale = target.localScale;
+		scale.x = facingRight ? 1 : -1;
+		target.localScale = scale;
 
 		return facingRight;
 	}
