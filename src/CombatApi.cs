@@ -39,8 +39,8 @@ public class CombatApi : MonoBehaviour {
 	}
 
 	private bool IsEnemy() {
-		GameObject[] go = GameObject.FindGameObjectsWithTag(enemyTag);
-		if (go.Length > 0) {
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag(enemyTag);
+		if (enemies.Length > 0) {
 			return true;
 		}
 		return false;

@@ -17,20 +17,20 @@ public class GetHealth : Action
     override public TaskStatus OnUpdate()
     {
         // When both are set, the transform's Stats takes precedence.
-        Stats s = null;
+        Stats stats = null;
 
         if (go.Value != null)
         {
-            s = go.Value.GetComponent<Stats>();
+            stats = go.Value.GetComponent<Stats>();
         }
 
         if (trans.Value != null)
         {
-            s = trans.Value.GetComponent<Stats>();
+            stats = trans.Value.GetComponent<Stats>();
         }
 
         // Fails when neither source is set or the object lacks Stats.
-        if ( s == null)
+        if ( stats == null)
         {
             return TaskStatus.Failure;
         }
@@ -38,11 +38,11 @@ public class GetHealth : Action
         if (getPercent)
         {
             // Health 30 of max 120 stores 0.25; the float casts avoid integer division to 0.
-            storeResult.Value = (float)s.health / (float)s.healthMax;
+            storeResult.Value = (float)stats.health / (float)stats.healthMax;
         }
         else
         {
-            storeResult.Value = s.health;
+            storeResult.Value = stats.health;
         }
 
         return TaskStatus.Success;

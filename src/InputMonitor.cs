@@ -14,11 +14,11 @@ public class InputMonitor : MonoBehaviour {
 	}
 
 	//Check type of controller by its name
-	private bool IsHardwareType(string s) {
-		Controller c = p.controllers.GetLastActiveController(ControllerType.Joystick);
+	private bool IsHardwareType(string typeName) {
+		Controller controller = p.controllers.GetLastActiveController(ControllerType.Joystick);
 		//Joystick found
-		if(c != null) {
-			return c.name.Contains(s);
+		if(controller != null) {
+			return controller.name.Contains(typeName);
 		}
 		return false;
 	}
