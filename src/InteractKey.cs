@@ -5,7 +5,7 @@ Use working directory to find current image id (by texture name, compared agains
 */
 [RequireComponent(typeof(SpriteRenderer))]
 public class InteractKey : MonoBehaviour {
-	private InputMonitor inputType;
+	private InputMonitor inputMonitor;
 	//Animation Controller
 	private Animator anim;
 	//Currently active input target
@@ -13,7 +13,7 @@ public class InteractKey : MonoBehaviour {
 
 	void Start() {
 		// Requires the shared input object to exist by name when Start runs.
-		inputType = GameObject.Find("_Shared/Input(Clone)").GetComponent<InputMonitor>();
+		inputMonitor = GameObject.Find("_Shared/Input(Clone)").GetComponent<InputMonitor>();
 		anim = GetComponent<Animator>();
 		anim.SetBool("hide", true);
 	}
@@ -37,8 +37,8 @@ public class InteractKey : MonoBehaviour {
 	private void UpdateIcon() {
 		// The animator flags are only rewritten when the input type changes; exactly one flag is
 		// true.
-		if(inputType && inputType.targetName != inputCurrent) {
-			inputCurrent = inputType.targetName;
+		if(inputMonitor && inputMonitor.targetName != inputCurrent) {
+			inputCurrent = inputMonitor.targetName;
 			anim.SetBool("keyboard", "Keyboard" == inputCurrent);
 			anim.SetBool("gamepad", "Gamepad" == inputCurrent);
 			anim.SetBool("mouse", "Mouse" == inputCurrent);
