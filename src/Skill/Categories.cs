@@ -17,5 +17,5 @@ namespace Skill {
 	/// <summary>
 	/// A skill's category, set on its prefab; no code reads a member of it.
 	/// </summary>
-	public enum SkillCategy { }
+	public enum SkillCategory { }
 }

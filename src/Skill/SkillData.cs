@@ -4,10 +4,7 @@ using System.Collections.Generic;
 namespace Skill {
 	public class SkillData : MonoBehaviour {
 		public string title;
-		/// <summary>
-		/// The category type name is used as spelled.
-		/// </summary>
-		public SkillCategy category;
+		public SkillCategory category;
 		[TextArea (2, 10)]
 		public string description;
 		[Tooltip("If the skill has been purchased and therefore taken into considering for usage")]
