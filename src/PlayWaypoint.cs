@@ -25,13 +25,13 @@ public class PlayWaypoint : Action {
 		delay = waypointData.interactTime;
 
 		if(waypointData.forceFacingDirection) {
-			int character_direction = character.Direction();
+			int characterDirection = character.Direction();
 
 			// Flips only when the current direction is opposite to the facing the waypoint
 			// requires.
-			if(character_direction == -1 && waypointData.direction == FacingDirection.Right) {
+			if(characterDirection == -1 && waypointData.direction == FacingDirection.Right) {
 				character.SetFlip();
-			} else if(character_direction == 1 && waypointData.direction == FacingDirection.Left) {
+			} else if(characterDirection == 1 && waypointData.direction == FacingDirection.Left) {
 				character.SetFlip();
 			}
 

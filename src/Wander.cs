@@ -19,27 +19,27 @@ public class Wander : BehaviorDesigner.Runtime.Tasks.Action {
 
 	public override BehaviorDesigner.Runtime.Tasks.TaskStatus OnUpdate()
 	{
-		int FaceDir = character.Direction();
+		int faceDir = character.Direction();
 
 		// The wall check runs before the limit check, which then sees the new facing, so a wall at
 		// the limit turns it away once.
 		if(character.wall) {
-			FaceDir = character.SetFlip();
+			faceDir = character.SetFlip();
 		}
 
 		// Wander move sequence
 		if(wanderDistance != 0) {
 			// The facing check stops it flipping again every frame while it is still past the
 			// limit and already turned back.
-			if(transform.position.x > character.origin.x + wanderDistance && FaceDir == 1) {
-				FaceDir = character.SetFlip();
-			} else if(transform.position.x < character.origin.x - wanderDistance && FaceDir == -1) {
-				FaceDir = character.SetFlip();
+			if(transform.position.x > character.origin.x + wanderDistance && faceDir == 1) {
+				faceDir = character.SetFlip();
+			} else if(transform.position.x < character.origin.x - wanderDistance && faceDir == -1) {
+				faceDir = character.SetFlip();
 			}
 		}
 		
 		// Only x is set, so gravity and falling keep their own vertical velocity.
-		transform.rigidbody2D.velocity = new Vector2(speed * FaceDir, transform.rigidbody2D.velocity.y);
+		transform.rigidbody2D.velocity = new Vector2(speed * faceDir, transform.rigidbody2D.velocity.y);
 		return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
 	}
 }

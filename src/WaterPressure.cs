@@ -36,7 +36,7 @@ public class WaterPressure : MonoBehaviour {
 
 	// Simulate floating
 	void FixedUpdate () {
-		for (int i = 0, item_count = items.Count; i < item_count; i++) {
+		for (int i = 0, itemCount = items.Count; i < itemCount; i++) {
 			// Destroyed items stay in the list and compare equal to null, so they are skipped.
 			if (items[i] == null) {
 				continue;
