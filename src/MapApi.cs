@@ -98,10 +98,10 @@ public class MapApi : MonoBehaviour {
 		}
 		
 		//Toggle light profile if scene exists in map data
-		var current = GetCurrentScene();
+		var currentTile = GetCurrentScene();
 		// Scenes without tile data keep whatever lighting is currently active.
-		if(ready && current != null) {
-			lightApi.UpdateProfile(current.lightProfile); 
+		if(ready && currentTile != null) {
+			lightApi.UpdateProfile(currentTile.lightProfile); 
 		}
 	}
 

@@ -4,7 +4,7 @@ public class PlayerGainMana : MonoBehaviour {
 	private float duration = 2f;
 
 	private StatsPlayer stats;
-	private float deltaTime;
+	private float elapsed;
 	
 	private int regenTotal;
 	private float regenPool;
@@ -21,13 +21,13 @@ public class PlayerGainMana : MonoBehaviour {
 	void Update () {
 		
 		// Stops once duration has passed, or once the player is dead.
-		if(deltaTime > duration || stats.health <= 0) {
+		if(elapsed > duration || stats.health <= 0) {
 			Destroy(gameObject);
 		}
 		
-		deltaTime += Time.deltaTime;
+		elapsed += Time.deltaTime;
 		// Lerp clamps at 1, so the pool never goes past regenTotal.
-		regenPool = Mathf.Lerp(0, regenTotal, deltaTime/duration);		
+		regenPool = Mathf.Lerp(0, regenTotal, elapsed/duration);		
 		if(regenPool - pointsGiven >= 1) {
 			stats.ReceiveMagic((int)(regenPool - pointsGiven));
 			pointsGiven += (int)(regenPool - pointsGiven);

@@ -19,9 +19,9 @@ public class SwitchDoorwayUp : MonoBehaviour {
 	//By pass animation states at the beginning of the level to detect the last known state
 	//Force position to the very top of the doorway to the ceiling inside
 	void ForceUp() {
-		Vector3 down = transform.position;
-		down.y = origin.y + collider2D.bounds.size.y;
-		transform.position = down;
+		Vector3 top = transform.position;
+		top.y = origin.y + collider2D.bounds.size.y;
+		transform.position = top;
 		isUp = true;
 		pathModifier.setWalkability = true;
 		pathModifier.Apply();

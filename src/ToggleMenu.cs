@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class ToggleMenu : MonoBehaviour {
 
-	private PlayMakerFSM menuManger;
+	private PlayMakerFSM menuManager;
 
 	[SerializeField, Tooltip("Only run when there is no menu manager available")]
 	private GameObject disableTarget;
@@ -13,15 +13,15 @@ public class ToggleMenu : MonoBehaviour {
 
 
 	private void Awake() {
-		// mm is null when MenuApi is absent, and Toggle then only deactivates disableTarget.
-		var mm = GameObjectExt.FindClone("_Shared/MenuApi");
-		if (mm != null) {
-			menuManger = mm.GetComponent<PlayMakerFSM>();
+		// menuApi is null when MenuApi is absent, and Toggle then only deactivates disableTarget.
+		var menuApi = GameObjectExt.FindClone("_Shared/MenuApi");
+		if (menuApi != null) {
+			menuManager = menuApi.GetComponent<PlayMakerFSM>();
 		}
 	}
 	public void Toggle() {
-		if (menuManger != null) {
-			menuManger.SendEvent(FsmMessage);
+		if (menuManager != null) {
+			menuManager.SendEvent(FsmMessage);
 		}
 		// Runs whenever disableTarget is assigned, whether or not a manager was found.
 		if (disableTarget != null) {
