@@ -58,33 +58,33 @@ public class OverlayToggle : MonoBehaviour {
 		// With fadeTime 0.2, alpha is 0.5 after 0.1 s.
 		alphaColor = Mathf.Lerp(1, 0, (timePassed / fadeTime));
 
-		Color t;
+		Color color;
 		for (int i=0, j=sprites.Count; i < j; i++) {
-			t = sprites[i].color;
-			t.a = alphaColor;
-			sprites[i].color = t;
+			color = sprites[i].color;
+			color.a = alphaColor;
+			sprites[i].color = color;
 		}
 		for (int i=0, j=meshes.Count; i < j; i++) {
 			// Renderer.material gives each renderer its own material copy. The shader must use
 			// alpha.
-			t = meshes[i].material.color;
-			t.a = alphaColor;
-			meshes[i].material.color = t;
+			color = meshes[i].material.color;
+			color.a = alphaColor;
+			meshes[i].material.color = color;
 		}
 	}
 	private void FadeIn() {
 		alphaColor = Mathf.Lerp(0, 1, (timePassed / fadeTime));
 
-		Color t;
+		Color color;
 		for (int i=0, j=sprites.Count; i < j; i++) {
-			t = sprites[i].color;
-			t.a = alphaColor;
-			sprites[i].color = t;
+			color = sprites[i].color;
+			color.a = alphaColor;
+			sprites[i].color = color;
 		}
 		for (int i=0, j=meshes.Count; i < j; i++) {
-			t = meshes[i].material.color;
-			t.a = alphaColor;
-			meshes[i].material.color = t;
+			color = meshes[i].material.color;
+			color.a = alphaColor;
+			meshes[i].material.color = color;
 		}
 	}
 }

@@ -87,8 +87,8 @@ public class ParticleSystem2d : MonoBehaviour {
 	/// Picks a point within splashRadius of this object in x and y, keeping this object's z.
 	/// </summary>
 	Vector3 GetRandomPoint() {
-		Vector2 checkV = Random.insideUnitCircle * Random.Range(0, splashRadius);
-		return new Vector3(checkV.x + transform.position.x, checkV.y + transform.position.y, transform.position.z);
+		Vector2 offset = Random.insideUnitCircle * Random.Range(0, splashRadius);
+		return new Vector3(offset.x + transform.position.x, offset.y + transform.position.y, transform.position.z);
 	}
 
 	void CreateParticle() {

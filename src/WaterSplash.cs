@@ -6,7 +6,7 @@ public class WaterSplash : MonoBehaviour {
 	private ParticleSystem2d splash;
 	
 	private SpriteRenderer sprite;
-	private Bounds sb;
+	private Bounds spriteBounds;
 	private float initTimestamp;
 	/// <summary>
 	/// Static, so it is shared by every water volume; the most recent enter or exit decides its
@@ -17,8 +17,8 @@ public class WaterSplash : MonoBehaviour {
 	void Awake () {
 		sprite = GetComponent<SpriteRenderer>();
 		// Cached once; moving or resizing the sprite later leaves the splash range stale.
-		sb = sprite.bounds;
-		splash.transform.position = new Vector3(sb.center.x, sb.max.y, sb.center.z);
+		spriteBounds = sprite.bounds;
+		splash.transform.position = new Vector3(spriteBounds.center.x, spriteBounds.max.y, spriteBounds.center.z);
 		splash.SetColor(sprite.color);
 	}
 	
@@ -65,7 +65,7 @@ public class WaterSplash : MonoBehaviour {
 	
 	void UpdatePos(Transform target) {
 		// Keeps the splash within the water sprite's horizontal bounds.
-		float x = Mathf.Clamp(target.position.x, sb.min.x, sb.max.x);
+		float x = Mathf.Clamp(target.position.x, spriteBounds.min.x, spriteBounds.max.x);
 		
 		splash.transform.position = new Vector3(x, splash.transform.position.y, splash.transform.position.z);
 	}

@@ -30,7 +30,7 @@ namespace DropAPI
 			// Each new instance overwrites the static reference, so the last one to wake wins.
 			current = this;
 
-			foreach (var profile0 in profileItems) { profile.Add(profile0.id, profile0); }
+			foreach (var profileItem in profileItems) { profile.Add(profileItem.id, profileItem); }
 		}
 
 		/// <summary>
