@@ -145,7 +145,7 @@ public class PlayerAPI : MonoBehaviour
 
 		int hDir = facingRight ? 1 : -1;
 
-		force.x  = force.x * (float)hDir;
+		force.x  = force.x * hDir;
 
 		GetComponent<Rigidbody2D>().velocity = force;
 	}

@@ -31,8 +31,6 @@ public class SceneLoader : MonoBehaviour {
 		{ "south", "north" }
 	};
 
-	private static Dictionary<string, int> hm;
-
 	/// <summary>
 	/// Only the first loader in a session builds the shared root; later scenes that carry their own
 	/// loader destroy it at once.
