@@ -125,14 +125,14 @@ namespace Menu {
 					GameObject go = (GameObject)Instantiate(questPointPrefab);
 
 					// configure translucent text
-					Text txt = (Text)go.transform.Find("Text").GetComponent<Text>();
+					Text txt = go.transform.Find("Text").GetComponent<Text>();
 					txt.text = t.name;
 					Color txtColor = txt.color;
 					txtColor.a = questPointCompleteAlpha;
 					txt.color = txtColor;
 
 					// configure translucent gfx
-					Image img = (Image)go.transform.Find("Graphic").GetComponent<Image>();
+					Image img = go.transform.Find("Graphic").GetComponent<Image>();
 					Color imgColor = img.color;
 					imgColor.a = questPointCompleteAlpha;
 					img.color = imgColor;
@@ -145,7 +145,7 @@ namespace Menu {
 					GameObject go = (GameObject)Instantiate(questPointPrefab);
 
 					// set button text information
-					Text txt = (Text)go.transform.Find("Text").GetComponent<Text>();
+					Text txt = go.transform.Find("Text").GetComponent<Text>();
 					txt.text = t.name;
 
 					// set its parent transform properties
