@@ -98,10 +98,10 @@ namespace Menu {
 				// it.
 				if (!value) {
 					 Image[] components = GetComponentsInChildren<Image>();
-					 foreach (Image x in components) {
-						 Color c = x.color;
+					 foreach (Image image in components) {
+						 Color c = image.color;
 						 c.a = 0.2f;
-						 x.color = c;
+						 image.color = c;
 					 }
 				}
 				visited = value;

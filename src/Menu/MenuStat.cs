@@ -8,11 +8,11 @@ namespace Menu {
 	public class MenuStat : MonoBehaviour {
 		private StatsPlayer stats;
 		[SerializeField] private StatType statType;
-		private Text val;
+		private Text valueOutput;
 
 		private void Awake() {
 			stats = GameObject.FindGameObjectWithTag("Player").GetComponent<StatsPlayer>();
-			val = transform.Find("Value").GetComponent<Text>();
+			valueOutput = transform.Find("Value").GetComponent<Text>();
 			UpdateStats();
 		}
 
@@ -24,13 +24,13 @@ namespace Menu {
 			//http://stackoverflow.com/questions/14507147/can-you-use-a-string-value-to-pick-a-field-in-a-c-sharp-class
 			Type type = typeof(Equipment.Stats);
 			System.Reflection.FieldInfo info = type.GetField(statType.ToString());
-			var x = info.GetValue(stats.currentStats);
+			var value = info.GetValue(stats.currentStats);
 			// Float stats show as whole percentages, e.g. 0.25 becomes "25 %" depending on
 			// culture.
-			if (x.GetType() == typeof(float))
-				val.text = string.Format("{0:P0}", x);
+			if (value.GetType() == typeof(float))
+				valueOutput.text = string.Format("{0:P0}", value);
 			else
-				val.text = x.ToString();
+				valueOutput.text = value.ToString();
 		}
 	}
 }
