@@ -145,7 +145,7 @@ namespace Menu {
         /// keyed by the instance id so that Buyback can find it again.
         /// </summary>
         public void Sell(string itemId, int quantity, int cost) {
-            string instId = equip.IsInstance(itemId) ? equip.GetInstanceInventoryId(itemId) : itemId;
+            string inventoryId = equip.IsInstance(itemId) ? equip.GetInstanceInventoryId(itemId) : itemId;
 
             // Add sold item quantity if more than one exists
             if (buyback.ContainsKey(itemId)) {
@@ -154,7 +154,7 @@ namespace Menu {
             else {
                 buyback[itemId] = new ShopItem()
                 {
-                    itemId = instId,
+                    itemId = inventoryId,
                     quantity = quantity,
                     equipLv = equip.IsInstance(itemId) ? equip.GetInstanceLv(itemId) : 0,
                     key = itemId
@@ -200,19 +200,19 @@ namespace Menu {
         /// The strings are rebuilt from scratch, so items that were removed drop out of the save.
         /// </summary>
         public void Save() {
-            string s1 = string.Empty;
-            string s2 = string.Empty;
+            string savedItems = string.Empty;
+            string savedBuyback = string.Empty;
 
             foreach (KeyValuePair<string, ShopItem> kvp in items) {
-                s1 += kvp.Value.itemId + "|" + kvp.Value.quantity + "|" + kvp.Value.equipLv + "/";
+                savedItems += kvp.Value.itemId + "|" + kvp.Value.quantity + "|" + kvp.Value.equipLv + "/";
             }
 
             foreach (KeyValuePair<string, ShopItem> kvp in buyback) {
-                s2 += kvp.Value.itemId + "|" + kvp.Value.quantity + "|" + kvp.Value.equipLv + "/";
+                savedBuyback += kvp.Value.itemId + "|" + kvp.Value.quantity + "|" + kvp.Value.equipLv + "/";
             }
 
-            PlayerPrefs.SetString(id.uniqueId + "items", s1);
-            PlayerPrefs.SetString(id.uniqueId + "buyback", s2);
+            PlayerPrefs.SetString(id.uniqueId + "items", savedItems);
+            PlayerPrefs.SetString(id.uniqueId + "buyback", savedBuyback);
         }
     }
 }
