@@ -134,7 +134,7 @@ namespace Menu {
 
 		///////////////////////////////////////////////////////////////////////////// SetRequirements ~
 
-		public void SetRequirements (List<Equipment.PotionIngredient> ingedients ) {
+		public void SetRequirements (List<Equipment.PotionIngredient> ingredients ) {
 			var showHealth = false;
 			var validHealth = false;
 			var showMagic = false;
@@ -143,7 +143,7 @@ namespace Menu {
 			var validPoison = false;
 			// If two entries share a type, the last one wins. A row counts as valid when available
 			// >= quantity, so 3 available for a cost of 3 passes.
-			foreach(var element in ingedients) {
+			foreach(var element in ingredients) {
 				if(element.type == Equipment.IngredientType.Health) {
 					showHealth = true;
 					healthCost.text = element.quantity.ToString();

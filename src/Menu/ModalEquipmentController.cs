@@ -25,17 +25,17 @@ namespace Menu {
 		/// </summary>
 		public void PopulateByCategory(string slotId) {
 			Slot slot = (Slot)System.Enum.Parse(typeof(Slot), slotId);
-			Category item = PlayerEquipment.GetCategoryBySlot(slot);
+			Category category = PlayerEquipment.GetCategoryBySlot(slot);
 			foreach (Transform t in transform) {
 				Destroy(t.gameObject);
 			}
-			List<InventoryItem> instances = equip.GetBySlot(item);
+			List<InventoryItem> instances = equip.GetBySlot(category);
 			foreach (InventoryItem i in instances) {
 				bool isActive = false;
 				EquipmentDetails details = equip.GetInstance(i.id).GetComponent<EquipmentDetails>();
 				// Items equipped in another slot of the same category are left out; the one in
 				// this slot is shown as active.
-				if (equip.IsEquipped(item, details)) {
+				if (equip.IsEquipped(category, details)) {
 					if (!equip.IsEquipped(slot, details)) continue;
 					isActive = true;
 				}

@@ -21,7 +21,7 @@ namespace Menu {
         /// <summary>
         /// Only the alpha is used, so nodes that are not available are drawn at 30 percent opacity.
         /// </summary>
-        private static Color unlockedColor = new Color(1, 1, 1, 0.3f);
+        private static Color unavailableColor = new Color(1, 1, 1, 0.3f);
 
         [HideInInspector]
         private bool Unlocked {
@@ -45,7 +45,7 @@ namespace Menu {
                 foreach (Image img in imgs) {
                     Color color = img.color;
                     // Use alpha to flag available and unlocked nodes
-                    color.a = value ? 1.0f : unlockedColor.a;
+                    color.a = value ? 1.0f : unavailableColor.a;
                     img.color = color;
                 }
             }
