@@ -47,12 +47,12 @@ namespace Equipment {
 		/// Shows each value as old &gt; new, with the new value coloured by highlightHex and the
 		/// pair wrapped in parentheses.
 		/// </summary>
-		public string GetDescription(List<float> v1, List<float> v2, string highlightHex) {
+		public string GetDescription(List<float> currentVals, List<float> nextVals, string highlightHex) {
 			string displayText = description;
 			List<string> displayTokens = ExtractFromString(displayText, "[", "]");
 			for(int i = 0, iLen = displayTokens.Count; i < iLen; i++){
 				string token = displayTokens[i];
-				string displayVal = v1[i].ToString("0.00") + " > <color=\"" + highlightHex + "\">" + v2[i].ToString("0.00") + "</color>";
+				string displayVal = currentVals[i].ToString("0.00") + " > <color=\"" + highlightHex + "\">" + nextVals[i].ToString("0.00") + "</color>";
 				displayText = displayText.Replace ("[" + token + "]", "(" + displayVal + ")");
 			}
 			return displayText;

@@ -17,10 +17,10 @@ namespace Menu
 		}
 
 		/// <summary>
-		/// Each effect line shows its values at lv1 and lv2 side by side, and the numbers are
+		/// Each effect line shows its values at currentLv and nextLv side by side, and the numbers are
 		/// highlighted in highlightHex.
 		/// </summary>
-		public void UpdateEffects(List<Equipment.AppliedEffect> effects, int lv1, int lv2)
+		public void UpdateEffects(List<Equipment.AppliedEffect> effects, int currentLv, int nextLv)
 		{
 			Clear();
 
@@ -28,7 +28,7 @@ namespace Menu
 			{
 				GameObject clone = (GameObject)Instantiate(textPrefab);
 
-				string desc = effect.effect.GetDescription(effect.GetAttrAsFloats(lv1), effect.GetAttrAsFloats(lv2), highlightHex);
+				string desc = effect.effect.GetDescription(effect.GetAttrAsFloats(currentLv), effect.GetAttrAsFloats(nextLv), highlightHex);
 				clone.GetComponent<Text>().text = "<b>" + effect.effect.displayName + ":</b> " + desc;
 
 				clone.transform.SetParent(transform);

@@ -17,12 +17,13 @@ namespace Menu {
 		
 		/// <summary>
 		/// Rebuilds the list from scratch each call, one row per stat index. Both lists are read by
-		/// the same index, so s2 must yield at least as many entries, in the same order, as s1.
+		/// the same index, so nextStats must yield at least as many entries, in the same order, as
+		/// currentStats.
 		/// </summary>
-		public void UpdateStats(Equipment.Stats s1, Equipment.Stats s2) {
+		public void UpdateStats(Equipment.Stats currentStats, Equipment.Stats nextStats) {
 			this.Clear();
-			List<Equipment.KeyValue> currentList = s1.GetList();
-			List<Equipment.KeyValue> nextList = s2.GetList();
+			List<Equipment.KeyValue> currentList = currentStats.GetList();
+			List<Equipment.KeyValue> nextList = nextStats.GetList();
 			for(int i = 0, max = currentList.Count; i < max; i++) {
 				// A stat that is zero at both levels gets no row.
 				if(nextList[i].val == 0 && currentList[i].val == 0) {
