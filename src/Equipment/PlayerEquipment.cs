@@ -374,7 +374,7 @@ namespace Equipment
 		/// </summary>
 		public void SetSlot(Slot slot, string item)
 		{			
-			GameObject i = GetInstance(item);
+			GameObject instance = GetInstance(item);
 
 			switch(slot)
 			{
@@ -382,47 +382,47 @@ namespace Equipment
 					if(weapon.weaponCollection != null) {
 						weapon.weaponCollection.SendMessage("RemoveEffects");
 					}
-					weapon.weaponCollection = i.GetComponent<EquipmentDetails>();
-					i.SendMessage("AddEffects");
+					weapon.weaponCollection = instance.GetComponent<EquipmentDetails>();
+					instance.SendMessage("AddEffects");
 				break;
 				
 				case Slot.Rune:
 					if(weapon.rune != null) {
 						weapon.rune.SendMessage("RemoveEffects");
 					}
-					weapon.rune = i.GetComponent<EquipmentDetails>();
-					i.SendMessage("AddEffects");
+					weapon.rune = instance.GetComponent<EquipmentDetails>();
+					instance.SendMessage("AddEffects");
 				break;
 				
 				case Slot.Material:if(scarf.material != null) {
 					scarf.material.SendMessage("RemoveEffects");
 				}
-				scarf.material = i.GetComponent<EquipmentDetails>();
-					i.SendMessage("AddEffects");
+				scarf.material = instance.GetComponent<EquipmentDetails>();
+					instance.SendMessage("AddEffects");
 				break;
 				
 				case Slot.TassleA:
 					if(scarf.tassleSlotA != null) {
 						scarf.tassleSlotA.SendMessage("RemoveEffects");
 					}
-					scarf.tassleSlotA = i.GetComponent<EquipmentDetails>();
-					i.SendMessage("AddEffects");
+					scarf.tassleSlotA = instance.GetComponent<EquipmentDetails>();
+					instance.SendMessage("AddEffects");
 				break;
 				
 				case Slot.TassleB:
 					if(scarf.tassleSlotB != null) {
 						scarf.tassleSlotB.SendMessage("RemoveEffects");
 					}
-				scarf.tassleSlotB = i.GetComponent<EquipmentDetails>();
-					i.SendMessage("AddEffects");
+				scarf.tassleSlotB = instance.GetComponent<EquipmentDetails>();
+					instance.SendMessage("AddEffects");
 				break;
 				
 				case Slot.TassleC:
 					if(scarf.tassleSlotC != null) {
 						scarf.tassleSlotC.SendMessage("RemoveEffects");
 					}
-					scarf.tassleSlotC = i.GetComponent<EquipmentDetails>();
-					i.SendMessage("AddEffects");
+					scarf.tassleSlotC = instance.GetComponent<EquipmentDetails>();
+					instance.SendMessage("AddEffects");
 				break;
 			}
 			
@@ -518,11 +518,11 @@ namespace Equipment
 		
 		public bool IsEquipped(string itemId)
 		{
-			var i = inv.GetItem(itemId);
+			var item = inv.GetItem(itemId);
 			
 			// Items with zero quantity or a category other than "EQUIPMENT" are rejected before
 			// any instance lookup.
-			if(i.quantity == 0 || i.details.GetStringData("Category") != "EQUIPMENT") {
+			if(item.quantity == 0 || item.details.GetStringData("Category") != "EQUIPMENT") {
 				return false;
 			}
 			

@@ -124,7 +124,7 @@ namespace Equipment {
 		/// </summary>
 		public Stats GetStats (int lv) {
 			Stats stat = new Stats();
-			Type itemType = stat.GetType ();
+			Type statsType = stat.GetType ();
 			List<System.Reflection.FieldInfo> fields = this.GetType ().GetFields ().ToList<System.Reflection.FieldInfo> ();
 			foreach(var field in fields) {
 				// A curve left unassigned makes the cast yield null and Evaluate throws, so every
@@ -132,10 +132,10 @@ namespace Equipment {
 				float val = ((AnimationCurve)field.GetValue (this)).Evaluate (lv);
 				// Int stats are rounded rather than truncated, so a curve value of 2.6 at this
 				// level gives 3.
-				if (itemType.GetField (field.Name).FieldType == typeof(int)) {
-					itemType.GetField (field.Name).SetValue (stat, Mathf.RoundToInt (val));
+				if (statsType.GetField (field.Name).FieldType == typeof(int)) {
+					statsType.GetField (field.Name).SetValue (stat, Mathf.RoundToInt (val));
 				} else {
-					itemType.GetField (field.Name).SetValue (stat, val);
+					statsType.GetField (field.Name).SetValue (stat, val);
 				}
 			}
 			return stat;
