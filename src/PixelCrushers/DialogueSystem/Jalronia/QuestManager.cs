@@ -24,39 +24,39 @@ namespace PixelCrushers.DialogueSystem.Jalronia
             List<Item> items = dm.MasterDatabase.items;
             
             // Find all trackable quests
-            foreach (Item i in items)
+            foreach (Item dbItem in items)
             {
                 // Get current status of journal entry
-                QuestState status = QuestLog.GetQuestState(i.Name);
+                QuestState status = QuestLog.GetQuestState(dbItem.Name);
 
                 // If the item is not a quest, is not trackable or has not officially been revealed, skip it
-                if (i.IsItem || !i.LookupBool("Trackable") || status == QuestState.Unassigned) { continue; }
+                if (dbItem.IsItem || !dbItem.LookupBool("Trackable") || status == QuestState.Unassigned) { continue; }
 
                 // A fresh QuestItem is built on every call, so the caller can edit it without
                 // touching the database.
                 QuestItem item = new QuestItem();
 
                 // Grab generic quest info
-                item.name = i.Name;
-                item.sidequest = i.LookupBool("Sidequest");
+                item.name = dbItem.Name;
+                item.sidequest = dbItem.LookupBool("Sidequest");
                 item.status = status;
                 item.tasks = new List<QuestTask>();
-                item.description = i.LookupValue("Description");
-                item.messageSuccess = i.LookupValue("Success Description");
-                item.messageFailure = i.LookupValue("Failure Description");
+                item.description = dbItem.LookupValue("Description");
+                item.messageSuccess = dbItem.LookupValue("Success Description");
+                item.messageFailure = dbItem.LookupValue("Failure Description");
                 // Runs after status and sidequest are set, since the priority may depend on them.
                 item.UpdatePriority();
 
                 // Grab all entries
-                int entryCount = i.LookupInt("Entry Count");
+                int entryCount = dbItem.LookupInt("Entry Count");
                 // Entries are numbered from 1, so "Entry 1" through "Entry N" are read. An Entry
                 // Count of zero or less gives a quest with no tasks.
                 for (int j = 1; j <= entryCount; j++)
                 {
                     QuestTask task = new QuestTask();
 
-                    task.name = i.LookupValue("Entry " + j.ToString());
-                    task.status = QuestLog.GetQuestEntryState(i.Name, j);
+                    task.name = dbItem.LookupValue("Entry " + j.ToString());
+                    task.status = QuestLog.GetQuestEntryState(dbItem.Name, j);
                     item.tasks.Add(task);
                 }
 
