@@ -119,9 +119,9 @@ namespace Jalronia {
 		/// not shown.
 		/// </summary>
 		void SetDepth(float depth) {
-			var t = transform.position;
-			t.z = depth;
-			transform.position = t;
+			var position = transform.position;
+			position.z = depth;
+			transform.position = position;
 		}
 	}
 }
