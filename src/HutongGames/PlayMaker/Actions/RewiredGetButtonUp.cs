@@ -22,7 +22,7 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("Set to True if the button is released.")]
 		public FsmBool storeResult;
 
-		private Rewired.Player p;
+		private Rewired.Player player;
 
 		
 		public override void Reset()
@@ -35,7 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			p = Rewired.ReInput.players.GetPlayer(playerId.Value);
+			player = Rewired.ReInput.players.GetPlayer(playerId.Value);
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// True only on the frame of release, so storeResult reads false on the following
 			// frames.
-			var pressed = p.GetButtonUp(buttonName.Value);
+			var pressed = player.GetButtonUp(buttonName.Value);
 			if (pressed)
 			{
 				Fsm.Event(sendEvent);
