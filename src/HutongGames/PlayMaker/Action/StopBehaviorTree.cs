@@ -27,15 +27,15 @@ namespace HutongGames.PlayMaker.Action
         public override void OnEnter()
         {
             // Without an assigned GameObject, the trees on this FSM's owner are searched instead.
-            var behavior = (behaviorTreeGameObject != null) ? behaviorTreeGameObject.GetComponents<BehaviorDesigner.Runtime.BehaviorTree>() : Owner.GetComponents<BehaviorDesigner.Runtime.BehaviorTree>();
-            if (behavior != null && behavior.Length > 0) {
+            var behaviorTreeComponents = (behaviorTreeGameObject != null) ? behaviorTreeGameObject.GetComponents<BehaviorDesigner.Runtime.BehaviorTree>() : Owner.GetComponents<BehaviorDesigner.Runtime.BehaviorTree>();
+            if (behaviorTreeComponents != null && behaviorTreeComponents.Length > 0) {
                 // The first tree is the default. With several trees, the first one whose Group
                 // matches wins; with no match, the first stays.
-                behaviorTree = behavior[0];
-                if (behavior.Length > 1) {
-                    for (int i = 0; i < behavior.Length; ++i) {
-                        if (behavior[i].Group == behaviorTreeGroup) {
-                            behaviorTree = behavior[i];
+                behaviorTree = behaviorTreeComponents[0];
+                if (behaviorTreeComponents.Length > 1) {
+                    for (int i = 0; i < behaviorTreeComponents.Length; ++i) {
+                        if (behaviorTreeComponents[i].Group == behaviorTreeGroup) {
+                            behaviorTree = behaviorTreeComponents[i];
                             break;
                         }
                     }

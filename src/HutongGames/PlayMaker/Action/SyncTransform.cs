@@ -54,13 +54,13 @@ namespace HutongGames.PlayMaker.Action
 			}
 
 			// Grab transform out of BehaviorTree
-			SharedTransform targetCheckpoint = behaviorTree.GetVariable(behaviorTreeVariable) as SharedTransform;
+			SharedTransform sharedTransform = behaviorTree.GetVariable(behaviorTreeVariable) as SharedTransform;
 
 			// Store local transform
 			GameObject local = Fsm.GetOwnerDefaultTarget(syncTarget);
 
 			// Sync
-			targetCheckpoint.Value = local.transform;
+			sharedTransform.Value = local.transform;
 
 			// Finishes in the same frame, so the sync happens once per state entry and is not kept
 			// up over time.
