@@ -33,12 +33,12 @@ namespace HutongGames.PlayMaker.Actions {
 		}
 
 		public override void OnEnter() {
-			EvalDistance();
+			EvalDirection();
 
 			Finish();
 		}
 
-		void EvalDistance() {
+		void EvalDirection() {
 			GameObject origin = Fsm.GetOwnerDefaultTarget(originPoint);
 			// If the target is missing, the action logs an error and sends no event, but it still
 			// finishes.

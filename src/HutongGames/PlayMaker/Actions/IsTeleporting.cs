@@ -35,21 +35,21 @@ namespace HutongGames.PlayMaker.Actions {
 			// In single-check mode the action reports once and finishes. In every-frame mode
 			// OnUpdate sends an event each frame.
 			if (!everyFrame.Value) {
-				IsTeleportActive();
+				TeleportCheck();
 				Finish();
 			}
 		}
 
 		public override void OnUpdate() {
 			if (everyFrame.Value) {
-				IsTeleportActive();
+				TeleportCheck();
 			}
 			else {
 				Finish();
 			}
 		}
 
-		void IsTeleportActive() {
+		void TeleportCheck() {
 			bool active = mover.teleporting;
 
 			if (active) {
