@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions {
 
 			// The heading is read after facing, so the stored value reflects the new direction.
 			if (storeHeading != null) {
-				storeHeading.Value = (float)flipper.GetHeading();
+				storeHeading.Value = flipper.GetHeading();
 			}
 
 			Finish();
