@@ -2,8 +2,8 @@ using HutongGames.PlayMaker;
 
 namespace HutongGames.PlayMaker.Actions
 {
-	[TooltipAttribute("Activate special logic based upon the last recieved damage")]
-	[ActionCategoryAttribute("Stats")]
+	[Tooltip("Activate special logic based upon the last recieved damage")]
+	[ActionCategory("Stats")]
 	public class IsDamageType:FsmStateAction {
 
 		[RequiredField, CheckForComponent(typeof(Stats)), Tooltip("GameObject with a Stats component")]

@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace HutongGames.PlayMaker.Actions
 {
-	[TooltipAttribute("Load a scene via ID")]
-	[ActionCategoryAttribute("Scenes")]
+	[Tooltip("Load a scene via ID")]
+	[ActionCategory("Scenes")]
 	public class LoadScene : FsmStateAction
 	{
 		[Tooltip("The name of the level to load. NOTE: Must be in the list of levels defined in File->Build Settings")]

@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace HutongGames.PlayMaker.Actions
 {
-	[ActionCategoryAttribute("Stats")]
-	[TooltipAttribute("Deal damage to a target")]
+	[ActionCategory("Stats")]
+	[Tooltip("Deal damage to a target")]
 	public class ReceiveDamage : FsmStateAction {
 
 		[RequiredField, CheckForComponent(typeof(Stats)), Tooltip("Who will damage be dealt to?")]
