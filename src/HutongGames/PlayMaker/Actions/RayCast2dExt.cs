@@ -155,9 +155,9 @@ namespace HutongGames.PlayMaker.Actions {
 			// In Self space the direction is rotated by the object's transform; without an object
 			// it stays in world space.
 			if (_trans != null && space == Space.Self) {
-				var temp = _trans.TransformDirection(new Vector3(direction.Value.x, direction.Value.y, 0));
-				dirVector.x = temp.x;
-				dirVector.y = temp.y;
+				var worldDirection = _trans.TransformDirection(new Vector3(direction.Value.x, direction.Value.y, 0));
+				dirVector.x = worldDirection.x;
+				dirVector.y = worldDirection.y;
 			}
 
 			RaycastHit2D hit;
@@ -194,10 +194,10 @@ namespace HutongGames.PlayMaker.Actions {
 
 			if (debug.Value) {
 				// Infinite length can't be drawn, so the line is capped at 1000 units.
-				var dist2 = Mathf.Min(dist, 1000);		// can't use infinity
+				var drawDistance = Mathf.Min(dist, 1000);		// can't use infinity
 				var start = new Vector3(orgVector.x, orgVector.y, 0);
 				var dir = new Vector3(dirVector.x, dirVector.y, 0);
-				var end = start + dir * dist2;
+				var end = start + dir * drawDistance;
 				Debug.DrawLine(start, end, debugColor.Value);
 			}
 		}
