@@ -23,10 +23,10 @@ namespace CinemaDirector
         private FlipDirection prevDir = FlipDirection.None;
 
         private void SetFlip(Transform actor, FlipDirection dir) {
-            Vector3 temp = actor.localScale;
+            Vector3 scale = actor.localScale;
             // Forces x scale to exactly -1 or 1, discarding any other magnitude.
-            temp.x = dir==FlipDirection.Left?-1:1;
-            actor.transform.localScale = temp;
+            scale.x = dir==FlipDirection.Left?-1:1;
+            actor.transform.localScale = scale;
         }
 
         private FlipDirection GetFlip(Transform actor) {
