@@ -14,12 +14,12 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
 		[Tooltip("Store axis result"), SerializeField]
 		private SharedFloat storeFloat;
 
-		Rewired.Player player;
+		Rewired.Player p;
 
 		public override void OnAwake()
 		{
 			// Always reads the first Rewired player, whatever unit runs the tree.
-			player = Rewired.ReInput.players.GetPlayer(0);
+			p = Rewired.ReInput.players.GetPlayer(0);
 		}
 
 		public override TaskStatus OnUpdate()
@@ -27,9 +27,9 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
 			float value;
 			// Any axis other than Horizontal falls through to the vertical axis.
 			if (axis == InputAxis.Horizontal)
-				value = player.GetAxis("Horizontal");
+				value = p.GetAxis("Horizontal");
 			else
-				value = player.GetAxis("Vertical");
+				value = p.GetAxis("Vertical");
 
 			// For example -0.7 becomes 0.7, so only magnitude reaches the tree.
 			if (forceAbsolute.Value)

@@ -28,22 +28,22 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
         private SharedBool forceAbsolute;
 
         private float axisVal;
-        private Rewired.Player player;
+        private Rewired.Player p;
         public override void OnAwake()
         {
             // Always reads the first Rewired player.
-            player = ReInput.players.GetPlayer(0);
+            p = ReInput.players.GetPlayer(0);
         }
 
         override public TaskStatus OnUpdate()
         {
             if(axis == InputAxis.Horizontal)
             {
-                axisVal = player.GetAxis("Horizontal");
+                axisVal = p.GetAxis("Horizontal");
             }
             else
             {
-                axisVal = player.GetAxis("Vertical");
+                axisVal = p.GetAxis("Vertical");
             }
 
             // With forceAbsolute, -0.7 becomes 0.7, so one threshold covers both directions.
