@@ -35,7 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("Event to send if no axis input (centered).")]
 		public FsmEvent noDirection;
 
-		private Rewired.Player player;
+		private Rewired.Player p;
 
 		
 		public override void Reset()
@@ -54,14 +54,14 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The player is looked up once on entry; a changed playerId applies only on the next
 			// entry.
-			player = Rewired.ReInput.players.GetPlayer(playerId.Value);
+			p = Rewired.ReInput.players.GetPlayer(playerId.Value);
 		}
 
 		public override void OnUpdate()
 		{
 			// An empty axis name reads as zero, so one axis can be left blank.
-			var horizontal = horizontalAxis.Value != string.Empty ? player.GetAxis(horizontalAxis.Value) : 0;
-			var vertical = verticalAxis.Value != string.Empty ? player.GetAxis(verticalAxis.Value) : 0;
+			var horizontal = horizontalAxis.Value != string.Empty ? p.GetAxis(horizontalAxis.Value) : 0;
+			var vertical = verticalAxis.Value != string.Empty ? p.GetAxis(verticalAxis.Value) : 0;
 			var magnitude = horizontal * horizontal + vertical * vertical;
 
 			// Only an exact zero counts as centered; any nonzero reading picks a direction.

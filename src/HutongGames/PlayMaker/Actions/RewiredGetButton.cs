@@ -23,7 +23,7 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("Repeat every frame.")]
 		public bool everyFrame;
 
-		private Rewired.Player player;
+		private Rewired.Player p;
 		
 		public override void Reset()
 		{
@@ -36,7 +36,7 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// The player is cached here, so OnUpdate needs OnEnter to have run first.
-			player = Rewired.ReInput.players.GetPlayer(playerId.Value);
+			p = Rewired.ReInput.players.GetPlayer(playerId.Value);
 			DoGetButton();
 			
 			// With everyFrame off the button is read once; otherwise the bool tracks it each
@@ -54,7 +54,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		void DoGetButton()
 		{
-			storeResult.Value = player.GetButton(buttonName.Value);
+			storeResult.Value = p.GetButton(buttonName.Value);
 		}
 	}
 }

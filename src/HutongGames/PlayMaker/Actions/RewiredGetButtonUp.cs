@@ -22,7 +22,7 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("Set to True if the button is released.")]
 		public FsmBool storeResult;
 
-		private Rewired.Player player;
+		private Rewired.Player p;
 
 		
 		public override void Reset()
@@ -35,7 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			player = Rewired.ReInput.players.GetPlayer(playerId.Value);
+			p = Rewired.ReInput.players.GetPlayer(playerId.Value);
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// True only on the frame of release, so storeResult reads false on the following
 			// frames.
-			var pressed = player.GetButtonUp(buttonName.Value);
+			var pressed = p.GetButtonUp(buttonName.Value);
 			if (pressed)
 			{
 				Fsm.Event(sendEvent);

@@ -32,8 +32,8 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			var player = Rewired.ReInput.players.GetPlayer(playerId.Value);
-			player.controllers.maps.SetMapsEnabled(layoutEnabled.Value, layoutName.Value);
+			var p = Rewired.ReInput.players.GetPlayer(playerId.Value);
+			p.controllers.maps.SetMapsEnabled(layoutEnabled.Value, layoutName.Value);
 		}
 	}
 }
