@@ -4,7 +4,7 @@ public class PlayerGainMana : MonoBehaviour {
 	private float duration = 2f;
 
 	private StatsPlayer stats;
-	private float elapsed;
+	private float elapsedTime;
 	
 	private int regenTotal;
 	private float regenPool;
@@ -21,13 +21,13 @@ public class PlayerGainMana : MonoBehaviour {
 	void Update () {
 		
 		// Stops once duration has passed, or once the player is dead.
-		if(elapsed > duration || stats.health <= 0) {
+		if(elapsedTime > duration || stats.health <= 0) {
 			Destroy(gameObject);
 		}
 		
-		elapsed += Time.deltaTime;
+		elapsedTime += Time.deltaTime;
 		// Lerp clamps at 1, so the pool never goes past regenTotal.
-		regenPool = Mathf.Lerp(0, regenTotal, elapsed/duration);		
+		regenPool = Mathf.Lerp(0, regenTotal, elapsedTime/duration);		
 		if(regenPool - pointsGiven >= 1) {
 			stats.ReceiveMagic((int)(regenPool - pointsGiven));
 			pointsGiven += (int)(regenPool - pointsGiven);
